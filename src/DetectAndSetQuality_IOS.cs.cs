@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class DetectAndSetQuality_IOS : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	/// <summary>
+	/// Always sets the device type to "iPad4Gen" and returns true, with no detection.
+	/// </summary>
+	internal static bool SetIOS()
+	{
+		bool result = false;
+		ProjectReferenceClass.deviceType = "iPad4Gen";
+		result = true;
+		return result;
+	}
+}

@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+using UnityEngine;
+
+/// <summary>
+/// Holds no members; attaching it adds no behaviour.
+/// </summary>
+public class VisiorManager : MonoBehaviour 
+{	
+}
