@@ -143,7 +143,7 @@ public class GameManager : MonoBehaviour {
 	void Start () {
         readPurchases = false;
         scoreClearedOnce = false;
-        deviceSetQualityDone = false;
+        deviceSetQualityDone = DetectAndSetQuality_IOS.SetIOS();
         showPauseOnceForLevel1=false;
         textToShow = "not iphone";
         isIphone = false;
