@@ -56,6 +56,162 @@ public static class OpeningScene
 		var menu = new GameObject("MainMenu", typeof(MainMenuManager));
 		foreach (var button in new[] { "StartGame", "ShopButton", "Options_Stats" })
 			Button(button, menu.transform);
+
+		TitleAndWorldMap(game);
+	}
+
+	// ---------------------------------------------------------------- title screen and world map (keyboard)
+	static readonly Color Normal = Color.white, Highlighted = Color.yellow;
+
+	/// <summary>The keyboard title screen, the fade, the world map with its hero and the pause menus.</summary>
+	static void TitleAndWorldMap(GameManager game)
+	{
+		var title = ScriptsHolder.AddComponent<DemoTitleScreen>();
+		title.normalButtonColor = Normal;
+		title.highLightedButtonColor = Highlighted;
+		title.StartScreen_Ref = new GameObject("StartScreen");
+		title.MainMenuButtons_Ref = Child("MainMenuButtons", title.StartScreen_Ref.transform);
+		title.mainMenuButtonsArray_Ref = Texts(title.MainMenuButtons_Ref.transform, "Title_Start", "Title_Community", "Title_Survey", "Title_Quit");
+		title.QuitAppConfirmationPannel_Ref = Child("QuitAppConfirmationPannel", title.StartScreen_Ref.transform);
+		title.QuitAppConfirmationPannel_Ref.SetActive(false);
+		var quit = title.QuitAppConfirmationPannel_Ref.AddComponent<QuitAppConfirmationPannel>();
+		quit.normalButtonColor = Normal;
+		quit.highLightedButtonColor = new[] { Highlighted };
+		quit.buttonsArray_Ref = Texts(quit.transform, "Quit_No", "Quit_Yes");
+		title.IntroMovie_Ref = Inactive("IntroMovie");
+		title.InGameCanvas_Ref = new GameObject("InGameCanvas");
+		title.FadeInOutAnimation_Ref = FadeInOutAnimation();
+		title.WorldMapProjectPrefab16x9_Ref = WorldMap(title.InGameCanvas_Ref.transform);
+
+		var startLevel = ScriptsHolder.GetComponent<WorldMapStartLevel>();
+		startLevel.inGameHUD_Ref = game.UI_Hud_Ref;
+		startLevel.perfectPlayWorldMapCoinReference = Engine.NewPrefab("PerfectPlayWorldMapCoin", typeof(MeshRenderer));
+		startLevel.levelLockedTextureReference = new Texture2D { name = "LevelLocked" };
+		startLevel.levelUNLockedTextureReference = new Texture2D { name = "LevelUnlocked" };
+		startLevel.currentLevelTextureReference = new Texture2D { name = "CurrentLevel" };
+		startLevel.perfectPlayLevelTextureReference = new Texture2D { name = "PerfectPlayLevel" };
+
+		game.InfoScreenPauseMenu_Ref = PauseMenus(title.InGameCanvas_Ref.transform, title.StartScreen_Ref, game.Finished_Ref);
+	}
+
+	/// <summary>The full-screen fade: its clip reports black at its start and white at its end.</summary>
+	static GameObject FadeInOutAnimation()
+	{
+		var fade = new GameObject("FadeInOutAnimation", typeof(MeshRenderer), typeof(FadeInOutLevelAnimationScript));
+		var clip = new AnimationClip { name = "FadeInOutBlackAnimation", length = 1f };
+		clip.AddEvent(new AnimationEvent { time = 0f, functionName = "SetAnimStateToBlack" });
+		clip.AddEvent(new AnimationEvent { time = clip.length, functionName = "SetAnimStateToWhite" });
+		var animation = fade.AddComponent<Animation>();
+		animation.playAutomatically = false;
+		animation.AddClip(clip, clip.name);
+		return fade;
+	}
+
+	/// <summary>
+	/// The map's nodes (Level_Start, then levels 1-3 on the lower row and 4-6 back along the upper one),
+	/// the boss marker of level 3, and the hero with one path clip per pair of neighbours. A path clip
+	/// Level_A_To_B runs from A to B (B right of or below A) and calls AnimCallUpdateLocation at both
+	/// ends, so the hero lands whichever way the path is walked.
+	/// </summary>
+	static GameObject WorldMap(Transform canvas)
+	{
+		var map = Inactive("WorldMapProjectPrefab16x9");
+		var nodes = Child("Nodes", map.transform).transform;
+		var names = new[] { "Level_Start", "Level_11", "Level_12", "Level_13", "Level_21", "Level_22", "Level_23" };
+		var info = new WorldMapLocationInfo[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			var node = Child(names[i], nodes, typeof(MeshRenderer));
+			node.transform.localPosition = i < 4 ? new Vector3(-3 + 2 * i, -1, 0) : new Vector3(3 - 2 * (i - 4), 1, 0);
+			info[i] = node.AddComponent<WorldMapLocationInfo>();
+			info[i].levelLocked = i > 1;
+			info[i].currentLevel = i == 1;
+		}
+		for (int i = 0; i < 3; i++) { info[i].right = info[i + 1].transform; info[i + 1].left = info[i].transform; }
+		info[3].up = info[4].transform; info[4].down = info[3].transform;
+		for (int i = 4; i < 6; i++) { info[i].left = info[i + 1].transform; info[i + 1].right = info[i].transform; }
+
+		var boss = Child("BossLevel3", nodes, typeof(ParticleSystem), typeof(WorldMapBossColor));
+		boss.GetComponent<WorldMapBossColor>().levelToObserveReference = info[3].gameObject;
+
+		var hero = Child("WorldMapProtagonist", map.transform, typeof(MeshRenderer));
+		var move = hero.AddComponent<WorldMapProtagonistMove>();
+		var animation = hero.AddComponent<Animation>();
+		animation.playAutomatically = false;
+		foreach (var path in new[] { "Level_Start_To_11", "Level_11_To_12", "Level_12_To_13", "Level_21_To_13", "Level_22_To_21", "Level_23_To_22" })
+		{
+			var clip = new AnimationClip { name = path, length = 1f };
+			clip.AddEvent(new AnimationEvent { time = 0f, functionName = "AnimCallUpdateLocation" });
+			clip.AddEvent(new AnimationEvent { time = clip.length, functionName = "AnimCallUpdateLocation" });
+			animation.AddClip(clip, path);
+		}
+		move.EndMileStone_1_Text_Ref = Child("EndMileStone_1_Text", canvas, typeof(UnityEngine.UI.Text));
+		move.ArmoryNA_Text_Ref = Child("ArmoryNA_Text", canvas, typeof(UnityEngine.UI.Text));
+		move.EndMileStone_1_Text_Ref.SetActive(false);
+		move.ArmoryNA_Text_Ref.SetActive(false);
+		move.WorldMapPause_Ref = Child("WorldMapPause", canvas);
+		move.WorldMapPause_Ref.SetActive(false);
+		return map;
+	}
+
+	/// <summary>
+	/// The in-game canvas' keyboard menus: the level pause with its rules pages, the world map's pause
+	/// and the two confirmations, siblings as the scripts find them.
+	/// </summary>
+	static GameObject PauseMenus(Transform canvas, GameObject startScreen, GameObject finished)
+	{
+		var mapPauseObject = canvas.Find("WorldMapPause").gameObject;
+		var milestone = canvas.Find("EndMileStone_1_Text").gameObject;
+		var armory = canvas.Find("ArmoryNA_Text").gameObject;
+
+		var toStartMenu = Child("BackToStartMenuConfirm", canvas);
+		toStartMenu.SetActive(false);
+		var confirmStart = toStartMenu.AddComponent<BackToStartMenu>();
+		confirmStart.normalButtonColor = Normal;
+		confirmStart.highLightedButtonColor = Highlighted;
+		confirmStart.buttonsArray_Ref = Texts(toStartMenu.transform, "StartMenuConfirm_Yes", "StartMenuConfirm_No");
+
+		var toWorldMap = Child("BackToWorldMapConfirm", canvas);
+		toWorldMap.SetActive(false);
+		var confirmMap = toWorldMap.AddComponent<BackToWorldMap>();
+		confirmMap.normalButtonColor = Normal;
+		confirmMap.highLightedButtonColor = Highlighted;
+		confirmMap.buttonsArray_Ref = Texts(toWorldMap.transform, "WorldMapConfirm_Yes", "WorldMapConfirm_No");
+
+		var mapPause = mapPauseObject.AddComponent<WorldLevelPauseMenu>();
+		mapPause.normalButtonColor = Normal;
+		mapPause.highLightedButtonColor = Highlighted;
+		mapPause.pannelHolder_Ref = Child("MapPausePanel", mapPauseObject.transform);
+		mapPause.buttonsArray_Ref = Texts(mapPause.pannelHolder_Ref.transform, "MapPause_Resume", "MapPause_Survey", "MapPause_StartMenu");
+		mapPause.backToStartMenuConfirm_Ref = toStartMenu;
+		mapPause.EndMileStone_1_Text_Ref = milestone;
+		mapPause.ArmoryNA_Text_Ref = armory;
+
+		var infoObject = Child("InfoScreenPauseMenu", canvas);
+		var info = infoObject.AddComponent<NGUI_InfoPauseMenu>();
+		info.normalButtonColor = Normal;
+		info.highLightedButtonColor = Highlighted;
+		info.LevelPause_Ref = Child("LevelPause", infoObject.transform);
+		info.LevelPause_Ref.SetActive(false);
+		info.buttonsArray_Ref = Texts(info.LevelPause_Ref.transform, "Pause_Resume", "Pause_StartMenu", "Pause_WorldMap", "Pause_Survey");
+		info.Rules1_Ref = Child("Rules1", infoObject.transform);
+		info.Rules1_Ref.SetActive(false);
+		info.Rules2_Ref = Child("Rules2", infoObject.transform);
+		info.Rules2_Ref.SetActive(false);
+		info.WorldMapPause_Ref = mapPauseObject;
+		info.StartMenu_Ref = startScreen;
+		info.backToStartMenuConfirm_Ref = toStartMenu;
+		info.worldMapBackConfirm_Ref = toWorldMap;
+		info.EndMileStone_1_Text_Ref = milestone;
+		info.ArmoryNA_Text_Ref = armory;
+		info.Finished_Ref = finished;
+		return infoObject;
+	}
+
+	/// <summary>A column of menu entries, each a Text, under parent.</summary>
+	static GameObject[] Texts(Transform parent, params string[] names)
+	{
+		return System.Array.ConvertAll(names, n => Child(n, parent, typeof(UnityEngine.UI.Text)));
 	}
 
 	public static GameObject Child(string name, Transform parent, params System.Type[] components)
