@@ -96,6 +96,8 @@ public class EnemyManager : MonoBehaviour {
 		currentWave = 0;
 
 		DeterminLimits();
+		// AfterGo's UpdateWave then moves on to wave 0, the first row.
+		currentWave = -1;
 
 		currentEnemy = Random.Range(0, 100);
 
