@@ -1,0 +1,99 @@
+// The scene objects a level needs, as the Unity scene and the MainGameHolder prefab would hold them:
+// the objects that GameManager.StartGame, AssetsLoader.LoadGame, ChangeBg, AfterGo and the managers'
+// CustomConstructor and Update look up by name or through inspector fields. Build after Game.Launch;
+// Start starts a level the way the game does.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class LevelScene
+{
+	/// <summary>The MainGameHolder prefab, registered under Resources "MainGameHolder".</summary>
+	public static GameObject MainGameHolder;
+
+	public static void Build()
+	{
+		var holder = OpeningScene.ScriptsHolder;
+		var game = holder.GetComponent<GameManager>();
+		var hud = game.UI_Hud_Ref.transform;
+
+		// Scene: the level fade, the keyboard pause menu (its panels are built by the pause tests,
+		// which activate it) and the HUD parts the level managers read.
+		var fade = new GameObject("FadeInOutAnimation", typeof(Animation), typeof(FadeInOutLevelAnimationScript));
+		var fadeClip = new AnimationClip { name = "FadeInOutBlackAnimation" };
+		fadeClip.AddEvent(new AnimationEvent { time = 0, functionName = "SetAnimStateToBlack" });
+		fadeClip.AddEvent(new AnimationEvent { time = fadeClip.length, functionName = "SetAnimStateToWhite" });
+		fade.GetComponent<Animation>().AddClip(fadeClip, fadeClip.name);
+		fade.GetComponent<Animation>().playAutomatically = false;
+
+		game.InfoScreenPauseMenu_Ref = new GameObject("InfoScreenPauseMenu", typeof(NGUI_InfoPauseMenu));
+		game.InfoScreenPauseMenu_Ref.SetActive(false);
+
+		holder.GetComponent<NumberComposer>().NGUILabelScoreReference = holder.GetComponent<PerfectPlayManager>().NGUILabelScoreReference;
+
+		var blockLock = OpeningScene.Child("BlockLockIcon", hud, typeof(Image), typeof(NGUISkillReadyGlow));
+		OpeningScene.Child("BlankButton", blockLock.transform, typeof(Image));
+		OpeningScene.Child("BlockLockIconFill", hud, typeof(Image), typeof(NGUIMakeBiggerInTime));
+
+		var generator = holder.GetComponent<LevelGeneratorManager>();
+		var generatorHolder = OpeningScene.Child("GeneratorHolder", OpeningScene.Child("Generator", hud).transform);
+		generator.GeneratorBGReference = OpeningScene.Child("GeneratorBG", generatorHolder.transform, typeof(Image));
+		generator.GeneratorCurrentReference = OpeningScene.Child("GeneratorCurrent", generatorHolder.transform, typeof(Image));
+		generator.GeneratorRefillEffect_Ref = OpeningScene.Child("GeneratorRefillEffect", generatorHolder.transform, typeof(Animation));
+		generator.PressEnterForSuperWeapon_Ref = OpeningScene.Child("PressEnterForSuperWeapon", hud);
+		generator.ShowMiddleTextForSuperWeapon_Ref = OpeningScene.Child("ShowMiddleTextForSuperWeapon", hud, typeof(EffectManager));
+		generator.PressEnterForSuperWeapon_Ref.SetActive(false);
+		generator.ShowMiddleTextForSuperWeapon_Ref.SetActive(false);
+		generator.FinalBlowPrefab_Ref = Engine.NewPrefab("FinalBlow");
+		generator.GeneratorExplosionReference = Engine.NewPrefab("GeneratorExplosion");
+
+		// The MainGameHolder prefab: eight lanes with their spawn colliders, the player, the edges,
+		// the background holder and the skill buttons (destroyed when the skill is not equipped).
+		MainGameHolder = Engine.NewPrefab("MainGameHolder");
+		var root = MainGameHolder.transform;
+		for (int i = 1; i <= 8; i++)
+		{
+			var line = Prefab("Line" + i, root);
+			line.transform.localPosition = new Vector3(-3.15f + 0.9f * (i - 1), 5.5f, 0);
+			var lane = Prefab("Line" + i + "Collider", line.transform, typeof(BoxCollider), typeof(CheckFreePosition));
+			lane.GetComponent<BoxCollider>().isTrigger = true;
+			lane.GetComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 1);
+		}
+		var player = Prefab("PlayerHolder", root);
+		player.transform.localPosition = new Vector3(0, -4.5f, 0);
+		Prefab("Player", player.transform, typeof(MeshRenderer), typeof(Animation));
+		var protagonist = Prefab("protagonist", player.transform, typeof(Animation), typeof(PlayFBXAnimation));
+		foreach (var clip in new[] { "shoot", "hit", "moveleft", "moveright", "gameover" })
+			protagonist.GetComponent<Animation>().AddClip(new AnimationClip { name = clip }, clip);
+		protagonist.GetComponent<Animation>().playAutomatically = false;
+		Prefab("ProtagonistOBJ", protagonist.transform, typeof(SkinnedMeshRenderer));
+		Prefab("Tornado_protagonist", protagonist.transform);
+		Prefab("EdgeLeft", root).transform.localPosition = new Vector3(-2.332564f, -4.5f, 0);
+		Prefab("EdgeRight", root).transform.localPosition = new Vector3(2.332564f, -4.5f, 0);
+		Prefab("BgHolder", root);
+		foreach (var button in new[] { "VisorButton", "LaserButton", "FanButton" })
+			Prefab(button, root, typeof(BoxCollider), typeof(MeshRenderer));
+		Resources.Register("MainGameHolder", MainGameHolder);
+	}
+
+	/// <summary>A fresh launch with the level's scene, then level `level` started as the world map starts it
+	/// (ten shields, the wave tables read, GameManager.StartGame), run for the given frames.</summary>
+	public static GameManager Start(int level = 1, int frames = 2)
+	{
+		Game.Launch();
+		Build();
+		ProjectReferenceClass.currentLevel = level;
+		ProjectReferenceClass.shieldEquiped = 10;
+		OpeningScene.ScriptsHolder.GetComponent<CustomizationInterfaceManager>().ReadCustomizationXML();
+		ProjectReferenceClass.GameManagerReference.StartGame();
+		ProjectReferenceClass.playerManagerRef.ChangePlayerColor();
+		Engine.RunFrames(frames);
+		return ProjectReferenceClass.GameManagerReference;
+	}
+
+	static GameObject Prefab(string name, Transform parent, params System.Type[] components)
+	{
+		var g = Engine.NewPrefab(name, components);
+		g.transform.SetParent(parent, false);
+		return g;
+	}
+}
