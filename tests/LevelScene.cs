@@ -1,7 +1,7 @@
 // The scene objects a level needs, as the Unity scene and the MainGameHolder prefab would hold them:
 // the objects that GameManager.StartGame, AssetsLoader.LoadGame, ChangeBg, AfterGo and the managers'
-// CustomConstructor and Update look up by name or through inspector fields. Build after Game.Launch;
-// Start starts a level the way the game does.
+// CustomConstructor and Update look up by name or through inspector fields, beside the opening scene.
+// Build after Game.Launch; Start starts a level the way the game does.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,18 +16,7 @@ public static class LevelScene
 		var game = holder.GetComponent<GameManager>();
 		var hud = game.UI_Hud_Ref.transform;
 
-		// Scene: the level fade, the keyboard pause menu (its panels are built by the pause tests,
-		// which activate it) and the HUD parts the level managers read.
-		var fade = new GameObject("FadeInOutAnimation", typeof(Animation), typeof(FadeInOutLevelAnimationScript));
-		var fadeClip = new AnimationClip { name = "FadeInOutBlackAnimation" };
-		fadeClip.AddEvent(new AnimationEvent { time = 0, functionName = "SetAnimStateToBlack" });
-		fadeClip.AddEvent(new AnimationEvent { time = fadeClip.length, functionName = "SetAnimStateToWhite" });
-		fade.GetComponent<Animation>().AddClip(fadeClip, fadeClip.name);
-		fade.GetComponent<Animation>().playAutomatically = false;
-
-		game.InfoScreenPauseMenu_Ref = new GameObject("InfoScreenPauseMenu", typeof(NGUI_InfoPauseMenu));
-		game.InfoScreenPauseMenu_Ref.SetActive(false);
-
+		// The HUD parts the level managers read.
 		holder.GetComponent<NumberComposer>().NGUILabelScoreReference = holder.GetComponent<PerfectPlayManager>().NGUILabelScoreReference;
 
 		var blockLock = OpeningScene.Child("BlockLockIcon", hud, typeof(Image), typeof(NGUISkillReadyGlow));
@@ -75,12 +64,18 @@ public static class LevelScene
 		Resources.Register("MainGameHolder", MainGameHolder);
 	}
 
-	/// <summary>A fresh launch with the level's scene, then level `level` started as the world map starts it
-	/// (ten shields, the wave tables read, GameManager.StartGame), run for the given frames.</summary>
+	/// <summary>
+	/// A fresh launch with the level's scene: Return on the title brings the world map in, then level
+	/// `level` starts as the world map starts it (ten shields, the wave tables read, GameManager.StartGame)
+	/// and runs for the given frames. On level 1 the rules pages pause the game once gameTime passes 2 s
+	/// (Return twice pages through them).
+	/// </summary>
 	public static GameManager Start(int level = 1, int frames = 2)
 	{
 		Game.Launch();
 		Build();
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(1);
 		ProjectReferenceClass.currentLevel = level;
 		ProjectReferenceClass.shieldEquiped = 10;
 		OpeningScene.ScriptsHolder.GetComponent<CustomizationInterfaceManager>().ReadCustomizationXML();
