@@ -43,7 +43,7 @@ public class ResolutionManager : MonoBehaviour {
 				if(System.Convert.ToInt32(allCubes[i].name.Split('_')[1]) > numberOfAditionalColumns ){
 					allCubes[i].enabled = false;
 				}else{
-					allCubes[i].enabled = false;
+					allCubes[i].enabled = true;
 
 				}
 			}
