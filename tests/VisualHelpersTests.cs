@@ -128,11 +128,7 @@ public class VisualHelpersTests
 	[Fact]
 	public void TimedHelpersRemoveTheirObjectAfterTheirTime()
 	{
-		var game = Game.Launch().GetComponent<GameManager>();
-		var pauseMenu = Make("InfoScreenPauseMenu");
-		pauseMenu.SetActive(false);
-		pauseMenu.AddComponent<NGUI_InfoPauseMenu>();
-		game.InfoScreenPauseMenu_Ref = pauseMenu;
+		Game.Launch();
 		var flash = Make("Flash").AddComponent<DestoryThisInTime>();
 		flash.timer = 1;
 		var logo = Make("Logo").AddComponent<LogoTimedDisabler>();
