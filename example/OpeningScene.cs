@@ -53,12 +53,76 @@ public static class OpeningScene
 		Child("Cube_1", columns.transform, typeof(MeshRenderer));
 		Child("Cube_2", columns.transform, typeof(MeshRenderer));
 
-		var menu = new GameObject("MainMenu", typeof(MainMenuManager));
-		foreach (var button in new[] { "StartGame", "ShopButton", "Options_Stats" })
-			Button(button, menu.transform);
+		MainMenu();
+		MenuScreens();
 
 		TitleAndWorldMap(game);
 	}
+
+	// ---------------------------------------------------------------- menu screens and popups (touch)
+	static GameObject MainMenu() { return Menu("MainMenu", typeof(MainMenuManager), "StartGame", "ShopButton", "Options_Stats"); }
+
+	/// <summary>
+	/// The prefabs that GameManager.LoadInterface instantiates from Interfaces/&lt;name&gt;, each with its
+	/// manager and named buttons, and BlackBg, the dim behind a popup (black, faded in from clear).
+	/// </summary>
+	static void MenuScreens()
+	{
+		Interface(MainMenu());
+		Interface(Menu("Shop", typeof(ShopManager)));
+		Interface(Menu("Options", typeof(OptionsManager), "BackButton", "CreditsButton", "SoundFXButton", "StoryButton",
+			"HowToPlayButton", "CollectionButton", "HighScoreButton"));
+
+		// The level select: its buttons in a row below the three level panels, the level's name and title.
+		var levelSelect = Menu("LevelSelect", typeof(LevelSelectManager), "MainMenu", "Shop", "Equip", "StartGame");
+		for (int i = 0; i < 4; i++) levelSelect.transform.GetChild(i).localPosition = new Vector3(-6 + 4 * i, -4, 0);
+		foreach (var (panel, x) in new[] { ("Level_BG_Left", -4.2f), ("Level_BG_Center", 0f), ("Level_BG_Right", 4.2f) })
+		{
+			var bg = Child(panel, levelSelect.transform, typeof(BoxCollider), typeof(MeshRenderer));
+			bg.transform.localPosition = new Vector3(x, 0.8f, -0.01f);
+			bg.transform.localScale = new Vector3(4, 3, 0.1f);
+		}
+		Child("LevelName", levelSelect.transform, typeof(TextMesh));
+		Child("Title_Name", levelSelect.transform, typeof(MeshRenderer));
+		Child("Title_Name_Icon", levelSelect.transform, typeof(MeshRenderer));
+		Interface(levelSelect);
+
+		Interface(Popup("Credits", typeof(CreditsManager)));
+		Interface(Popup("Story", typeof(StoryManager)));
+		Interface(Popup("HowToPlay_iPad", typeof(HowToPlayManager)));
+		Interface(Popup("HowToPlay_iPhone", typeof(HowToPlayManager)));
+		Interface(Popup("HighScore", typeof(HighScoreManager)));
+		var soundFx = Popup("SoundFX", typeof(SoundFxManager), "Sound", "FX");
+		foreach (var button in new[] { "Sound", "FX" })
+			foreach (var state in new[] { "On", "Off" })
+				Child(button + state, soundFx.transform.Find(button), typeof(MeshRenderer));
+		Interface(soundFx);
+
+		var blackBg = Engine.NewPrefab("BlackBg", typeof(MeshRenderer));
+		blackBg.transform.localScale = new Vector3(100, 100, 1);
+		blackBg.transform.position = new Vector3(0, 0, -0.5f);
+		blackBg.GetComponent<Renderer>().material.color = new Color(0, 0, 0, 0);
+		Resources.Register("BlackBg", blackBg);
+	}
+
+	/// <summary>A menu screen: its manager and a column of named buttons.</summary>
+	static GameObject Menu(string name, System.Type manager, params string[] buttons)
+	{
+		var screen = new GameObject(name, manager);
+		foreach (var button in buttons) Button(button, screen.transform);
+		return screen;
+	}
+
+	/// <summary>A popup in front of the screen, right of its buttons: its manager, its X and other buttons.</summary>
+	static GameObject Popup(string name, System.Type manager, params string[] buttons)
+	{
+		var popup = Menu(name, manager, "X");
+		foreach (var button in buttons) Button(button, popup.transform);
+		popup.transform.position = new Vector3(5, 0, -1);
+		return popup;
+	}
+
+	static void Interface(GameObject prefab) { Resources.Register("Interfaces/" + prefab.name, prefab); }
 
 	// ---------------------------------------------------------------- title screen and world map (keyboard)
 	static readonly Color Normal = Color.white, Highlighted = Color.yellow;
