@@ -219,6 +219,7 @@ public class PlayerManager : MonoBehaviour
         if(ProjectReferenceClass.shieldEquiped > 0)
         {
             ProjectReferenceClass.shieldEquiped--;
+            GameObject.Find("Shield").GetComponent<ShieldManager>().shieldWasHit = true;
         }
     }
 

@@ -35,6 +35,13 @@ public static class LevelScene
 		generator.FinalBlowPrefab_Ref = Engine.NewPrefab("FinalBlow");
 		generator.GeneratorExplosionReference = Engine.NewPrefab("GeneratorExplosion");
 
+		// The shield icons, and Finished with its text effect and the wait before the LevelComplete screen.
+		var energy = OpeningScene.Child("EnergyBar", hud, typeof(EnergyManager)).GetComponent<EnergyManager>();
+		energy.energyLevels = new GameObject[10];
+		for (int i = 0; i < 10; i++) energy.energyLevels[i] = OpeningScene.Child("Energy" + (i + 1), energy.transform, typeof(Image));
+		game.Finished_Ref.AddComponent<EffectManager>();
+		game.Finished_Ref.AddComponent<LevelFinishedLogic>();
+
 		// The MainGameHolder prefab: eight lanes with their spawn colliders, the player, the edges,
 		// the background holder and the skill buttons (destroyed when the skill is not equipped).
 		MainGameHolder = Engine.NewPrefab("MainGameHolder");
@@ -49,7 +56,15 @@ public static class LevelScene
 		}
 		var player = Prefab("PlayerHolder", root);
 		player.transform.localPosition = new Vector3(0, -4.5f, 0);
-		Prefab("Player", player.transform, typeof(MeshRenderer), typeof(Animation));
+		var body = Prefab("Player", player.transform, typeof(MeshRenderer), typeof(Animation), typeof(BoxCollider));
+		body.GetComponent<BoxCollider>().isTrigger = true;
+		body.GetComponent<BoxCollider>().size = new Vector3(0.8f, 2.4f, 1);
+		// The shield around the cannon and its hit animation (a one-pass sprite sheet).
+		var shield = Prefab("Shield", player.transform, typeof(MeshRenderer), typeof(dog_eyes), typeof(ShieldManager));
+		var shieldHit = Prefab("Shield_Hit", shield.transform, typeof(MeshRenderer), typeof(dog_eyes)).GetComponent<dog_eyes>();
+		shieldHit.uvAnimationTileY = 1;
+		shieldHit.PingPong = shieldHit.loop = false;
+		shieldHit.DelayStart = 0;
 		var protagonist = Prefab("protagonist", player.transform, typeof(Animation), typeof(PlayFBXAnimation));
 		foreach (var clip in new[] { "shoot", "hit", "moveleft", "moveright", "gameover" })
 			protagonist.GetComponent<Animation>().AddClip(new AnimationClip { name = clip }, clip);
@@ -66,9 +81,9 @@ public static class LevelScene
 
 	/// <summary>
 	/// A fresh launch with the level's scene: Return on the title brings the world map in, then level
-	/// `level` starts as the world map starts it (ten shields, the wave tables read, GameManager.StartGame)
-	/// and runs for the given frames. On level 1 the rules pages pause the game once gameTime passes 2 s
-	/// (Return twice pages through them).
+	/// `level` starts as the world map starts it (ten shields, its map node, the wave tables read,
+	/// GameManager.StartGame) and runs for the given frames. On level 1 the rules pages pause the game
+	/// once gameTime passes 2 s (Return twice pages through them).
 	/// </summary>
 	public static GameManager Start(int level = 1, int frames = 2)
 	{
@@ -77,6 +92,8 @@ public static class LevelScene
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(1);
 		ProjectReferenceClass.currentLevel = level;
+		typeof(WorldMapStartLevel).GetField("currentLocationToEnter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(OpeningScene.ScriptsHolder.GetComponent<WorldMapStartLevel>(), "Level_" + ((level + 2) / 3) + ((level - 1) % 3 + 1));
 		ProjectReferenceClass.shieldEquiped = 10;
 		OpeningScene.ScriptsHolder.GetComponent<CustomizationInterfaceManager>().ReadCustomizationXML();
 		ProjectReferenceClass.GameManagerReference.StartGame();

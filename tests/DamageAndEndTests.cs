@@ -1,0 +1,170 @@
+// Jobs J11 (damage and game over) and J14 (level complete), and their rules.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class DamageAndEndTests
+{
+	static bool Shown(string name) { return GameObject.Find(name) != null; }
+	static string Label(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+
+	/// <summary>
+	/// The game-over screen of the in-game canvas (off screen, its two keyboard buttons) and the
+	/// GameOverAnimation explosion prefab with its GameOverManager.
+	/// </summary>
+	static void GameOverScene()
+	{
+		var holder = OpeningScene.Child("InfoScreenGameOverHolder", GameObject.Find("InGameCanvas").transform);
+		holder.transform.localPosition = new Vector3(9999, 0, 0);
+		holder.AddComponent<InfoScreenGameOverManager>().buttonsArray_Ref = new[] {
+			OpeningScene.Child("ButtonWorldMap", holder.transform, typeof(RectTransform), typeof(Text)),
+			OpeningScene.Child("ButtonTryAgain", holder.transform, typeof(RectTransform), typeof(Text)) };
+		Resources.Register("Explosions/GameOverAnimation", Engine.NewPrefab("GameOverAnimation", typeof(GameOverManager)));
+	}
+
+	/// <summary>A return shot as an enemy's parry spawns it, above the player and flying down at it.</summary>
+	static void ReturnShot()
+	{
+		var shot = Engine.NewPrefab("ReturnShoot", typeof(BoxCollider), typeof(ReturnShoot));
+		shot.GetComponent<BoxCollider>().isTrigger = true;
+		shot.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1);
+		Resources.Register("ReturnShoot", shot);
+		var player = GameObject.Find("Player").transform.position;
+		((GameObject)Object.Instantiate(Resources.Load("ReturnShoot"))).transform.position = new Vector3(player.x, -1.5f, 0);
+	}
+
+	/// <summary>The LevelComplete interface prefab: its manager, the end screen (off screen) and the level-3 notice.</summary>
+	static void LevelCompleteScene()
+	{
+		var screen = Engine.NewPrefab("LevelComplete", typeof(LevelCompleteManager));
+		var particle = Engine.NewPrefab("PointIntoToken", typeof(DestoryThisInTime));
+		particle.GetComponent<DestoryThisInTime>().timer = 0.3f;
+		screen.GetComponent<LevelCompleteManager>().pointsIntoTokensParticleReference = particle;
+		var end = Child("InfoScreenEndProtoHolder", screen.transform);
+		end.transform.localPosition = new Vector3(9999, 0, 0);
+		Child("LabelScoreValue", end.transform, typeof(Text));
+		Child("LabelTokensValue", end.transform, typeof(Text));
+		Child("TokenIcon", end.transform);
+		Child("BlocklockUnlocked", screen.transform);
+		Resources.Register("Interfaces/LevelComplete", screen);
+	}
+
+	static GameObject Child(string name, Transform parent, params System.Type[] components)
+	{
+		var g = Engine.NewPrefab(name, components);
+		g.transform.SetParent(parent, false);
+		return g;
+	}
+
+	/// <summary>Level `level` with `points` on the score label, completed, until its end screen has come in.</summary>
+	static GameManager CompleteLevel(int level, int points)
+	{
+		var game = LevelScene.Start(level);
+		LevelCompleteScene();
+		ProjectReferenceClass.levelScore = points;
+		ProjectReferenceClass.NumberComposerReference.UpdateScore(points);
+		game.LevelComplete();
+		Engine.RunSeconds(4.2f);
+		return game;
+	}
+
+	[Fact]
+	public void AReturnShotCostsAShieldAndLosingTheLastEndsTheGameThenRightAndReturnGoToTheMap()
+	{
+		LevelScene.Start(2);
+		GameOverScene();
+		var sounds = new List<string>();
+		Engine.SoundPlayed += sounds.Add;
+
+		ReturnShot();
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(9, ProjectReferenceClass.shieldEquiped);
+		Assert.True(Shown("Energy9") && !Shown("Energy10"));
+		Assert.True(GameObject.Find("Shield_Hit").GetComponent<MeshRenderer>().enabled);
+		Assert.Contains(sounds, s => s.StartsWith("play Shield hit 1"));
+
+		ProjectReferenceClass.shieldEquiped = 1;
+		Engine.RunSeconds(2);
+		ReturnShot();
+		Engine.RunSeconds(0.5f);
+		Assert.True(ProjectReferenceClass.gameOver);
+		Assert.False(ProjectReferenceClass.playerManagerRef.enabled);
+		Assert.False(Shown("Shield"));
+		Assert.Contains(sounds, s => s.StartsWith("play Game_over_explosion"));
+		Assert.True(Shown("GameOverAnimation(Clone)") && GameObject.Find("protagonist").GetComponent<Animation>().IsPlaying("gameover"));
+		Assert.Equal(Vector3.zero, GameObject.Find("InfoScreenGameOverHolder").transform.localPosition);
+		Assert.Equal(1.5f, GameObject.Find("ButtonTryAgain").transform.localScale.x);
+
+		Game.Key(KeyCode.RightArrow);
+		Assert.Equal(1.5f, GameObject.Find("ButtonWorldMap").transform.localScale.x);
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(2);
+		Assert.True(Shown("WorldMapProjectPrefab16x9"));
+		Assert.False(Shown("MainGameHolder") || Shown("UI_Hud") || Shown("GameOverAnimation(Clone)"));
+		Assert.Equal(9999, GameObject.Find("InfoScreenGameOverHolder").transform.localPosition.x);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void NoSecondShieldIsLostWhileInvincibleAndReturnOnGameOverTriesTheLevelAgain()
+	{
+		LevelScene.Start(2);
+		GameOverScene();
+		ReturnShot();
+		Engine.RunSeconds(1);
+		ReturnShot();
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(9, ProjectReferenceClass.shieldEquiped);
+		Engine.RunSeconds(1);
+		ReturnShot();
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(8, ProjectReferenceClass.shieldEquiped);
+
+		ProjectReferenceClass.shieldEquiped = 0;
+		Engine.RunSeconds(0.5f);
+		Assert.True(ProjectReferenceClass.gameOver);
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(2);
+		Assert.False(ProjectReferenceClass.gameOver);
+		Assert.Equal(2, ProjectReferenceClass.currentLevel);
+		Assert.Equal(10, ProjectReferenceClass.shieldEquiped);
+		Assert.True(Shown("MainGameHolder") && Shown("Shield") && ProjectReferenceClass.playerManagerRef.enabled);
+		Assert.False(Shown("WorldMapProjectPrefab16x9"));
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void CompletingALevelWith1250PointsShowsTheScoreAnd12TokensThenReturnGoesToTheMap()
+	{
+		var game = CompleteLevel(2, 1250);
+		Assert.Equal(0, game.Finished_Ref.GetComponent<EffectManager>().lastPlayedAnimation);
+		Assert.False(game.Finished_Ref.activeSelf);
+		Assert.True(ProjectReferenceClass.gameOver);
+		Assert.Equal(Vector3.zero, GameObject.Find("InfoScreenEndProtoHolder").transform.localPosition);
+		Assert.Equal("SCORE: 1250", Label("LabelScoreValue"));
+		Assert.Equal(9999, GameObject.Find("BlocklockUnlocked").transform.localPosition.x);
+
+		Engine.RunSeconds(6);
+		Assert.Equal("X 12", Label("LabelTokensValue"));
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(2);
+		Assert.True(Shown("WorldMapProjectPrefab16x9"));
+		Assert.False(Shown("MainGameHolder") || Shown("LevelComplete"));
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void LevelThreesCompleteScreenShowsBlocklockUnlockedUntilReturn()
+	{
+		CompleteLevel(3, 500);
+		Assert.Equal(Vector3.zero, GameObject.Find("BlocklockUnlocked").transform.localPosition);
+		Assert.Equal(9999, GameObject.Find("InfoScreenEndProtoHolder").transform.localPosition.x);
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(0.2f);
+		Assert.Equal(9999, GameObject.Find("BlocklockUnlocked").transform.localPosition.x);
+		Assert.Equal("SCORE: 500", Label("LabelScoreValue"));
+		Assert.True(Shown("LevelComplete"));
+		Game.NoExceptions();
+	}
+}
