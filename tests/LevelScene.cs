@@ -82,10 +82,11 @@ public static class LevelScene
 	/// <summary>
 	/// A fresh launch with the level's scene: Return on the title brings the world map in, then level
 	/// `level` starts as the world map starts it (ten shields, its map node, the wave tables read,
-	/// GameManager.StartGame) and runs for the given frames. On level 1 the rules pages pause the game
-	/// once gameTime passes 2 s (Return twice pages through them).
+	/// GameManager.StartGame) and runs for the given frames. `waves` stand for the level's wave table
+	/// where given (rows as in CustomVariables.enemyPercentList). On level 1 the rules pages pause the
+	/// game once gameTime passes 2 s (PageThroughRules pages through them).
 	/// </summary>
-	public static GameManager Start(int level = 1, int frames = 2)
+	public static GameManager Start(int level = 1, int frames = 2, params float[][] waves)
 	{
 		Game.Launch();
 		Build();
@@ -96,10 +97,19 @@ public static class LevelScene
 			.SetValue(OpeningScene.ScriptsHolder.GetComponent<WorldMapStartLevel>(), "Level_" + ((level + 2) / 3) + ((level - 1) % 3 + 1));
 		ProjectReferenceClass.shieldEquiped = 10;
 		OpeningScene.ScriptsHolder.GetComponent<CustomizationInterfaceManager>().ReadCustomizationXML();
+		if (waves.Length > 0) ProjectReferenceClass.CustomVariablesRef.enemyPercentList = new System.Collections.Generic.List<float[]>(waves);
 		ProjectReferenceClass.GameManagerReference.StartGame();
 		ProjectReferenceClass.playerManagerRef.ChangePlayerColor();
 		Engine.RunFrames(frames);
 		return ProjectReferenceClass.GameManagerReference;
+	}
+
+	/// <summary>Level 1's rules pages: runs on until they pause the game, then pages through them with Return.</summary>
+	public static void PageThroughRules()
+	{
+		for (int i = 0; i < 600 && Time.timeScale != 0; i++) Engine.Step();
+		Game.Key(KeyCode.Return);
+		Game.Key(KeyCode.Return);
 	}
 
 	static GameObject Prefab(string name, Transform parent, params System.Type[] components)
