@@ -256,6 +256,17 @@ public class GameManager : MonoBehaviour {
 					blockSkillBottomInfo_Ref.SetActive(false);
 			}						
 			
+			// The touched PauseButton opens the Pause screen; the flag is consumed, as InputManager
+			// keeps it while time is stopped.
+			if(ProjectReferenceClass.inputManagerRef.pauseButton)
+			{
+				ProjectReferenceClass.inputManagerRef.pauseButton=false;
+				onPause=gamePaused=true;
+				DeactivateObjects();
+				Instantiate(Resources.Load("Interfaces/Pause"));
+				Time.timeScale=0;
+			}
+			
 			// The world map is hidden once per level; StartGame resets switchInterface to allow it
 			// again.
 			if(!switchInterface)

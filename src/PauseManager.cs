@@ -188,7 +188,8 @@ public class PauseManager : MonoBehaviour {
 		deactivatedGameObjects = new List<GameObject>();
 		deactivatedGameObjects.Add(GameObject.Find("Continue"));
 		deactivatedGameObjects.Add(GameObject.Find("How_To_Play"));
-		deactivatedGameObjects.Add(GameObject.Find("Sound/FX"));
+		// GameObject.Find reads the '/' of "Sound/FX" as a path, so that button is looked up by its own name.
+		deactivatedGameObjects.Add(System.Array.Find(GetComponentsInChildren<Collider>(), button => button.name == "Sound/FX").gameObject);
 		
 
 		//Iterate

@@ -76,6 +76,8 @@ public static class LevelScene
 		Prefab("BgHolder", root);
 		foreach (var button in new[] { "VisorButton", "LaserButton", "FanButton" })
 			Prefab(button, root, typeof(BoxCollider), typeof(MeshRenderer));
+		// The touch HUD's pause button, right of the lanes.
+		Prefab("PauseButton", root, typeof(BoxCollider), typeof(MeshRenderer)).transform.localPosition = new Vector3(4.2f, 5.5f, 0);
 		Resources.Register("MainGameHolder", MainGameHolder);
 	}
 
