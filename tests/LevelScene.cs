@@ -22,6 +22,15 @@ public static class LevelScene
 		var blockLock = OpeningScene.Child("BlockLockIcon", hud, typeof(Image), typeof(NGUISkillReadyGlow));
 		OpeningScene.Child("BlankButton", blockLock.transform, typeof(Image));
 		OpeningScene.Child("BlockLockIconFill", hud, typeof(Image), typeof(NGUIMakeBiggerInTime));
+		// The zone labels a kill makes bigger (FieldPoint<n>: the zone worth n hundred) and the
+		// points label a kill shows.
+		foreach (var n in new[] { 1, 2, 3, 5 })
+			OpeningScene.Child("FieldPoint" + n, hud, typeof(Text), typeof(Outline), typeof(NGUIMakeBiggerInTime)).GetComponent<NGUIMakeBiggerInTime>().flashPointsReference = Engine.NewPrefab("FlashPoints");
+		var points = Engine.NewPrefab("PointsAwarded", typeof(TextMesh));
+		Prefab("Shadow", points.transform, typeof(TextMesh));
+		holder.GetComponent<ScoreManager>().PointsAwardedReference = points;
+		var tints = holder.GetComponent<StoreEnemiesCollors>();
+		tints.enemy_RED = Color.red; tints.enemy_BLUE = Color.blue; tints.enemy_GREEN = Color.green;
 
 		var generator = holder.GetComponent<LevelGeneratorManager>();
 		var generatorHolder = OpeningScene.Child("GeneratorHolder", OpeningScene.Child("Generator", hud).transform);
@@ -74,19 +83,33 @@ public static class LevelScene
 		Prefab("EdgeLeft", root).transform.localPosition = new Vector3(-2.332564f, -4.5f, 0);
 		Prefab("EdgeRight", root).transform.localPosition = new Vector3(2.332564f, -4.5f, 0);
 		Prefab("BgHolder", root);
+		// The score zones' borders, top to bottom, and the line below which an enemy hits the generator.
+		for (int i = 1; i <= 3; i++)
+			Prefab("Grid_Line" + i, root).transform.localPosition = new Vector3(0, 5 - 2.5f * i, 0);
+		Prefab("DestroyEnemyPoint", root).transform.localPosition = new Vector3(0, -5.2f, 0);
 		foreach (var button in new[] { "VisorButton", "LaserButton", "FanButton" })
 			Prefab(button, root, typeof(BoxCollider), typeof(MeshRenderer));
 		// The touch HUD's pause button, right of the lanes.
 		Prefab("PauseButton", root, typeof(BoxCollider), typeof(MeshRenderer)).transform.localPosition = new Vector3(4.2f, 5.5f, 0);
 		Resources.Register("MainGameHolder", MainGameHolder);
+
+		// The player's bullets (Resources "<colour>Bullet").
+		foreach (var colour in new[] { "Red", "Blue", "Purple" })
+		{
+			var bullet = Engine.NewPrefab(colour + "Bullet", typeof(BoxCollider), typeof(MeshRenderer), typeof(PlayerAmo));
+			bullet.GetComponent<BoxCollider>().isTrigger = true;
+			bullet.GetComponent<BoxCollider>().size = new Vector3(0.2f, 0.4f, 1);
+			Resources.Register(colour + "Bullet", bullet);
+		}
 	}
 
 	/// <summary>
 	/// A fresh launch with the level's scene: Return on the title brings the world map in, then level
 	/// `level` starts as the world map starts it (ten shields, its map node, the wave tables read,
 	/// GameManager.StartGame) and runs for the given frames. `waves` stand for the level's wave table
-	/// where given (rows as in CustomVariables.enemyPercentList). On level 1 the rules pages pause the
-	/// game once gameTime passes 2 s (PageThroughRules pages through them).
+	/// where given (rows as in CustomVariables.enemyPercentList; the first row's speed and spacing start
+	/// the level, as the table's reader sets them). On level 1 the rules pages pause the game once
+	/// gameTime passes 2 s (PageThroughRules pages through them).
 	/// </summary>
 	public static GameManager Start(int level = 1, int frames = 2, params float[][] waves)
 	{
@@ -99,7 +122,13 @@ public static class LevelScene
 			.SetValue(OpeningScene.ScriptsHolder.GetComponent<WorldMapStartLevel>(), "Level_" + ((level + 2) / 3) + ((level - 1) % 3 + 1));
 		ProjectReferenceClass.shieldEquiped = 10;
 		OpeningScene.ScriptsHolder.GetComponent<CustomizationInterfaceManager>().ReadCustomizationXML();
-		if (waves.Length > 0) ProjectReferenceClass.CustomVariablesRef.enemyPercentList = new System.Collections.Generic.List<float[]>(waves);
+		if (waves.Length > 0)
+		{
+			var vars = ProjectReferenceClass.CustomVariablesRef;
+			vars.enemyPercentList = new System.Collections.Generic.List<float[]>(waves);
+			vars.enemyspeed = waves[0][1];
+			vars.timeBetweenEnemies = waves[0][2];
+		}
 		ProjectReferenceClass.GameManagerReference.StartGame();
 		ProjectReferenceClass.playerManagerRef.ChangePlayerColor();
 		Engine.RunFrames(frames);

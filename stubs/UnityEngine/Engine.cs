@@ -33,7 +33,7 @@ namespace UnityEngine
             live.Clear(); pendingDestroys.Clear(); timers.Clear(); touching.Clear();
             Log.Clear(); Exceptions.Clear(); Logged = null; SoundPlayed = null; AssetLoaded = null;
             quitRequested = false; fixedAccumulator = 0; prefabMode = 0;
-            Time.Reset(); Input.Reset(); Resources.Reset(); Random.InitState(1234);
+            Time.Reset(); Input.Reset(); Resources.Reset(); Physics.Reset(); Random.InitState(1234);
             Screen.width = 1280; Screen.height = 720;
         }
 

@@ -231,6 +231,7 @@ namespace UnityEngine
                 if (s.speed >= 0)
                 {
                     FireEvents(s, from, Math.Min(to, len));
+                    if (!s.enabled || s.time != from) continue; // an event stopped, rewound or replaced this clip
                     if (to >= len)
                     {
                         if (mode == WrapMode.Loop && len > 0) { to %= len; FireEvents(s, -1, to); }
@@ -241,6 +242,7 @@ namespace UnityEngine
                 else
                 {
                     FireEvents(s, Math.Max(to, 0), from);
+                    if (!s.enabled || s.time != from) continue;
                     if (to <= 0)
                     {
                         if (mode == WrapMode.Loop && len > 0) to = len + to % len;

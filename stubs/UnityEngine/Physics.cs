@@ -1,5 +1,6 @@
 // Stand-in for Unity's camera and physics queries: colliders with world bounds from the transform,
-// raycasts from screen points, trigger enter/stay/exit between overlapping colliders. Not Unity's code.
+// raycasts from screen points, trigger enter/stay/exit between overlapping colliders (unless their layers
+// ignore each other). Not Unity's code.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -52,6 +53,17 @@ namespace UnityEngine
 
     public static class Physics
     {
+        static readonly HashSet<int> ignoredLayers = new HashSet<int>();
+        static int LayerPair(int a, int b) { return a < b ? a * 32 + b : b * 32 + a; }
+        internal static void Reset() { ignoredLayers.Clear(); }
+
+        /// <summary>The project's layer collision matrix: colliders on these two layers never touch.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore) ignoredLayers.Add(LayerPair(layer1, layer2)); else ignoredLayers.Remove(LayerPair(layer1, layer2));
+        }
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignoredLayers.Contains(LayerPair(layer1, layer2)); }
+
         static List<Collider> Colliders()
         {
             var list = new List<Collider>();
@@ -88,6 +100,7 @@ namespace UnityEngine
                 {
                     Collider a = cols[i], b = cols[j];
                     if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !a.bounds.Intersects(b.bounds)) continue;
+                    if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
                     now[Key(a, b)] = (a, b);
                 }
             foreach (var pair in now)
