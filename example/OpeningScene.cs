@@ -227,6 +227,9 @@ public static class OpeningScene
 		var mapPauseObject = canvas.Find("WorldMapPause").gameObject;
 		var milestone = canvas.Find("EndMileStone_1_Text").gameObject;
 		var armory = canvas.Find("ArmoryNA_Text").gameObject;
+		// The pause menu stands before the confirmations, so it reads a frame's keys first: the Return
+		// that closes a confirmation does not also act on the pause panel it reopens.
+		var infoObject = Child("InfoScreenPauseMenu", canvas);
 
 		var toStartMenu = Child("BackToStartMenuConfirm", canvas);
 		toStartMenu.SetActive(false);
@@ -251,7 +254,6 @@ public static class OpeningScene
 		mapPause.EndMileStone_1_Text_Ref = milestone;
 		mapPause.ArmoryNA_Text_Ref = armory;
 
-		var infoObject = Child("InfoScreenPauseMenu", canvas);
 		var info = infoObject.AddComponent<NGUI_InfoPauseMenu>();
 		info.normalButtonColor = Normal;
 		info.highLightedButtonColor = Highlighted;

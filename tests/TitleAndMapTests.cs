@@ -12,6 +12,7 @@ public class TitleAndMapTests
 	static void ToWorldMap()
 	{
 		Game.Launch();
+		LevelScene.Build();
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(2);
 	}
@@ -20,6 +21,27 @@ public class TitleAndMapTests
 	{
 		Game.Key(arrow);
 		Engine.RunSeconds(2);
+	}
+
+	[Fact]
+	public void ReturnOnTheTitleShowsTheMapAndReturnOnAnUnlockedNodeStartsItsLevel()
+	{
+		ToWorldMap();
+		Assert.False(Shown("StartScreen"));
+		Assert.True(Shown("WorldMapProjectPrefab16x9"));
+		Assert.False(GameObject.Find("FadeInOutAnimation").GetComponent<Animation>().isPlaying);
+
+		Walk(KeyCode.RightArrow);
+		Assert.Equal("Level_11", Hero());
+		Game.Key(KeyCode.Return);
+		Assert.True(GameObject.Find("FadeInOutAnimation").GetComponent<Animation>().isPlaying);
+		Engine.RunSeconds(1.5f);
+		Assert.Equal(1, ProjectReferenceClass.currentLevel);
+		Assert.NotNull(GameObject.Find("MainGameHolder/BgHolder/Bg1"));
+		Assert.False(Shown("WorldMapProjectPrefab16x9"));
+		Assert.Equal("Song 2", ProjectReferenceClass.SoundManagerRef.loopAudioSource.clip.name);
+		Assert.True(ProjectReferenceClass.GameManagerReference.UI_Hud_Ref.activeSelf);
+		Game.NoExceptions();
 	}
 
 	[Fact]
@@ -99,6 +121,93 @@ public class TitleAndMapTests
 		Assert.True(Shown("StartScreen"));
 		Assert.False(Shown("WorldMapProjectPrefab16x9"));
 		Assert.Equal(1, Time.timeScale);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void EscapePausesTheLevelFirstWithTheRulesThenWithThePausePanel()
+	{
+		LevelScene.Start(2);
+		Game.Key(KeyCode.Escape);
+		Assert.Equal(1, Time.timeScale);
+		Engine.RunSeconds(1.5f);
+		Game.Key(KeyCode.Escape);
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Shown("Rules1"));
+		Assert.False(Shown("LevelPause"));
+		Game.Key(KeyCode.Return);
+		Assert.True(Shown("Rules2"));
+		Game.Key(KeyCode.Return);
+		Assert.False(Shown("Rules2"));
+		Assert.Equal(1, Time.timeScale);
+
+		Game.Key(KeyCode.Escape);
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Shown("LevelPause"));
+		Assert.Equal(Color.yellow, GameObject.Find("Pause_Resume").GetComponent<Text>().color);
+		float gameTime = ProjectReferenceClass.GameManagerReference.gameTime;
+		Engine.RunSeconds(1);
+		Assert.Equal(gameTime, ProjectReferenceClass.GameManagerReference.gameTime);
+		Game.Key(KeyCode.Return);
+		Assert.Equal(1, Time.timeScale);
+		Engine.RunSeconds(0.1f);
+		Assert.True(ProjectReferenceClass.GameManagerReference.gameTime > gameTime);
+		Game.NoExceptions();
+	}
+
+	/// <summary>Level 2 running past its fade-in, its rules pages seen once, then paused on the pause panel.</summary>
+	static void PausedLevel()
+	{
+		LevelScene.Start(2);
+		Engine.RunSeconds(1.5f);
+		foreach (var key in new[] { KeyCode.Escape, KeyCode.Return, KeyCode.Return, KeyCode.Escape }) Game.Key(key);
+		Assert.True(Shown("LevelPause"));
+	}
+
+	[Fact]
+	public void BackToWorldMapConfirmationLeavesTheLevel()
+	{
+		PausedLevel();
+		Game.Key(KeyCode.RightArrow);
+		Game.Key(KeyCode.Return);
+		Assert.True(Shown("BackToWorldMapConfirm"));
+		Assert.False(Shown("LevelPause"));
+		Game.Key(KeyCode.Return);
+		Assert.False(Shown("BackToWorldMapConfirm"));
+		Assert.True(Shown("MainGameHolder"));
+		Assert.True(Shown("LevelPause"));
+
+		Game.Key(KeyCode.RightArrow);
+		Game.Key(KeyCode.Return);
+		Game.Key(KeyCode.LeftArrow);
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(1.5f);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Shown("MainGameHolder"));
+		Assert.False(ProjectReferenceClass.GameManagerReference.UI_Hud_Ref.activeSelf);
+		Assert.True(Shown("WorldMapProjectPrefab16x9"));
+		Assert.Equal("Main Theme", ProjectReferenceClass.SoundManagerRef.loopAudioSource.clip.name);
+		Assert.Equal("LevelLocked", GameObject.Find("Level_12").GetComponent<Renderer>().material.mainTexture.name);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void PauseEntriesOpenTheSurveyAndGoBackToTheStartMenu()
+	{
+		PausedLevel();
+		Game.Key(KeyCode.UpArrow);
+		Game.Key(KeyCode.Return);
+		Assert.Single(Engine.Log, l => l.StartsWith("OpenURL https://"));
+
+		Game.Key(KeyCode.LeftArrow);
+		Game.Key(KeyCode.Return);
+		Assert.True(Shown("BackToStartMenuConfirm"));
+		Game.Key(KeyCode.LeftArrow);
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(1.5f);
+		Assert.False(Shown("MainGameHolder"));
+		Assert.True(Shown("StartScreen"));
+		Assert.True(Shown("Title_Start"));
 		Game.NoExceptions();
 	}
 }
