@@ -34,41 +34,6 @@ public class DamageAndEndTests
 		((GameObject)Object.Instantiate(Resources.Load("ReturnShoot"))).transform.position = new Vector3(player.x, -1.5f, 0);
 	}
 
-	/// <summary>The LevelComplete interface prefab: its manager, the end screen (off screen) and the level-3 notice.</summary>
-	static void LevelCompleteScene()
-	{
-		var screen = Engine.NewPrefab("LevelComplete", typeof(LevelCompleteManager));
-		var particle = Engine.NewPrefab("PointIntoToken", typeof(DestoryThisInTime));
-		particle.GetComponent<DestoryThisInTime>().timer = 0.3f;
-		screen.GetComponent<LevelCompleteManager>().pointsIntoTokensParticleReference = particle;
-		var end = Child("InfoScreenEndProtoHolder", screen.transform);
-		end.transform.localPosition = new Vector3(9999, 0, 0);
-		Child("LabelScoreValue", end.transform, typeof(Text));
-		Child("LabelTokensValue", end.transform, typeof(Text));
-		Child("TokenIcon", end.transform);
-		Child("BlocklockUnlocked", screen.transform);
-		Resources.Register("Interfaces/LevelComplete", screen);
-	}
-
-	static GameObject Child(string name, Transform parent, params System.Type[] components)
-	{
-		var g = Engine.NewPrefab(name, components);
-		g.transform.SetParent(parent, false);
-		return g;
-	}
-
-	/// <summary>Level `level` with `points` on the score label, completed, until its end screen has come in.</summary>
-	static GameManager CompleteLevel(int level, int points)
-	{
-		var game = LevelScene.Start(level);
-		LevelCompleteScene();
-		ProjectReferenceClass.levelScore = points;
-		ProjectReferenceClass.NumberComposerReference.UpdateScore(points);
-		game.LevelComplete();
-		Engine.RunSeconds(4.2f);
-		return game;
-	}
-
 	[Fact]
 	public void AReturnShotCostsAShieldAndLosingTheLastEndsTheGameThenRightAndReturnGoToTheMap()
 	{
@@ -137,7 +102,7 @@ public class DamageAndEndTests
 	[Fact]
 	public void CompletingALevelWith1250PointsShowsTheScoreAnd12TokensThenReturnGoesToTheMap()
 	{
-		var game = CompleteLevel(2, 1250);
+		var game = LevelScene.CompleteLevel(2, 1250);
 		Assert.Equal(0, game.Finished_Ref.GetComponent<EffectManager>().lastPlayedAnimation);
 		Assert.False(game.Finished_Ref.activeSelf);
 		Assert.True(ProjectReferenceClass.gameOver);
@@ -157,7 +122,7 @@ public class DamageAndEndTests
 	[Fact]
 	public void LevelThreesCompleteScreenShowsBlocklockUnlockedUntilReturn()
 	{
-		CompleteLevel(3, 500);
+		LevelScene.CompleteLevel(3, 500);
 		Assert.Equal(Vector3.zero, GameObject.Find("BlocklockUnlocked").transform.localPosition);
 		Assert.Equal(9999, GameObject.Find("InfoScreenEndProtoHolder").transform.localPosition.x);
 		Game.Key(KeyCode.Return);

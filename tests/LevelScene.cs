@@ -143,6 +143,34 @@ public static class LevelScene
 		Game.Key(KeyCode.Return);
 	}
 
+	/// <summary>The LevelComplete interface prefab: its manager, the end screen (off screen) and the level-3 notice.</summary>
+	static void LevelCompleteScene()
+	{
+		var screen = Engine.NewPrefab("LevelComplete", typeof(LevelCompleteManager));
+		var particle = Engine.NewPrefab("PointIntoToken", typeof(DestoryThisInTime));
+		particle.GetComponent<DestoryThisInTime>().timer = 0.3f;
+		screen.GetComponent<LevelCompleteManager>().pointsIntoTokensParticleReference = particle;
+		var end = Prefab("InfoScreenEndProtoHolder", screen.transform);
+		end.transform.localPosition = new Vector3(9999, 0, 0);
+		Prefab("LabelScoreValue", end.transform, typeof(Text));
+		Prefab("LabelTokensValue", end.transform, typeof(Text));
+		Prefab("TokenIcon", end.transform);
+		Prefab("BlocklockUnlocked", screen.transform);
+		Resources.Register("Interfaces/LevelComplete", screen);
+	}
+
+	/// <summary>Level `level` with `points` on the score label, completed, until its end screen has come in.</summary>
+	public static GameManager CompleteLevel(int level, int points)
+	{
+		var game = Start(level);
+		LevelCompleteScene();
+		ProjectReferenceClass.levelScore = points;
+		ProjectReferenceClass.NumberComposerReference.UpdateScore(points);
+		game.LevelComplete();
+		Engine.RunSeconds(4.2f);
+		return game;
+	}
+
 	static GameObject Prefab(string name, Transform parent, params System.Type[] components)
 	{
 		var g = Engine.NewPrefab(name, components);

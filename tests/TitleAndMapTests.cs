@@ -210,4 +210,25 @@ public class TitleAndMapTests
 		Assert.True(Shown("Title_Start"));
 		Game.NoExceptions();
 	}
+
+	[Fact]
+	public void ReturningFromAClearedLevelUnlocksTheNextNodeAndPlacesThePerfectPlayCoin()
+	{
+		// Level 2 cleared with 200 points (its bonus target is 160) and its generator full (40 orbs caught).
+		LevelScene.CompleteLevel(2, 200);
+		ProjectReferenceClass.levelGeneratorLife = 40;
+		Engine.RunSeconds(3);
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(2);
+		Assert.True(Shown("WorldMapProjectPrefab16x9"));
+		Assert.Equal("LevelUnlocked", GameObject.Find("Level_12").GetComponent<Renderer>().material.mainTexture.name);
+		Assert.Equal("CurrentLevel", GameObject.Find("Level_13").GetComponent<Renderer>().material.mainTexture.name);
+		Assert.Equal(Color.green, GameObject.Find("BossLevel3").GetComponent<ParticleSystem>().startColor);
+		var coin = GameObject.Find("Level_12_PerfectPlayCoint");
+		Assert.Equal(GameObject.Find("Level_12").transform.position + new Vector3(0, 0.47f, 0), coin.transform.position);
+
+		foreach (var step in new[] { KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.UpArrow }) Walk(step);
+		Assert.Equal("Level_13", Hero());
+		Game.NoExceptions();
+	}
 }
