@@ -337,6 +337,9 @@ public class GameManager : MonoBehaviour {
 		// Resets all per-level state before the assets load; the level starts later, in ChangeBg,
 		// after loading completes.
 		ProjectReferenceClass.playerHasLifesAndInvincible=false;
+		// Every level starts with ten shields, as the world map's Startlevel and the last level's
+		// teardown also give them; a start from the level select would otherwise have none.
+		ProjectReferenceClass.shieldEquiped=10;
         //set invulnerable bool per player manager
 		GameObject.Find("ScriptsHolder").GetComponent<PlayerManager>().current_invincibleTimer = 2;
        
