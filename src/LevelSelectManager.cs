@@ -260,6 +260,15 @@ public class LevelSelectManager : MonoBehaviour {
 
 				KeepBGLevelsInLine();
 			}
+
+			// Once the touch is lifted the drag ends: a centre panel released past its neighbour's place
+			// moves to that level, and the panels ease back each frame until ResetLevel_BG_Positions
+			// clears the drag.
+			if(selectedDragGameObject != null && !Input.GetButton("Fire1")){
+				if(!bgResetrequired && levelBG_2_Reference.transform.position.x < -4.2f){IncrementLevel();}
+				if(!bgResetrequired && levelBG_2_Reference.transform.position.x > 4.2f){DecrementLevel();}
+				ResetLevel_BG_Positions();
+			}
 				}
 		}
 

@@ -19,7 +19,7 @@ public class MenuTests
 	}
 
 	/// <summary>A screen standing in place as the current interface, the one before it gone.</summary>
-	static void StandIn(GameObject prefab)
+	internal static void StandIn(GameObject prefab)
 	{
 		Object.Destroy(Manager.currentLoadedInterface);
 		var screen = (GameObject)Object.Instantiate(prefab);
