@@ -33,6 +33,7 @@ public class TitleAndMapTests
 
 		Walk(KeyCode.RightArrow);
 		Assert.Equal("Level_11", Hero());
+		Assert.Equal(GameObject.Find("Level_11").transform.position + new Vector3(0, 0.355f, 0), GameObject.Find("WorldMapProtagonist").transform.position);
 		Game.Key(KeyCode.Return);
 		Assert.True(GameObject.Find("FadeInOutAnimation").GetComponent<Animation>().isPlaying);
 		Engine.RunSeconds(1.5f);
