@@ -1,12 +1,8 @@
-// The enemy prefabs under Resources "Enemies/<name>", as the prefabs hold them: the body (layer 10,
-// EnemiesTag, a trigger collider, a renderer and the kind's script) and its model (Animation with the
-// blink, hit, panic and tornado clips, each ending in CheckIfMustLoop, and PlayFBXAnimation) holding the
-// mesh tinted after the body's colour (ChangeEnemyTintColor). The kinds' own parts: the Zombie's hit
-// contour, the DoubleStony's sprite sheet (dog_eyes), the 4in1's whole model "4in1" and its hidden break
-// model whose "break" clip ends in CreateSmall4in1Enemy, the minis 4in1_0..3, and the CannonMadly's
-// "shoot" clip that fires through ShootBulletDonw. Also the colour textures Textures/<kind><colour>Body
-// and the project's physics setting that enemies (layer 10) pass through each other.
-// Register after Game.Launch (or LevelScene.Start(level, 0)) and before the first enemy spawns.
+// The enemy prefabs (Resources "Enemies/<name>") as the prefabs hold them: the body (layer 10, EnemiesTag,
+// trigger collider, renderer, the kind's script) and its model (Animation whose clips end in CheckIfMustLoop,
+// PlayFBXAnimation) holding the mesh tinted after the body's colour; the kinds' own parts; the colour
+// textures; and the project's physics setting that enemies pass through each other.
+// Register after LevelScene.Start(level, 0) (or Game.Launch), before the first enemy spawns.
 using System;
 using UnityEngine;
 
@@ -26,9 +22,7 @@ public static class EnemyPrefabs
 		}
 		Enemy("Stony_Red", typeof(EnemyStony));
 		Enemy("Stony_Blue", typeof(EnemyStony));
-		Enemy("Multi", typeof(EnemyMulti));
-		Enemy("Blinky", typeof(EnemyBlinky));
-		Enemy("Flippy", typeof(EnemyFlippy));
+		foreach (var kind in new[] { typeof(EnemyMulti), typeof(EnemyBlinky), typeof(EnemyFlippy) }) Enemy(kind.Name.Substring(5), kind);
 		for (int i = 0; i < 4; i++)
 		{
 			// The minis are the 4in1's quarters: 4in1_0 top left, 4in1_1 top right, 4in1_2 and 4in1_3 below.
@@ -37,16 +31,12 @@ public static class EnemyPrefabs
 			quarter.size = new Vector3(0.4f, 0.4f, 1);
 		}
 
-		var stony = Enemy("DoubleStony", typeof(EnemyDoubleStony));
-		var sheet = stony.AddComponent<dog_eyes>();
-		sheet.uvAnimationTileX = sheet.uvAnimationTileY = 1;
-		sheet.framesPerSecond = 0;
-		Resources.Register("Textures/DoubleStony", new Texture2D { name = "DoubleStony" });
-		Resources.Register("Textures/DoubleStonyPunish", new Texture2D { name = "DoubleStonyPunish" });
+		Enemy("DoubleStony", typeof(EnemyDoubleStony)).AddComponent<dog_eyes>(); // its face's sprite sheet
+		foreach (var face in new[] { "DoubleStony", "DoubleStonyPunish" }) Resources.Register("Textures/" + face, new Texture2D { name = face });
 
 		var four = Enemy("4in1", typeof(Enemy4in1));
 		four.transform.Find("Model").name = "4in1";
-		var broken = Model(four.transform, "Re4in1Break", Clip("break", "CreateSmall4in1Enemy"));
+		var broken = Model(four.transform, "Re4in1Break", "CreateSmall4in1Enemy", "break");
 		broken.SetActive(false);
 		four.GetComponent<Enemy4in1>().Re4in1Break_Ref = broken;
 
@@ -62,16 +52,17 @@ public static class EnemyPrefabs
 		enemy.tag = "EnemiesTag";
 		enemy.GetComponent<BoxCollider>().isTrigger = true;
 		enemy.GetComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 1);
-		var model = Model(enemy.transform, "Model", Clip("blink", "CheckIfMustLoop"), Clip("hit", "CheckIfMustLoop"), Clip("panic", "CheckIfMustLoop"), Clip("tornado", "CheckIfMustLoop"));
+		var model = Model(enemy.transform, "Model", "CheckIfMustLoop", "blink", "hit", "panic", "tornado");
 		Part("Body", model.transform, typeof(SkinnedMeshRenderer), typeof(ChangeEnemyTintColor));
 		Resources.Register("Enemies/" + name, enemy);
 		return enemy;
 	}
 
-	static GameObject Model(Transform parent, string name, params AnimationClip[] clips)
+	/// <summary>A model whose clips each end in a call of `function`.</summary>
+	static GameObject Model(Transform parent, string name, string function, params string[] clips)
 	{
 		var model = Part(name, parent, typeof(Animation), typeof(PlayFBXAnimation));
-		foreach (var clip in clips) model.GetComponent<Animation>().AddClip(clip, clip.name);
+		foreach (var clip in clips) model.GetComponent<Animation>().AddClip(Clip(clip, function), clip);
 		return model;
 	}
 

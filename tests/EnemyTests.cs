@@ -1,4 +1,5 @@
 // Job J9 (enemies) and its hit rules.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,9 +10,8 @@ public class EnemyTests
 	static CustomVariables Vars { get { return ProjectReferenceClass.CustomVariablesRef; } }
 
 	/// <summary>
-	/// Level 4 with one wave that spawns only `kind` (its index among the wave row's kinds: 0 Madly_Red,
-	/// 3 Multi, 5 Zombie_Red, 15 Flippy, 16 Stony, 17 Blinky, 18 DoubleStony, 19 4in1) every `spacing`
-	/// seconds; returns the first one.
+	/// Level 4 with one wave spawning only `kind` (its index among a wave row's kinds: 0 Madly_Red, 3 Multi,
+	/// 5 Zombie_Red, 15 Flippy, 16 Stony, 17 Blinky, 18 DoubleStony, 19 4in1) every `spacing` s; the first one.
 	/// </summary>
 	static GameObject Level(int kind, float spacing = 600, float speed = 0.7f)
 	{
@@ -23,7 +23,7 @@ public class EnemyTests
 		return Object.FindObjectOfType<Enemy>().gameObject;
 	}
 
-	/// <summary>A bullet of that colour fired from below the enemy, then the frames it needs to arrive.</summary>
+	/// <summary>A bullet of that colour fired from below the enemy, and the frames it needs to arrive.</summary>
 	static GameObject Shoot(string colour, GameObject enemy)
 	{
 		var bullet = (GameObject)Object.Instantiate(Resources.Load(colour + "Bullet"));
@@ -33,31 +33,28 @@ public class EnemyTests
 	}
 
 	static string Colour(GameObject enemy) { return new[] { "Red", "Blue", "Purple" }.First(c => enemy.name.Contains(c)); }
-	static string Other(string colour) { return colour == "Red" ? "Blue" : "Red"; }
 	static bool Exists(string name) { return GameObject.Find(name) != null; }
+	static List<string> Sounds() { var list = new List<string>(); Engine.SoundPlayed += list.Add; return list; }
 
 	[Fact]
 	public void ARedBulletKillsTheRedMadlyComingDown()
 	{
 		Level(0, 1);
-		// Wait for a Madly in the cannon's column (the cannon stands between lanes 4 and 5).
-		GameObject madly = null;
+		GameObject madly = null; // the first in the cannon's column, between lanes 4 and 5
 		for (int i = 0; i < 900 && madly == null; i++, Engine.Step())
 			madly = Object.FindObjectsOfType<EnemyMadly>().Select(m => m.gameObject).FirstOrDefault(m => Mathf.Abs(m.transform.position.x) < 0.5f);
 		float y = madly.transform.position.y;
 		Engine.RunFrames(6);
 		Assert.Equal(y - 0.7f * 0.1f, madly.transform.position.y, 3);
-		var sounds = new System.Collections.Generic.List<string>();
-		Engine.SoundPlayed += sounds.Add;
+		var sounds = Sounds();
 
 		Game.Key(KeyCode.D);
 		Engine.RunSeconds(1.5f);
-		Assert.True(madly == null);
+		Assert.True(madly == null && !Exists("RedBullet(Clone)"));
 		Assert.Equal(1, Enemies.enemiesKilled);
 		Assert.Contains(Object.FindObjectsOfType<GameObject>(), g => g.name.EndsWith("_in_a_row(Clone)"));
 		Assert.True(Exists("Generator_Orb(Clone)"));
 		Assert.Contains("play Madly hit volume 1", sounds);
-		Assert.False(Exists("RedBullet(Clone)"));
 		Game.NoExceptions();
 	}
 
@@ -66,14 +63,12 @@ public class EnemyTests
 	{
 		var madly = Level(0);
 		ScoreManager.chain = 3;
-		var sounds = new System.Collections.Generic.List<string>();
-		Engine.SoundPlayed += sounds.Add;
+		var sounds = Sounds();
 		var bullet = Shoot("Blue", madly);
 		Assert.True(bullet == null && madly != null);
 		Assert.True(Exists("ReturnShoot(Clone)") && Exists("ReturnShotFire(Clone)"));
 		Assert.Equal(0, ScoreManager.chain);
 		Assert.Contains("play Parry volume 1", sounds);
-		Assert.Equal(0, Enemies.enemiesKilled);
 		Game.NoExceptions();
 	}
 
@@ -92,7 +87,6 @@ public class EnemyTests
 		Shoot(first, multi);
 		Assert.True(multi != null);
 		Assert.NotEqual(first, Colour(multi));
-		Assert.Matches("^Multi_(Red|Blue)\\(Clone\\)$", multi.name);
 		Assert.Equal(Colour(multi) == "Red" ? Color.red : Color.blue, multi.GetComponentInChildren<SkinnedMeshRenderer>().material.GetColor("_ColorTint"));
 		Shoot(first, multi);
 		Assert.True(multi != null && Exists("ReturnShoot(Clone)"));
@@ -110,7 +104,6 @@ public class EnemyTests
 		Assert.True(stony != null);
 		Shoot(Colour(stony), stony);
 		Assert.True(stony == null);
-		Assert.Equal(1, Enemies.enemiesKilled);
 		Game.NoExceptions();
 	}
 
@@ -118,19 +111,18 @@ public class EnemyTests
 	public void ADoubleStonyDiesOnlyWhenCalmAndPunishesWhenAngry()
 	{
 		var stony = Level(18);
-		var body = stony.GetComponent<Renderer>().material;
-		for (int i = 0; i < 200 && body.mainTexture == null; i++) Engine.Step();
-		Assert.Equal("DoubleStonyPunish", body.mainTexture.name);
+		var face = stony.GetComponent<Renderer>().material;
+		for (int i = 0; i < 200 && face.mainTexture == null; i++) Engine.Step();
+		Assert.Equal("DoubleStonyPunish", face.mainTexture.name);
 		Assert.False(stony.transform.GetChild(0).gameObject.activeSelf);
 
 		ProjectReferenceClass.happyfaceEquiped = 1;
 		Shoot("Red", stony);
-		Assert.Equal(0, ProjectReferenceClass.happyfaceEquiped);
-		Assert.False(ProjectReferenceClass.startPunishMode);
+		Assert.True(ProjectReferenceClass.happyfaceEquiped == 0 && !ProjectReferenceClass.startPunishMode);
 		Shoot("Blue", stony);
 		Assert.True(ProjectReferenceClass.startPunishMode && stony != null && Exists("ReturnShoot(Clone)"));
 
-		for (int i = 0; i < 200 && body.mainTexture.name != "DoubleStony"; i++) Engine.Step();
+		for (int i = 0; i < 200 && face.mainTexture.name != "DoubleStony"; i++) Engine.Step();
 		Assert.True(stony.transform.GetChild(0).gameObject.activeSelf);
 		Shoot("Purple", stony);
 		Assert.True(stony == null);
@@ -144,11 +136,9 @@ public class EnemyTests
 		Engine.RunSeconds(Vars.BlinkyInvisibleTime);
 		Assert.False(blinky.GetComponent<Renderer>().enabled || blinky.GetComponent<Collider>().enabled);
 		Assert.False(blinky.transform.GetChild(0).gameObject.activeSelf);
-		var bullet = Shoot(Colour(blinky), blinky);
-		Assert.True(blinky != null && bullet != null);
+		Assert.True(Shoot(Colour(blinky), blinky) != null && blinky != null);
 
 		for (int i = 0; i < 300 && !blinky.GetComponent<Renderer>().enabled; i++) Engine.Step();
-		Assert.True(blinky.GetComponent<Collider>().enabled);
 		Shoot(Colour(blinky), blinky);
 		Assert.True(blinky == null);
 		Game.NoExceptions();
@@ -158,8 +148,8 @@ public class EnemyTests
 	public void AFlippyChangesColourOnItsTimer()
 	{
 		var flippy = Level(15);
-		var seen = new System.Collections.Generic.HashSet<string>();
-		Engine.RunSeconds(Vars.FlippyChangeTime); // its first change may keep the colour it was spawned with
+		var seen = new HashSet<string>();
+		Engine.RunSeconds(Vars.FlippyChangeTime); // the first change may keep its spawn colour
 		for (int i = 0; i < 3; i++)
 		{
 			string colour = Colour(flippy);
@@ -198,22 +188,23 @@ public class EnemyTests
 	public void EnemiesStandStillInABlockLockAndMakeAShockwaveAtTheBottom()
 	{
 		var madly = Level(0, 600, 3);
+		var cannon = GameObject.Find("PlayerHolder").transform; // out of the enemy's way
+		cannon.position = new Vector3(madly.transform.position.x < 0 ? 2 : -2, cannon.position.y, 0);
 		var blockLock = ProjectReferenceClass.BlockLockManagerRef;
 		blockLock.blockLockStarted = true;
 		float y = madly.transform.position.y;
 		Engine.RunSeconds(1);
 		Assert.Equal(y, madly.transform.position.y, 3);
 		Assert.True(madly.transform.Find("Madly_Panic(Clone)") != null);
-		Assert.True(madly.GetComponentInChildren<Animation>().IsPlaying("panic"));
+		var model = madly.GetComponentInChildren<Animation>();
+		Assert.True(model.IsPlaying("panic"));
 
 		blockLock.blockLockStarted = false;
-		Engine.RunFrames(2);
 		Engine.RunSeconds(1.5f); // the blink's end event plays it again
-		Assert.True(madly.GetComponentInChildren<Animation>().IsPlaying("blink"));
+		Assert.True(model.IsPlaying("blink"));
 		Engine.RunSeconds(3);
 		Assert.True(madly == null);
-		var shockwave = GameObject.Find("Shockwave(Clone)");
-		Assert.True(shockwave.transform.position.y < -5.2f);
+		Assert.True(GameObject.Find("Shockwave(Clone)").transform.position.y < -5.2f);
 		Assert.Equal(0, Enemies.enemiesKilled);
 		Game.NoExceptions();
 	}

@@ -87,8 +87,10 @@ public static class LevelScene
 		for (int i = 1; i <= 3; i++)
 			Prefab("Grid_Line" + i, root).transform.localPosition = new Vector3(0, 5 - 2.5f * i, 0);
 		Prefab("DestroyEnemyPoint", root).transform.localPosition = new Vector3(0, -5.2f, 0);
-		foreach (var button in new[] { "VisorButton", "LaserButton", "FanButton" })
-			Prefab(button, root, typeof(BoxCollider), typeof(MeshRenderer));
+		// The skill buttons, right of the lanes (out of the enemies' way).
+		var buttons = new[] { "VisorButton", "LaserButton", "FanButton" };
+		for (int i = 0; i < 3; i++)
+			Prefab(buttons[i], root, typeof(BoxCollider), typeof(MeshRenderer)).transform.localPosition = new Vector3(4.2f, -1.5f - i, 0);
 		// The touch HUD's pause button, right of the lanes.
 		Prefab("PauseButton", root, typeof(BoxCollider), typeof(MeshRenderer)).transform.localPosition = new Vector3(4.2f, 5.5f, 0);
 		Resources.Register("MainGameHolder", MainGameHolder);
