@@ -382,6 +382,7 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Broadcast(running, "FixedUpdate");
+                Physics.StepBodies(Time.fixedDeltaTime);
             }
             Physics.StepTriggers(touching);
             Broadcast(running, "Update");

@@ -1,6 +1,7 @@
 // Stand-in for Unity's camera and physics queries: colliders with world bounds from the transform,
 // raycasts from screen points, trigger enter/stay/exit between overlapping colliders (unless their layers
-// ignore each other). Not Unity's code.
+// ignore each other; also sent to the Rigidbody a collider belongs to), bodies falling under gravity.
+// Not Unity's code.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,6 +13,15 @@ namespace UnityEngine
         public bool isTrigger;
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
         internal bool Hittable { get { return enabledValue && !destroyed && gameObject.live && gameObject.activeInHierarchy; } }
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+    }
+
+    /// <summary>A body moved by its velocity at each fixed step, gaining gravity's pull while useGravity.</summary>
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public bool useGravity = true;
+        public bool isKinematic;
     }
 
     public class BoxCollider : Collider
@@ -64,6 +74,19 @@ namespace UnityEngine
         }
         public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignoredLayers.Contains(LayerPair(layer1, layer2)); }
 
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+
+        internal static void StepBodies(float dt)
+        {
+            foreach (var o in Object.FindObjectsOfType(typeof(Rigidbody)))
+            {
+                var body = (Rigidbody)o;
+                if (body.isKinematic || !body.gameObject.live) continue;
+                if (body.useGravity) body.velocity += gravity * dt;
+                body.transform.position += body.velocity * dt;
+            }
+        }
+
         static List<Collider> Colliders()
         {
             var list = new List<Collider>();
@@ -107,18 +130,25 @@ namespace UnityEngine
             {
                 var (a, b) = pair.Value;
                 string message = touching.ContainsKey(pair.Key) ? "OnTriggerStay" : "OnTriggerEnter";
-                if (a.Hittable && b.Hittable) a.gameObject.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
-                if (a.Hittable && b.Hittable) b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
+                if (a.Hittable && b.Hittable) Send(a, message, b);
+                if (a.Hittable && b.Hittable) Send(b, message, a);
             }
             foreach (var pair in touching)
             {
                 var (a, b) = pair.Value;
                 if (now.ContainsKey(pair.Key) || !a.Hittable || !b.Hittable) continue;
-                a.gameObject.SendMessage("OnTriggerExit", b, SendMessageOptions.DontRequireReceiver);
-                b.gameObject.SendMessage("OnTriggerExit", a, SendMessageOptions.DontRequireReceiver);
+                Send(a, "OnTriggerExit", b);
+                Send(b, "OnTriggerExit", a);
             }
             touching.Clear();
             foreach (var pair in now) touching[pair.Key] = pair.Value;
+        }
+
+        static void Send(Collider self, string message, Collider other)
+        {
+            self.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+            var body = self.attachedRigidbody;
+            if (body != null && body.gameObject != self.gameObject) body.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
         }
     }
 
