@@ -64,6 +64,7 @@ public class LevelCompleteManager : MonoBehaviour {
 			
 			if (ProjectReferenceClass.currentLevel == 3) { 
 				GameObject.Find ("BlocklockUnlocked").transform.localPosition = new Vector3(0,0,0);
+				ProjectReferenceClass.blockLockSkillUnlocked = true;
 			}else {
 				GameObject.Find ("BlocklockUnlocked").transform.localPosition = new Vector3(9999,0,0);
 			}
