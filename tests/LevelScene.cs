@@ -31,6 +31,10 @@ public static class LevelScene
 		holder.GetComponent<ScoreManager>().PointsAwardedReference = points;
 		var tints = holder.GetComponent<StoreEnemiesCollors>();
 		tints.enemy_RED = Color.red; tints.enemy_BLUE = Color.blue; tints.enemy_GREEN = Color.green;
+		// The boss's energy bar, off screen until a boss has entered.
+		var bossBar = OpeningScene.Child("BossEnergyBarHolder", hud);
+		bossBar.transform.localPosition = new Vector3(9999, 343, 0);
+		OpeningScene.Child("BossEnergyCurrent", bossBar.transform, typeof(Image));
 
 		var generator = holder.GetComponent<LevelGeneratorManager>();
 		var generatorHolder = OpeningScene.Child("GeneratorHolder", OpeningScene.Child("Generator", hud).transform);
