@@ -8,14 +8,13 @@ public class RandomReturnShoot : MonoBehaviour
 {
 
     // Use this for initialization
-    float timeBetweenShoots;
+    float timeBetweenShoots = 1;
     float currentTime;
 
 
     void Start()
     {
         currentTime = 0;
-        timeBetweenShoots = 1;
     }
 
     public void SetShotTime(float time)

@@ -24,14 +24,10 @@ public class BossAndHazardsTests
 	/// The boss prefab Enemies/Boinky as it is held: its trigger collider, its clips (the hit clip ends
 	/// in CheckIfMustLoop), the Boinky body tinted to its colour, and its pieces: BossPieces, whose model
 	/// hides its body and spreads six explosions from its Dummy002..007 through its clip's event
-	/// Create6Explosions, then drops BlockLockDrop. Also the sky shot RandomReturnShoot and the enemy
-	/// colours of the scene.
+	/// Create6Explosions, then drops BlockLockDrop.
 	/// </summary>
 	static void BossPrefabs()
 	{
-		var colours = OpeningScene.ScriptsHolder.GetComponent<StoreEnemiesCollors>();
-		colours.enemy_RED = Color.red; colours.enemy_BLUE = Color.blue; colours.enemy_GREEN = Color.green;
-
 		var boss = Engine.NewPrefab("Boinky", typeof(BoxCollider), typeof(Animation), typeof(PlayFBXAnimation), typeof(NewBossBoinkyManager));
 		boss.transform.position = new Vector3(0, 8, 0);
 		boss.GetComponent<BoxCollider>().isTrigger = true;
@@ -49,22 +45,17 @@ public class BossAndHazardsTests
 		for (int i = 2; i < 8; i++) Part("Dummy00" + i, model.transform).transform.localPosition = new Vector3(i - 4.5f, 0, 0);
 		boss.GetComponent<NewBossBoinkyManager>().BossPiecesReference = pieces;
 		Resources.Register("Enemies/Boinky", boss);
-
-		var shot = Engine.NewPrefab("RandomReturnShoot", typeof(BoxCollider), typeof(ReturnShoot));
-		shot.GetComponent<BoxCollider>().isTrigger = true;
-		shot.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1);
-		Resources.Register("RandomReturnShoot", shot);
 	}
 
-	/// <summary>The player's bullets (Resources "<colour>Bullet"): PlayerAmo flies each up.</summary>
-	static void Bullets()
+	/// <summary>The return shots: a parried bullet's, the boss's sky shot and the clouds' shot.</summary>
+	static void Shots()
 	{
-		foreach (var colour in new[] { "Red", "Blue", "Purple" })
+		foreach (var name in new[] { "ReturnShoot", "RandomReturnShoot", "RandomReturnShootClouds" })
 		{
-			var bullet = Engine.NewPrefab(colour + "Bullet", typeof(BoxCollider), typeof(PlayerAmo));
-			bullet.GetComponent<BoxCollider>().isTrigger = true;
-			bullet.GetComponent<BoxCollider>().size = new Vector3(0.1f, 0.3f, 1);
-			Resources.Register(colour + "Bullet", bullet);
+			var shot = Engine.NewPrefab(name, typeof(BoxCollider), typeof(ReturnShoot));
+			shot.GetComponent<BoxCollider>().isTrigger = true;
+			shot.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1);
+			Resources.Register(name, shot);
 		}
 	}
 
@@ -80,7 +71,7 @@ public class BossAndHazardsTests
 	{
 		LevelScene.Start(3);
 		BossPrefabs();
-		Bullets();
+		Shots();
 		Engine.RunSeconds(9);
 		return Object.FindObjectOfType<NewBossBoinkyManager>();
 	}
@@ -163,6 +154,105 @@ public class BossAndHazardsTests
 		Assert.Equal(80, boss.lives);
 		Assert.NotNull(GameObject.Find("ReturnShoot(Clone)"));
 		Assert.NotNull(GameObject.Find("ReturnShotFire(Clone)"));
+		Game.NoExceptions();
+	}
+
+	/// <summary>Level 4 with one long wave that spawns `kind` (-1: nothing; 0 Madly_Red, 20 CannonMadly) once.</summary>
+	static void Level(int kind = -1, float speed = 0.7f)
+	{
+		var row = new float[24];
+		row[0] = row[2] = 600; row[1] = speed;
+		if (kind >= 0) row[3 + kind] = 100;
+		LevelScene.Start(4, 0, row);
+		EnemyPrefabs.Register();
+		Shots();
+		Engine.RunFrames(3);
+	}
+
+	/// <summary>The times at which `path` is loaded during the given seconds.</summary>
+	static List<float> Loads(string path, float seconds)
+	{
+		var times = new List<float>();
+		System.Action<string> loaded = p => { if (p == path) times.Add(Time.time); };
+		Engine.AssetLoaded += loaded;
+		Engine.RunSeconds(seconds);
+		Engine.AssetLoaded -= loaded;
+		return times;
+	}
+
+	/// <summary>The smoke prefab Smokes/&lt;type&gt;_Smoke (its clouds above the screen), spawned as EnemyManager.GenerateSmoke spawns it.</summary>
+	static GameObject Smoke(string type, System.Type script)
+	{
+		var smoke = Engine.NewPrefab(type + "_Smoke", typeof(MeshRenderer), script);
+		smoke.transform.position = new Vector3(0, 10, 0);
+		Resources.Register("Smokes/" + type + "_Smoke", smoke);
+		return (GameObject)Object.Instantiate(Resources.Load("Smokes/" + type + "_Smoke"));
+	}
+
+	[Fact]
+	public void AThunderSmokeBringsItsCloudsInAndReturnShotsFallOneASecond()
+	{
+		Level();
+		var sounds = Sounds();
+		var clouds = Smoke("Thunder", typeof(ThunderSmoke));
+		var shots = Loads("RandomReturnShootClouds", 2.5f);
+		Assert.Contains("play thunder volume 1", sounds);
+		Assert.Equal(5, clouds.transform.position.y, 1); // half way in
+		Assert.InRange(GameObject.Find("RandomReturnShootClouds(Clone)").transform.position.y, 0, 4.5f); // falling from y 5
+		shots.AddRange(Loads("RandomReturnShootClouds", 3));
+		Assert.Equal(Vector3.zero, clouds.transform.position);
+		Assert.Equal(5, shots.Count);
+		for (int i = 1; i < shots.Count; i++) Assert.InRange(shots[i] - shots[i - 1], 1, 1.05f);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void ASimpleSmokeFiresNoShotsAndASuparSmokeOneEveryThreeSeconds()
+	{
+		Level();
+		Smoke("Simple", typeof(SimpleSmoke));
+		Assert.Empty(Loads("RandomReturnShootClouds", 7));
+		Level();
+		Smoke("Supar", typeof(SuparSmoke));
+		Assert.Equal(2, Loads("RandomReturnShootClouds", 7).Count);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void WindMovesEnemiesUpForFourSeconds()
+	{
+		Level(0);
+		var enemy = Object.FindObjectOfType<Enemy>().transform;
+		var game = ProjectReferenceClass.GameManagerReference;
+		new GameObject("Tornado", typeof(TempTornadoScript));
+		float y = enemy.position.y, time = game.gameTime;
+		Engine.RunSeconds(3.9f);
+		Assert.True(ProjectReferenceClass.windInProgress);
+		Assert.Equal(y + 3.9f, enemy.position.y, 1);
+		Assert.Equal(time, game.gameTime, 2); // the wave clock waits
+		Engine.RunSeconds(0.2f);
+		Assert.False(ProjectReferenceClass.windInProgress);
+		Assert.Null(GameObject.Find("Tornado"));
+		y = enemy.position.y;
+		Engine.RunSeconds(1);
+		Assert.Equal(y - 0.7f, enemy.position.y, 1);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void ACannonMadlyFiresDownEveryThreeSecondsButNotDuringABlockLockOrWind()
+	{
+		Level(20, 0.05f);
+		var shots = Loads("ReturnShoot", 7.1f);
+		Assert.Equal(3, shots.Count);
+		for (int i = 1; i < shots.Count; i++) Assert.Equal(3, shots[i] - shots[i - 1], 1);
+		Assert.NotNull(GameObject.Find("ReturnShoot(Clone)").GetComponent<ReturnShoot>());
+
+		ProjectReferenceClass.BlockLockManagerRef.blockLockStarted = true;
+		Assert.Empty(Loads("ReturnShoot", 4));
+		ProjectReferenceClass.BlockLockManagerRef.blockLockStarted = false;
+		new GameObject("Tornado", typeof(TempTornadoScript));
+		Assert.Empty(Loads("ReturnShoot", 3.9f));
 		Game.NoExceptions();
 	}
 }
