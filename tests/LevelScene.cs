@@ -35,6 +35,9 @@ public static class LevelScene
 		var bossBar = OpeningScene.Child("BossEnergyBarHolder", hud);
 		bossBar.transform.localPosition = new Vector3(9999, 343, 0);
 		OpeningScene.Child("BossEnergyCurrent", bossBar.transform, typeof(Image));
+		// The fire buttons in the bottom controls (the iPad pair, as deviceType names an iPad).
+		FireButton("BlueButtonIpad", -4.5f, game.BottomControls_Ref.transform);
+		FireButton("RedButtonIpad", 4.5f, game.BottomControls_Ref.transform);
 
 		var generator = holder.GetComponent<LevelGeneratorManager>();
 		var generatorHolder = OpeningScene.Child("GeneratorHolder", OpeningScene.Child("Generator", hud).transform);
@@ -175,6 +178,19 @@ public static class LevelScene
 		game.LevelComplete();
 		Engine.RunSeconds(4.2f);
 		return game;
+	}
+
+	/// <summary>A fire button with its idle/over/purple textures, on the bottom controls.</summary>
+	static void FireButton(string name, float x, Transform parent)
+	{
+		var button = OpeningScene.Child(name, parent, typeof(BoxCollider), typeof(MeshRenderer), typeof(ChangeFireButtonsStates));
+		button.transform.localPosition = new Vector3(x, -4.5f, -1);
+		button.transform.localScale = new Vector3(1.5f, 1.5f, 0.1f);
+		var states = button.GetComponent<ChangeFireButtonsStates>();
+		states.idle = new Texture2D { name = name + "Idle" };
+		states.over = new Texture2D { name = name + "Over" };
+		states.purpleIdle = new Texture2D { name = name + "PurpleIdle" };
+		states.purpleOver = new Texture2D { name = name + "PurpleOver" };
 	}
 
 	static GameObject Prefab(string name, Transform parent, params System.Type[] components)

@@ -103,6 +103,8 @@ namespace UnityEngine
 
         /// <summary>A key pressed on the next frame and released on the frame after.</summary>
         public static void QueueKeyPress(KeyCode key) { keyFrames.Enqueue(new[] { key }); keyFrames.Enqueue(new KeyCode[0]); }
+        /// <summary>The keys held on one coming frame (down on the first frame they are held).</summary>
+        public static void QueueKeys(params KeyCode[] keys) { keyFrames.Enqueue(keys); }
         /// <summary>The touches of one coming frame.</summary>
         public static void QueueTouches(params Touch[] touches) { touchFrames.Enqueue(touches); }
 

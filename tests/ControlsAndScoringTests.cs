@@ -1,0 +1,123 @@
+// Jobs J8 (controls and shooting) and J10 (scoring), and their rules: the cannon in a running level
+// (LevelScene, level 2 with a wave that spawns nothing), keys and fire-button touches, red Madly
+// enemies (EnemyPrefabs) put above the cannon and shot down by its bullets.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ControlsAndScoringTests
+{
+	static Transform Cannon { get { return GameObject.Find("PlayerHolder").transform; } }
+	static int Bullets(string colour) { return Object.FindObjectsOfType<PlayerAmo>().Count(b => b.name.StartsWith(colour)); }
+
+	/// <summary>Level 2 running, its one wave spawning nothing, with the enemy prefabs registered.</summary>
+	static void Play()
+	{
+		var quiet = new float[24];
+		quiet[0] = 600; quiet[1] = 0.7f; quiet[2] = 600;
+		LevelScene.Start(2, 2, quiet);
+		EnemyPrefabs.Register();
+	}
+
+	static List<string> Sounds()
+	{
+		var sounds = new List<string>();
+		Engine.SoundPlayed += sounds.Add;
+		return sounds;
+	}
+
+	static void Hold(KeyCode key, int frames)
+	{
+		for (int i = 0; i < frames; i++) Input.QueueKeys(key);
+		Engine.RunFrames(frames);
+	}
+
+	[Fact]
+	public void KeyDFiresARedBulletOffScreenAndArrowsMoveTheCannonUpToTheEdges()
+	{
+		Play();
+		var sounds = Sounds();
+		Game.Key(KeyCode.D);
+		var bullet = GameObject.Find("RedBullet(Clone)").transform;
+		Assert.Equal(new Vector3(0, -4.5f + 11.5f * Engine.frameTime, 0), bullet.position);
+		Assert.NotNull(GameObject.Find("protagonist/Protagonist_shoot_red(Clone)"));
+		Assert.Equal(new[] { "play Shoots volume 1" }, sounds);
+		Engine.RunSeconds(0.5f);
+		Assert.True(bullet.position.y > 0);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(0, Bullets("Red"));
+
+		Hold(KeyCode.RightArrow, 10);
+		Assert.InRange(Cannon.position.x, 0.01f, 1);
+		Hold(KeyCode.RightArrow, 80);
+		Assert.Equal(GameObject.Find("EdgeRight").transform.position.x, Cannon.position.x);
+		Hold(KeyCode.LeftArrow, 120);
+		Assert.Equal(GameObject.Find("EdgeLeft").transform.position.x, Cannon.position.x);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void TouchingTheFireButtonsShowsTheirStatesAndFiresRedOrPurple()
+	{
+		Play();
+		var red = GameObject.Find("RedButtonIpad");
+		var blue = GameObject.Find("BlueButtonIpad");
+		Touch On(GameObject button, TouchPhase phase, int finger = 0)
+		{
+			return new Touch { fingerId = finger, position = Camera.main.WorldToScreenPoint(button.transform.position), phase = phase };
+		}
+		string Look(GameObject button) { return button.GetComponent<Renderer>().material.mainTexture.name; }
+
+		Input.QueueTouches(On(red, TouchPhase.Began));
+		Input.QueueTouches(On(red, TouchPhase.Ended));
+		Engine.Step();
+		Assert.Equal(("RedButtonIpadOver", 0), (Look(red), Bullets("Red")));
+		Engine.Step();
+		Assert.Equal(("RedButtonIpadIdle", 1), (Look(red), Bullets("Red")));
+
+		// Red released while blue is held: a purple shot.
+		Engine.RunFrames(5);
+		Input.QueueTouches(On(red, TouchPhase.Began), On(blue, TouchPhase.Began, 1));
+		Input.QueueTouches(On(red, TouchPhase.Stationary), On(blue, TouchPhase.Stationary, 1));
+		Input.QueueTouches(On(red, TouchPhase.Ended), On(blue, TouchPhase.Stationary, 1));
+		Input.QueueTouches(On(blue, TouchPhase.Ended, 1));
+		Engine.RunFrames(2);
+		Assert.Equal(("RedButtonIpadOver", "BlueButtonIpadOver"), (Look(red), Look(blue)));
+		Engine.RunFrames(2);
+		Assert.Equal(1, Bullets("Purple"));
+		Assert.NotNull(GameObject.Find("protagonist/Protagonist_shoot_green(Clone)"));
+		Engine.Step();
+		Assert.Equal(("RedButtonIpadIdle", "BlueButtonIpadIdle"), (Look(red), Look(blue)));
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void NoShotWhileTheGunFramesPlayAndAPausedGameNeitherMovesNorShoots()
+	{
+		Play();
+		var player = GameObject.Find("Player").GetComponent<Renderer>().material;
+		Game.Key(KeyCode.D);
+		Game.Key(KeyCode.D);
+		Assert.Equal(1, Bullets("Red"));
+		Assert.Equal(new Vector2(1 / 3f, 1), player.mainTextureScale);
+		Assert.Equal(2 / 3f, player.mainTextureOffset.x, 4);
+		Engine.Step();
+		Game.Key(KeyCode.D);
+		Assert.Equal(2, Bullets("Red"));
+
+		// Escape pauses once the level's fade-in is over.
+		Engine.RunSeconds(2);
+		Game.Key(KeyCode.D);
+		Game.Key(KeyCode.Escape);
+		Assert.Equal(0, Time.timeScale);
+		var bullet = GameObject.Find("RedBullet(Clone)").transform.position;
+		Hold(KeyCode.RightArrow, 30);
+		Game.Key(KeyCode.D);
+		Assert.Equal(0, Cannon.position.x);
+		Assert.Equal(1, Bullets("Red"));
+		Assert.Equal(bullet, GameObject.Find("RedBullet(Clone)").transform.position);
+		Game.NoExceptions();
+	}
+}
