@@ -27,20 +27,20 @@ public class ScoreManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Chain stops growing at 50, while consecutiveShoots grows by 6 per shot with no limit.
+	/// Chain stops growing at 50, while consecutiveShoots grows by 1 per shot with no limit.
 	/// </summary>
 	public void UpdateChain(){
-		consecutiveShoots += 6;
+		consecutiveShoots ++;
 		if(chain < 50){
 			chain ++;
 		}
 	}
 
 	/// <summary>
-	/// Sets chain to 0, while CustomConstructor sets it to -1; both values give no chain bonus.
+	/// Sets chain back to -1, as CustomConstructor does, so the next kill gives no chain bonus.
 	/// </summary>
 	public void ResetChain(){
-		chain = 0;
+		chain = -1;
 		consecutiveShoots = 0;
 	}
 

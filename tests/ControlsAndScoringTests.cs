@@ -10,6 +10,7 @@ using Xunit;
 public class ControlsAndScoringTests
 {
 	static Transform Cannon { get { return GameObject.Find("PlayerHolder").transform; } }
+	static Text ScoreLabel { get { return GameObject.Find("LabelScore_Number").GetComponent<Text>(); } }
 	static int Bullets(string colour) { return Object.FindObjectsOfType<PlayerAmo>().Count(b => b.name.StartsWith(colour)); }
 
 	/// <summary>Level 2 running, its one wave spawning nothing, with the enemy prefabs registered.</summary>
@@ -32,6 +33,32 @@ public class ControlsAndScoringTests
 	{
 		for (int i = 0; i < frames; i++) Input.QueueKeys(key);
 		Engine.RunFrames(frames);
+	}
+
+	/// <summary>A red Madly above the cannon at height y.</summary>
+	static GameObject Madly(float y)
+	{
+		var enemy = (GameObject)Object.Instantiate(Resources.Load("Enemies/Madly_Red"));
+		enemy.transform.position = new Vector3(Cannon.position.x, y, 0);
+		return enemy;
+	}
+
+	/// <summary>Key D at a red Madly at height y until it is shot down; the score it added.</summary>
+	static int Kill(float y)
+	{
+		int before = ProjectReferenceClass.levelScore;
+		var enemy = Madly(y);
+		Game.Key(KeyCode.D);
+		for (int i = 0; i < 90 && enemy != null; i++) Engine.Step();
+		Assert.True(enemy == null, "the Madly was not shot down");
+		Engine.RunFrames(3);
+		return ProjectReferenceClass.levelScore - before;
+	}
+
+	/// <summary>The newest floating points label: "+" points and chain bonus.</summary>
+	static int Shown()
+	{
+		return int.Parse(Object.FindObjectsOfType<TextMesh>().Last(t => t.name == "PointsAwarded(Clone)").text);
 	}
 
 	[Fact]
@@ -118,6 +145,73 @@ public class ControlsAndScoringTests
 		Assert.Equal(0, Cannon.position.x);
 		Assert.Equal(1, Bullets("Red"));
 		Assert.Equal(bullet, GameObject.Find("RedBullet(Clone)").transform.position);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void KillsInARowRaiseTheChainAndTheScoreLabelShowsTheLevelScore()
+	{
+		Play();
+		var sounds = Sounds();
+		for (int kill = 0; kill < 5; kill++)
+		{
+			Kill(-2.7f);
+			Assert.Equal(kill, ScoreManager.chain);
+			Assert.Equal(ProjectReferenceClass.levelScore.ToString(), ScoreLabel.text);
+		}
+		// A Madly's 1 point and the bottom zone's 5 each, and the chain bonus: 0, 1, 1, 1, then 2 from chain 4.
+		Assert.Equal(6 + 7 + 7 + 7 + 8, ProjectReferenceClass.levelScore);
+		Assert.Single(sounds, s => s.Contains("5_in_a_row"));
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void TheZoneBonusFollowsTheGridLineTheEnemyWasIn()
+	{
+		Play();
+		// Above Grid_Line1, between the lines, below Grid_Line3.
+		var heights = new[] { 4f, 1.5f, -1f, -2.7f };
+		var bonus = heights.Select(y => Kill(y) - Shown()).ToArray();
+		Assert.Equal(new[] { 3, 2, 1, 5 }, bonus);
+		Assert.False(GameObject.Find("FieldPoint5").GetComponent<Text>().enabled);
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void AParryResetsTheChainAndTheNextKillHasNoChainBonus()
+	{
+		Play();
+		var sounds = Sounds();
+		Kill(-2.7f);
+		Kill(-2.7f);
+		Assert.Equal(2, Shown());
+		var enemy = Madly(-2);
+		Game.Key(KeyCode.A);
+		Engine.RunFrames(10);
+		Assert.True(enemy != null && Bullets("Blue") == 0);
+		Assert.Contains(sounds, s => s.Contains("Parry"));
+		Object.Destroy(enemy);
+		Engine.Step();
+		Kill(-2.7f);
+		Assert.Equal(1, Shown());
+		Game.NoExceptions();
+	}
+
+	[Fact]
+	public void ThePerfectPlayBarReachesTheLevelsTarget()
+	{
+		Play();
+		var sounds = Sounds();
+		var bar = GameObject.Find("PerfectPlayCurrent").GetComponent<Image>();
+		Assert.Equal("Bonus\nTarget:\n160", GameObject.Find("LabelTargetPerfectPlay").GetComponent<Text>().text);
+		Assert.Equal(0.08f, bar.fillAmount, 4);
+		Kill(-2.7f);
+		Assert.Equal(0.08f + 0.595f * 6 / 160, bar.fillAmount, 4);
+		while (ProjectReferenceClass.levelScore < 160) Kill(-2.7f);
+		Assert.True(bar.fillAmount >= 0.675f);
+		Assert.NotNull(GameObject.Find("TargetPerfectPlay/PerfectPlayNotice(Clone)"));
+		Kill(-2.7f);
+		Assert.Single(sounds, s => s.Contains("PerfectPlay"));
 		Game.NoExceptions();
 	}
 }

@@ -67,7 +67,7 @@ public class EnemyTests
 		var bullet = Shoot("Blue", madly);
 		Assert.True(bullet == null && madly != null);
 		Assert.True(Exists("ReturnShoot(Clone)") && Exists("ReturnShotFire(Clone)"));
-		Assert.Equal(0, ScoreManager.chain);
+		Assert.Equal(-1, ScoreManager.chain);
 		Assert.Contains("play Parry volume 1", sounds);
 		Game.NoExceptions();
 	}
