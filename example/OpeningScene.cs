@@ -2,7 +2,7 @@
 // by name or through inspector fields, as the Unity scene would hold them (engine scenes are not written).
 using UnityEngine;
 
-public static class OpeningScene
+public static partial class OpeningScene
 {
 	public static GameObject ScriptsHolder;
 
@@ -57,6 +57,7 @@ public static class OpeningScene
 		MenuScreens();
 
 		TitleAndWorldMap(game);
+		Level();
 	}
 
 	// ---------------------------------------------------------------- menu screens and popups (touch)

@@ -12,7 +12,6 @@ public class TitleAndMapTests
 	static void ToWorldMap()
 	{
 		Game.Launch();
-		LevelScene.Build();
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(2);
 	}
