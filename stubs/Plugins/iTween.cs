@@ -8,18 +8,7 @@ public class iTween : MonoBehaviour
     // `elastic` is an older name the game's scripts still use; it eases like easeOutElastic.
     public enum EaseType
     {
-        linear, spring,
-        easeInQuad, easeOutQuad, easeInOutQuad,
-        easeInCubic, easeOutCubic, easeInOutCubic,
-        easeInQuart, easeOutQuart, easeInOutQuart,
-        easeInQuint, easeOutQuint, easeInOutQuint,
-        easeInSine, easeOutSine, easeInOutSine,
-        easeInExpo, easeOutExpo, easeInOutExpo,
-        easeInCirc, easeOutCirc, easeInOutCirc,
-        bounce, easeInBounce, easeOutBounce, easeInOutBounce,
-        easeInBack, easeOutBack, easeInOutBack,
-        easeInElastic, easeOutElastic, easeInOutElastic, elastic,
-        punch
+        linear, easeInCubic, easeOutSine, easeOutExpo, bounce, elastic
     }
 
     // --- public entry points -------------------------------------------------------------
@@ -36,15 +25,6 @@ public class iTween : MonoBehaviour
     public static void ColorTo(GameObject target, Hashtable args) => Launch(target, args, "color", "ColorTo");
     public static void ColorFrom(GameObject target, Hashtable args) => Launch(target, args, "color", "ColorFrom");
 
-    // Builds a Hashtable from key, value pairs; a trailing unpaired key is ignored.
-    public static Hashtable Hash(params object[] args)
-    {
-        Hashtable h = new Hashtable();
-        if (args == null) return h;
-        for (int i = 0; i + 1 < args.Length; i += 2) h[args[i]] = args[i + 1];
-        return h;
-    }
-
     static void Launch(GameObject target, Hashtable args, string type, string method)
     {
         if (target == null) return;
@@ -58,16 +38,15 @@ public class iTween : MonoBehaviour
 
     // --- tween state ---------------------------------------------------------------------
 
-    public string type;          // "move", "scale", "rotate" or "color" (fades are colour tweens)
-    public string method;        // the entry point that made it, e.g. "MoveTo"
-    public string tweenName;     // the "name" argument
-    public float time = 1f;
-    public float delay;
-    public EaseType easeType = EaseType.easeOutExpo;
-    public bool isRunning;       // true once the delay is over
+    string type;                 // "move", "scale", "rotate" or "color" (fades are colour tweens)
+    string method;               // the entry point that made it, e.g. "MoveTo"
+    float time = 1f;
+    float delay;
+    EaseType easeType = EaseType.easeOutExpo;
+    bool isRunning;              // true once the delay is over
 
     Hashtable args;
-    bool stopped, ignoreTimeScale, isLocal;
+    bool stopped, ignoreTimeScale;
     float delayLeft, elapsed;
 
     Vector3 start, end;
@@ -84,20 +63,13 @@ public class iTween : MonoBehaviour
         this.type = type;
         this.method = method;
         this.args = args;
-        tweenName = args["name"] as string;
         if (args.Contains("time")) time = ToFloat(args["time"]);
         if (args.Contains("delay")) delay = ToFloat(args["delay"]);
         delayLeft = delay;
         easeType = ParseEase(args["easetype"]);
         ignoreTimeScale = ToBool(args["ignoretimescale"]);
-        isLocal = ToBool(args["islocal"]);
 
-        if (type == "color")
-        {
-            bool children = !args.Contains("includechildren") || ToBool(args["includechildren"]);
-            Renderer own = GetComponent<Renderer>();
-            renderers = children ? GetComponentsInChildren<Renderer>() : own != null ? new[] { own } : new Renderer[0];
-        }
+        if (type == "color") renderers = GetComponentsInChildren<Renderer>();
 
         if (!method.EndsWith("From")) return;
         // From: jump to the given value now and tween back to the original.
@@ -186,7 +158,6 @@ public class iTween : MonoBehaviour
             float speed = ToFloat(args["speed"]);
             if (speed > 0f) time = distance / speed;
         }
-        SendCallback("onstart");
     }
 
     void Apply(float e)
@@ -227,23 +198,22 @@ public class iTween : MonoBehaviour
         if (string.IsNullOrEmpty(message)) return;
         GameObject receiver = args.Contains(key + "target") ? args[key + "target"] as GameObject : gameObject;
         if (receiver == null) return;
-        receiver.SendMessage(message, args[key + "params"], SendMessageOptions.DontRequireReceiver);
+        receiver.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
     }
 
     // --- values --------------------------------------------------------------------------
 
     Vector3 Current()
     {
-        if (type == "move") return isLocal ? transform.localPosition : transform.position;
+        if (type == "move") return transform.position;
         if (type == "scale") return transform.localScale;
-        return isLocal ? transform.localEulerAngles : transform.eulerAngles;
+        return transform.eulerAngles;
     }
 
     void Set(Vector3 v)
     {
-        if (type == "move") { if (isLocal) transform.localPosition = v; else transform.position = v; }
+        if (type == "move") transform.position = v;
         else if (type == "scale") transform.localScale = v;
-        else if (isLocal) transform.localEulerAngles = v;
         else transform.eulerAngles = v;
     }
 
@@ -251,20 +221,17 @@ public class iTween : MonoBehaviour
     Vector3 VectorTarget(Vector3 current)
     {
         Vector3 v = current;
-        string key = type == "move" ? "position" : type == "scale" ? "scale" : "rotation";
-        object given = args[key];
-        if (given is Vector3 p) v = p;
-        else if (given is Vector3[] list && list.Length > 0) v = list[0];
+        if (type == "move" && args["position"] is Vector3[] list && list.Length > 0) v = list[0];
         if (args.Contains("x")) v.x = ToFloat(args["x"]);
         if (args.Contains("y")) v.y = ToFloat(args["y"]);
         if (args.Contains("z")) v.z = ToFloat(args["z"]);
         return v;
     }
 
-    // RotateBy: turns per axis ("amount" Vector3 or x/y/z, missing axes 0).
+    // RotateBy: turns per axis (x/y/z, missing axes 0).
     Vector3 Amount()
     {
-        Vector3 v = args["amount"] is Vector3 a ? a : new Vector3(0f, 0f, 0f);
+        Vector3 v = new Vector3(0f, 0f, 0f);
         if (args.Contains("x")) v.x = ToFloat(args["x"]);
         if (args.Contains("y")) v.y = ToFloat(args["y"]);
         if (args.Contains("z")) v.z = ToFloat(args["z"]);
@@ -275,7 +242,7 @@ public class iTween : MonoBehaviour
     {
         if (method.StartsWith("Fade"))
         {
-            object alpha = args.Contains("alpha") ? args["alpha"] : args["amount"];
+            object alpha = args["alpha"];
             if (alpha != null) current.a = ToFloat(alpha);
             return current;
         }
@@ -319,73 +286,23 @@ public class iTween : MonoBehaviour
         return EaseType.easeOutExpo;
     }
 
-    // --- easing: t in 0..1 gives 0 at 0 and 1 at 1 (back, elastic and spring overshoot) -----
+    // --- easing: t in 0..1 gives 0 at 0 and 1 at 1 (elastic overshoots) ------------------
 
     public static float Ease(EaseType type, float t)
     {
         switch (type)
         {
             case EaseType.linear: return t;
-            case EaseType.spring: return 1f - MathF.Cos(t * MathF.PI * 4.5f) * MathF.Pow(1f - t, 2.5f);
-            case EaseType.easeInQuad: return In(t, 2);
-            case EaseType.easeOutQuad: return Out(t, 2);
-            case EaseType.easeInOutQuad: return InOut(t, 2);
             case EaseType.easeInCubic: return In(t, 3);
-            case EaseType.easeOutCubic: return Out(t, 3);
-            case EaseType.easeInOutCubic: return InOut(t, 3);
-            case EaseType.easeInQuart: return In(t, 4);
-            case EaseType.easeOutQuart: return Out(t, 4);
-            case EaseType.easeInOutQuart: return InOut(t, 4);
-            case EaseType.easeInQuint: return In(t, 5);
-            case EaseType.easeOutQuint: return Out(t, 5);
-            case EaseType.easeInOutQuint: return InOut(t, 5);
-            case EaseType.easeInSine: return 1f - MathF.Cos(t * MathF.PI / 2f);
             case EaseType.easeOutSine: return MathF.Sin(t * MathF.PI / 2f);
-            case EaseType.easeInOutSine: return (1f - MathF.Cos(t * MathF.PI)) / 2f;
-            case EaseType.easeInExpo: return t <= 0f ? 0f : MathF.Pow(2f, 10f * t - 10f);
             case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - MathF.Pow(2f, -10f * t);
-            case EaseType.easeInOutExpo:
-                if (t <= 0f) return 0f;
-                if (t >= 1f) return 1f;
-                return t < 0.5f ? MathF.Pow(2f, 20f * t - 10f) / 2f : (2f - MathF.Pow(2f, 10f - 20f * t)) / 2f;
-            case EaseType.easeInCirc: return 1f - MathF.Sqrt(MathF.Max(0f, 1f - t * t));
-            case EaseType.easeOutCirc: return MathF.Sqrt(MathF.Max(0f, 1f - (t - 1f) * (t - 1f)));
-            case EaseType.easeInOutCirc:
-                return t < 0.5f
-                    ? (1f - MathF.Sqrt(MathF.Max(0f, 1f - 4f * t * t))) / 2f
-                    : (1f + MathF.Sqrt(MathF.Max(0f, 1f - (2f - 2f * t) * (2f - 2f * t)))) / 2f;
-            case EaseType.bounce:
-            case EaseType.easeOutBounce: return BounceOut(t);
-            case EaseType.easeInBounce: return 1f - BounceOut(1f - t);
-            case EaseType.easeInOutBounce:
-                return t < 0.5f ? (1f - BounceOut(1f - 2f * t)) / 2f : (1f + BounceOut(2f * t - 1f)) / 2f;
-            case EaseType.easeInBack: return t * t * (BackK1 * t - BackK);
-            case EaseType.easeOutBack: { float u = t - 1f; return 1f + u * u * (BackK1 * u + BackK); }
-            case EaseType.easeInOutBack:
-            {
-                const float k = BackK * 1.525f;
-                if (t < 0.5f) { float u = 2f * t; return u * u * ((k + 1f) * u - k) / 2f; }
-                float w = 2f * t - 2f;
-                return (w * w * ((k + 1f) * w + k) + 2f) / 2f;
-            }
-            case EaseType.easeInElastic: return 1f - ElasticOut(1f - t);
-            case EaseType.easeOutElastic:
+            case EaseType.bounce: return BounceOut(t);
             case EaseType.elastic: return ElasticOut(t);
-            case EaseType.easeInOutElastic:
-                return t < 0.5f ? (1f - ElasticOut(1f - 2f * t)) / 2f : (1f + ElasticOut(2f * t - 1f)) / 2f;
-            case EaseType.punch:
-                // a sharp hit past the end, then a quickly dying wobble around it
-                return 1f - MathF.Cos(t * MathF.PI * 6f) * MathF.Pow(1f - t, 3f);
             default: return t;
         }
     }
 
-    const float BackK = 1.70158f, BackK1 = BackK + 1f;
-
     static float In(float t, int p) => MathF.Pow(t, p);
-    static float Out(float t, int p) => 1f - MathF.Pow(1f - t, p);
-    static float InOut(float t, int p) =>
-        t < 0.5f ? MathF.Pow(2f, p - 1) * MathF.Pow(t, p) : 1f - MathF.Pow(2f - 2f * t, p) / 2f;
 
     static float BounceOut(float t)
     {

@@ -188,17 +188,9 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- invoke
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
-        {
-            timers.Add(new Timer { owner = mb, method = method, at = Time.time + time, repeat = repeat });
-        }
         internal static void CancelInvoke(MonoBehaviour mb, string method)
         {
             timers.RemoveAll(t => ReferenceEquals(t.owner, mb) && (method == null || t.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return timers.Exists(t => ReferenceEquals(t.owner, mb) && (method == null || t.method == method));
         }
 
         static void RunTimers()

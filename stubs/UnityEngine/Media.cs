@@ -6,21 +6,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
+    public class Texture : Object { }
     public class Texture2D : Texture
     {
         public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
     public class MovieTexture : Texture { }
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
+    public class Shader : Object { }
 
     public class Material : Object
     {
@@ -43,8 +35,8 @@ namespace UnityEngine
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
+        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } }
+        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } }
         public void SetColor(string prop, Color c) { colors[prop] = c; }
         public Color GetColor(string prop) { return colors.TryGetValue(prop, out var c) ? c : Color.white; }
         public bool HasProperty(string prop) { return colors.ContainsKey(prop) || textures.ContainsKey(prop); }
@@ -61,10 +53,7 @@ namespace UnityEngine
         public bool enabled = true;
         Material[] mats = { new Material() };
         public Material material { get { return mats[0]; } set { mats[0] = value; } }
-        public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
-        public Material[] materials { get { return mats; } set { mats = value; } }
-        public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
-        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+        public Material[] materials { get { return mats; } }
         internal override void OnCloned(Func<object, object> remap)
         {
             mats = Array.ConvertAll(mats, m => m == null ? null : new Material(m));
@@ -76,27 +65,17 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text;
-        public Color color = Color.white;
     }
 
     public class ParticleSystem : Component
     {
         public Color startColor = Color.white;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class AudioClip : Object
     {
         // A blank placeholder clip lasts one second of silence.
         public float length = 1f;
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume = 1f;
-        public static bool pause;
     }
 
     /// <summary>Keeps what would play; the host prints what starts.</summary>
@@ -106,7 +85,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool playOnAwake;
         public float time;
         public bool isPlaying { get; private set; }
@@ -117,14 +95,12 @@ namespace UnityEngine
             time = 0; isPlaying = true;
             Engine.Sound("play " + clip.name + (loop ? " (loop)" : "") + " volume " + volume.ToString("0.##"));
         }
-        public void PlayOneShot(AudioClip one) { PlayOneShot(one, 1f); }
         public void PlayOneShot(AudioClip one, float volumeScale)
         {
             if (one != null) Engine.Sound("play " + one.name + " volume " + (volume * volumeScale).ToString("0.##"));
         }
         public void Stop() { if (isPlaying && clip != null) Engine.Sound("stop " + clip.name); isPlaying = false; time = 0; }
         public void Pause() { isPlaying = false; }
-        public void UnPause() { if (clip != null) isPlaying = true; }
 
         internal void Advance(float dt)
         {
@@ -136,15 +112,13 @@ namespace UnityEngine
         }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, ClampForever = 8 }
 
     public sealed class AnimationEvent
     {
         public float time;
         public string functionName;
         public string stringParameter;
-        public float floatParameter;
-        public int intParameter;
         public Object objectReferenceParameter;
     }
 
@@ -158,7 +132,6 @@ namespace UnityEngine
 
     public sealed class AnimationState
     {
-        internal Animation owner;
         public AnimationClip clip { get; internal set; }
         public string name { get; internal set; }
         public float time;
@@ -167,7 +140,6 @@ namespace UnityEngine
         public bool enabled;
         public WrapMode wrapMode;
         public float length { get { return clip.length; } }
-        public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
     }
 
     /// <summary>Legacy animation: only time, wrap and the clip's events are kept; nothing is posed.</summary>
@@ -181,13 +153,11 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-        public int GetClipCount() { return states.Count; }
-        public AnimationClip GetClip(string name) { return this[name]?.clip; }
 
         public void AddClip(AnimationClip newClip, string newName)
         {
             states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { owner = this, clip = newClip, name = newName, wrapMode = newClip.wrapMode });
+            states.Add(new AnimationState { clip = newClip, name = newName, wrapMode = newClip.wrapMode });
             if (clip == null) clip = newClip;
         }
 
@@ -205,9 +175,7 @@ namespace UnityEngine
             autoPlayed = true;
             return true;
         }
-        public bool CrossFade(string name) { return Play(name); }
         public void Stop() { foreach (var s in states) { s.enabled = false; s.time = 0; } }
-        public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
 
         AnimationState StateOf(AnimationClip c) { return states.Find(s => s.clip == c) ?? states[0]; }
 
@@ -268,7 +236,7 @@ namespace UnityEngine
 
         internal override void OnCloned(Func<object, object> remap)
         {
-            states = states.ConvertAll(s => new AnimationState { owner = this, clip = s.clip, name = s.name, wrapMode = s.wrapMode, speed = s.speed });
+            states = states.ConvertAll(s => new AnimationState { clip = s.clip, name = s.name, wrapMode = s.wrapMode, speed = s.speed });
             autoPlayed = false;
         }
     }

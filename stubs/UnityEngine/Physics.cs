@@ -57,8 +57,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public static class Physics
@@ -105,12 +103,11 @@ namespace UnityEngine
                 if (c.bounds.IntersectRay(ray, out float d) && d <= best)
                 {
                     best = d; hit = true;
-                    hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+                    hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d) };
                 }
             }
             return hit;
         }
-        public static bool Raycast(Ray ray) { return Raycast(ray, out RaycastHit hit); }
 
         static long Key(Collider a, Collider b) { return ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID(); }
 
@@ -157,7 +154,6 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public bool orthographic;
         public float orthographicSize = 5f;
         float fixedAspect;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Log = 3, Exception }
 
     public static class Time
     {
@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; private set; }
@@ -33,13 +32,11 @@ namespace UnityEngine
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static float value { get { return (float)rng.NextDouble(); } }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Engine.Write(LogType.Log, message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Engine.Write(LogType.Warning, "Warning: " + message); }
         public static void LogError(object message) { Engine.Write(LogType.Error, "Error: " + message); }
         public static void LogException(Exception e)
         {
@@ -73,14 +70,12 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        None = 0, Return = 13, Escape = 27, Space = 32,
+        A = 97, D = 100, W = 119,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
         LeftControl = 306, Mouse0 = 323
     }
@@ -130,9 +125,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetKeyDown(string name) { return down.Contains(FromName(name)); }
-        public static bool GetKey(string name) { return held.Contains(FromName(name)); }
 
         public static bool GetButton(string name)
         {
@@ -157,7 +150,7 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation { public bool isDone { get { return true; } } }
+    public class AsyncOperation { }
 
     public static class Resources
     {
@@ -174,7 +167,6 @@ namespace UnityEngine
         }
 
         public static Object Load(string path) { return Load(path, null); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type type)
         {
             Engine.Loading(path);
@@ -190,7 +182,6 @@ namespace UnityEngine
             return blank;
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static Object[] LoadAll(string path, Type type)
         {
             var list = new List<Object>();

@@ -9,28 +9,19 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
     public class Image : Graphic
     {
         public float fillAmount = 1f;
     }
-    public class Outline : Behaviour
-    {
-        public Color effectColor = Color.black;
-        public Vector2 effectDistance = new Vector2(1, -1);
-    }
+    public class Outline : Behaviour { }
 }
 
 namespace UnityEngine.SocialPlatforms
 {
     public interface IAchievement
     {
-        string id { get; set; }
-        double percentCompleted { get; set; }
+        string id { get; }
         bool completed { get; }
-        bool hidden { get; }
-        System.DateTime lastReportedDate { get; }
-        void ReportProgress(System.Action<bool> callback);
     }
 }
