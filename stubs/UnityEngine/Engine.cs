@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's frame loop and messaging, driven by the host (example/ or a test):
-// scene registry, Awake/OnEnable/Start/FixedUpdate/Update/LateUpdate/OnGUI, triggers, Invoke timers,
+// scene registry, Awake/OnEnable/Start/FixedUpdate/Update/LateUpdate/OnGUI, triggers,
 // animation and audio clocks, deferred destroys. Not Unity's code.
 using System;
 using System.Collections;
@@ -12,8 +12,6 @@ namespace UnityEngine
     {
         static readonly List<GameObject> live = new List<GameObject>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
-        class Timer { public MonoBehaviour owner; public string method; public float at; public float repeat; }
-        static readonly List<Timer> timers = new List<Timer>();
         static readonly Dictionary<long, (Collider, Collider)> touching = new Dictionary<long, (Collider, Collider)>();
         static int prefabMode;
         static float fixedAccumulator;
@@ -30,7 +28,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in live) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
-            live.Clear(); pendingDestroys.Clear(); timers.Clear(); touching.Clear();
+            live.Clear(); pendingDestroys.Clear(); touching.Clear();
             Log.Clear(); Exceptions.Clear(); Logged = null; SoundPlayed = null; AssetLoaded = null;
             quitRequested = false; fixedAccumulator = 0; prefabMode = 0;
             Time.Reset(); Input.Reset(); Resources.Reset(); Physics.Reset(); Random.InitState(1234);
@@ -185,25 +183,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.destroyed && Call(mb, name, value, hasValue)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + name + " has no receiver!");
-        }
-
-        // ---------------------------------------------------------------- invoke
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            timers.RemoveAll(t => ReferenceEquals(t.owner, mb) && (method == null || t.method == method));
-        }
-
-        static void RunTimers()
-        {
-            while (true)
-            {
-                Timer due = null;
-                foreach (var t in timers) if (t.at <= Time.time && (due == null || t.at < due.at)) due = t;
-                if (due == null) return;
-                if (due.owner.destroyed) { timers.Remove(due); continue; }
-                if (due.repeat > 0) due.at += due.repeat; else timers.Remove(due);
-                if (due.owner.gameObject.activeInHierarchy) Call(due.owner, due.method);
-            }
         }
 
         // ---------------------------------------------------------------- destroy
@@ -378,7 +357,6 @@ namespace UnityEngine
             }
             Physics.StepTriggers(touching);
             Broadcast(running, "Update");
-            RunTimers();
             Broadcast(running, "LateUpdate");
             foreach (var g in live.ToArray())
                 if (!g.destroyed && g.activeInHierarchy)

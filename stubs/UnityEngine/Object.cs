@@ -193,7 +193,8 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
+        // The scripts call Invoke nowhere, so there is never a pending call to cancel.
+        public void CancelInvoke() { }
     }
 
 }
