@@ -12,12 +12,6 @@ public class BlockLockAndGeneratorTests
 	static LevelGeneratorManager Generator { get { return OpeningScene.ScriptsHolder.GetComponent<LevelGeneratorManager>(); } }
 	static Image Fill { get { return GameObject.Find("BlockLockIconFill").GetComponent<Image>(); } }
 
-	static List<string> Sounds()
-	{
-		var sounds = new List<string>();
-		Engine.SoundPlayed += s => sounds.Add(s);
-		return sounds;
-	}
 
 	/// <summary>
 	/// The prefabs the block lock loads: the flash (its clip calls AnimComplete at its end) and the Madly's
@@ -42,9 +36,9 @@ public class BlockLockAndGeneratorTests
 	{
 		var orb = Engine.NewPrefab("Generator_Orb", typeof(Rigidbody), typeof(GeneratorOrbLogic));
 		var logic = orb.GetComponent<GeneratorOrbLogic>();
-		Part("Generator_Orb", orb, typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
-		logic.Generator_Orb_Blink_Ref = Part("Generator_Orb_Blink", orb, typeof(SkinnedMeshRenderer));
-		logic.refillEffect = Part("RefillEffect", orb);
+		OpeningScene.Prefab("Generator_Orb", orb.transform, typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
+		logic.Generator_Orb_Blink_Ref = OpeningScene.Prefab("Generator_Orb_Blink", orb.transform, typeof(SkinnedMeshRenderer));
+		logic.refillEffect = OpeningScene.Prefab("RefillEffect", orb.transform);
 		logic.refillEffect.SetActive(false);
 		Resources.Register("Generator_Orb", orb);
 
@@ -55,12 +49,6 @@ public class BlockLockAndGeneratorTests
 		Generator.FinalBlowPrefab_Ref.AddComponent<DestoryThisInTime>().timer = 1;
 	}
 
-	static GameObject Part(string name, GameObject parent, params System.Type[] components)
-	{
-		var part = Engine.NewPrefab(name, components);
-		part.transform.SetParent(parent.transform, false);
-		return part;
-	}
 
 	static float[] Heights() { return Object.FindObjectsOfType<Enemy>().Select(e => e.transform.position.y).ToArray(); }
 
@@ -82,7 +70,7 @@ public class BlockLockAndGeneratorTests
 			.Invoke(OpeningScene.ScriptsHolder.GetComponent<WorldMapStartLevel>(), new object[] { "Level_12" });
 		Engine.RunSeconds(2);
 		Assert.Equal(2, ProjectReferenceClass.currentLevel);
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		var music = ProjectReferenceClass.SoundManagerRef.loopAudioSource;
 		Assert.Equal("Song 2", music.clip.name);
 
@@ -120,7 +108,7 @@ public class BlockLockAndGeneratorTests
 	{
 		var game = LevelScene.Start(2, 0);
 		EnemyPrefabs.Register();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		Engine.RunSeconds(1);
 		Assert.True(GameObject.Find("BlankButton").GetComponent<Image>().enabled);
 		Assert.False(game.blockSkillBottomInfo_Ref.activeSelf);
@@ -149,7 +137,7 @@ public class BlockLockAndGeneratorTests
 		var game = LevelScene.Start(2, 0);
 		EnemyPrefabs.Register();
 		GeneratorPrefabs();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		Engine.RunSeconds(1);
 		Assert.Equal(0.121f, Generator.GeneratorCurrentReference.GetComponent<Image>().fillAmount, 3);
 		ProjectReferenceClass.levelGeneratorLife = 39; // caught earlier in the level
@@ -186,7 +174,7 @@ public class BlockLockAndGeneratorTests
 		LevelScene.Start(2, 0);
 		EnemyPrefabs.Register();
 		GeneratorPrefabs();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		ProjectReferenceClass.shieldEquiped = 2;
 		for (int i = 0; i < 2; i++)
 		{

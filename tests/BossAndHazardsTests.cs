@@ -6,12 +6,6 @@ using Xunit;
 
 public class BossAndHazardsTests
 {
-	static GameObject Part(string name, Transform parent, params System.Type[] components)
-	{
-		var g = Engine.NewPrefab(name, components);
-		g.transform.SetParent(parent, false);
-		return g;
-	}
 
 	static AnimationClip Clip(string name, float length, string function = null, float at = 0)
 	{
@@ -35,14 +29,14 @@ public class BossAndHazardsTests
 		var animation = boss.GetComponent<Animation>();
 		foreach (var clip in new[] { "enter", "moveleft", "moveright", "attack", "up" }) animation.AddClip(Clip(clip, 1), clip);
 		animation.AddClip(Clip("hit", 0.3f, "CheckIfMustLoop", 0.3f), "hit");
-		Part("Boinky", boss.transform, typeof(SkinnedMeshRenderer));
+		OpeningScene.Prefab("Boinky", boss.transform, typeof(SkinnedMeshRenderer));
 
 		var pieces = Engine.NewPrefab("BossPieces");
-		var model = Part("BoinkyPieces", pieces.transform, typeof(Animation), typeof(NewBossBoinky6Explosions));
+		var model = OpeningScene.Prefab("BoinkyPieces", pieces.transform, typeof(Animation), typeof(NewBossBoinky6Explosions));
 		model.GetComponent<Animation>().AddClip(Clip("explode", 1, "Create6Explosions"), "explode");
 		model.GetComponent<NewBossBoinky6Explosions>().BossDropBlockLockReference = Engine.NewPrefab("BlockLockDrop");
-		Part("Object002", model.transform, typeof(SkinnedMeshRenderer));
-		for (int i = 2; i < 8; i++) Part("Dummy00" + i, model.transform).transform.localPosition = new Vector3(i - 4.5f, 0, 0);
+		OpeningScene.Prefab("Object002", model.transform, typeof(SkinnedMeshRenderer));
+		for (int i = 2; i < 8; i++) OpeningScene.Prefab("Dummy00" + i, model.transform).transform.localPosition = new Vector3(i - 4.5f, 0, 0);
 		boss.GetComponent<NewBossBoinkyManager>().BossPiecesReference = pieces;
 		Resources.Register("Enemies/Boinky", boss);
 	}
@@ -59,12 +53,6 @@ public class BossAndHazardsTests
 		}
 	}
 
-	static List<string> Sounds()
-	{
-		var sounds = new List<string>();
-		Engine.SoundPlayed += sounds.Add;
-		return sounds;
-	}
 
 	/// <summary>Level 3 run on until its boss has entered the stage (its waves end at 2 s).</summary>
 	static NewBossBoinkyManager Boss()
@@ -99,7 +87,7 @@ public class BossAndHazardsTests
 	public void OnLevel3TheBossComesAfterTheLastWaveAndBulletsOfItsColourBreakItIntoPieces()
 	{
 		var boss = Boss();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		Assert.Equal("Boinky", boss.name);
 		Assert.True(ProjectReferenceClass.EnemyManagerRef.bossIsActive);
 		Assert.Equal(new Vector3(0, 343, 0), GameObject.Find("BossEnergyBarHolder").transform.localPosition);
@@ -149,7 +137,7 @@ public class BossAndHazardsTests
 		Assert.Equal(-2, lowest); // it slammed down
 		Assert.Equal(2.85f, widest); // and moved to a side
 
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		ShootAtBoss(boss, true, () => sounds.Contains("play Parry volume 1"));
 		Assert.Equal(80, boss.lives);
 		Assert.NotNull(GameObject.Find("ReturnShoot(Clone)"));
@@ -193,7 +181,7 @@ public class BossAndHazardsTests
 	public void AThunderSmokeBringsItsCloudsInAndReturnShotsFallOneASecond()
 	{
 		Level();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		var clouds = Smoke("Thunder", typeof(ThunderSmoke));
 		var shots = Loads("RandomReturnShootClouds", 2.5f);
 		Assert.Contains("play thunder volume 1", sounds);

@@ -22,12 +22,6 @@ public class ControlsAndScoringTests
 		EnemyPrefabs.Register();
 	}
 
-	static List<string> Sounds()
-	{
-		var sounds = new List<string>();
-		Engine.SoundPlayed += sounds.Add;
-		return sounds;
-	}
 
 	static void Hold(KeyCode key, int frames)
 	{
@@ -65,7 +59,7 @@ public class ControlsAndScoringTests
 	public void KeyDFiresARedBulletOffScreenAndArrowsMoveTheCannonUpToTheEdges()
 	{
 		Play();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		Game.Key(KeyCode.D);
 		var bullet = GameObject.Find("RedBullet(Clone)").transform;
 		Assert.Equal(new Vector3(0, -4.5f + 11.5f * Engine.frameTime, 0), bullet.position);
@@ -152,7 +146,7 @@ public class ControlsAndScoringTests
 	public void KillsInARowRaiseTheChainAndTheScoreLabelShowsTheLevelScore()
 	{
 		Play();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		for (int kill = 0; kill < 5; kill++)
 		{
 			Kill(-2.7f);
@@ -181,7 +175,7 @@ public class ControlsAndScoringTests
 	public void AParryResetsTheChainAndTheNextKillHasNoChainBonus()
 	{
 		Play();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		Kill(-2.7f);
 		Kill(-2.7f);
 		Assert.Equal(2, Shown());
@@ -201,7 +195,7 @@ public class ControlsAndScoringTests
 	public void ThePerfectPlayBarReachesTheLevelsTarget()
 	{
 		Play();
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		var bar = GameObject.Find("PerfectPlayCurrent").GetComponent<Image>();
 		Assert.Equal("Bonus\nTarget:\n160", GameObject.Find("LabelTargetPerfectPlay").GetComponent<Text>().text);
 		Assert.Equal(0.08f, bar.fillAmount, 4);

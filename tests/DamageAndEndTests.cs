@@ -6,7 +6,6 @@ using Xunit;
 
 public class DamageAndEndTests
 {
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
 	static string Label(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 
 	/// <summary>
@@ -45,7 +44,7 @@ public class DamageAndEndTests
 		ReturnShot();
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(9, ProjectReferenceClass.shieldEquiped);
-		Assert.True(Shown("Energy9") && !Shown("Energy10"));
+		Assert.True(Game.Shown("Energy9") && !Game.Shown("Energy10"));
 		Assert.True(GameObject.Find("Shield_Hit").GetComponent<MeshRenderer>().enabled);
 		Assert.Contains(sounds, s => s.StartsWith("play Shield hit 1"));
 
@@ -55,9 +54,9 @@ public class DamageAndEndTests
 		Engine.RunSeconds(0.5f);
 		Assert.True(ProjectReferenceClass.gameOver);
 		Assert.False(ProjectReferenceClass.playerManagerRef.enabled);
-		Assert.False(Shown("Shield"));
+		Assert.False(Game.Shown("Shield"));
 		Assert.Contains(sounds, s => s.StartsWith("play Game_over_explosion"));
-		Assert.True(Shown("GameOverAnimation(Clone)") && GameObject.Find("protagonist").GetComponent<Animation>().IsPlaying("gameover"));
+		Assert.True(Game.Shown("GameOverAnimation(Clone)") && GameObject.Find("protagonist").GetComponent<Animation>().IsPlaying("gameover"));
 		Assert.Equal(Vector3.zero, GameObject.Find("InfoScreenGameOverHolder").transform.localPosition);
 		Assert.Equal(1.5f, GameObject.Find("ButtonTryAgain").transform.localScale.x);
 
@@ -65,8 +64,8 @@ public class DamageAndEndTests
 		Assert.Equal(1.5f, GameObject.Find("ButtonWorldMap").transform.localScale.x);
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(2);
-		Assert.True(Shown("WorldMapProjectPrefab16x9"));
-		Assert.False(Shown("MainGameHolder") || Shown("UI_Hud") || Shown("GameOverAnimation(Clone)"));
+		Assert.True(Game.Shown("WorldMapProjectPrefab16x9"));
+		Assert.False(Game.Shown("MainGameHolder") || Game.Shown("UI_Hud") || Game.Shown("GameOverAnimation(Clone)"));
 		Assert.Equal(9999, GameObject.Find("InfoScreenGameOverHolder").transform.localPosition.x);
 		Game.NoExceptions();
 	}
@@ -94,8 +93,8 @@ public class DamageAndEndTests
 		Assert.False(ProjectReferenceClass.gameOver);
 		Assert.Equal(2, ProjectReferenceClass.currentLevel);
 		Assert.Equal(10, ProjectReferenceClass.shieldEquiped);
-		Assert.True(Shown("MainGameHolder") && Shown("Shield") && ProjectReferenceClass.playerManagerRef.enabled);
-		Assert.False(Shown("WorldMapProjectPrefab16x9"));
+		Assert.True(Game.Shown("MainGameHolder") && Game.Shown("Shield") && ProjectReferenceClass.playerManagerRef.enabled);
+		Assert.False(Game.Shown("WorldMapProjectPrefab16x9"));
 		Game.NoExceptions();
 	}
 
@@ -114,8 +113,8 @@ public class DamageAndEndTests
 		Assert.Equal("X 12", Label("LabelTokensValue"));
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(2);
-		Assert.True(Shown("WorldMapProjectPrefab16x9"));
-		Assert.False(Shown("MainGameHolder") || Shown("LevelComplete"));
+		Assert.True(Game.Shown("WorldMapProjectPrefab16x9"));
+		Assert.False(Game.Shown("MainGameHolder") || Game.Shown("LevelComplete"));
 		Game.NoExceptions();
 	}
 
@@ -129,7 +128,7 @@ public class DamageAndEndTests
 		Engine.RunSeconds(0.2f);
 		Assert.Equal(9999, GameObject.Find("BlocklockUnlocked").transform.localPosition.x);
 		Assert.Equal("SCORE: 500", Label("LabelScoreValue"));
-		Assert.True(Shown("LevelComplete"));
+		Assert.True(Game.Shown("LevelComplete"));
 		Game.NoExceptions();
 	}
 }

@@ -16,7 +16,7 @@ public static class EnemyPrefabs
 		foreach (var colour in new[] { "Red", "Blue", "Purple" })
 		{
 			Enemy("Madly_" + colour, typeof(EnemyMadly));
-			Part("Contour", Enemy("Zombie_" + colour, typeof(EnemyZombie)).transform, typeof(EnemyHitFlashContour));
+			OpeningScene.Prefab("Contour", Enemy("Zombie_" + colour, typeof(EnemyZombie)).transform, typeof(EnemyHitFlashContour));
 			foreach (var kind in new[] { "Multi", "Blinky", "Flippy", "4in1", "CannonMadly" })
 				Resources.Register("Textures/" + kind + colour + "Body", new Texture2D { name = kind + colour + "Body" });
 		}
@@ -53,7 +53,7 @@ public static class EnemyPrefabs
 		enemy.GetComponent<BoxCollider>().isTrigger = true;
 		enemy.GetComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 1);
 		var model = Model(enemy.transform, "Model", "CheckIfMustLoop", "blink", "hit", "panic", "tornado");
-		Part("Body", model.transform, typeof(SkinnedMeshRenderer), typeof(ChangeEnemyTintColor));
+		OpeningScene.Prefab("Body", model.transform, typeof(SkinnedMeshRenderer), typeof(ChangeEnemyTintColor));
 		Resources.Register("Enemies/" + name, enemy);
 		return enemy;
 	}
@@ -61,17 +61,11 @@ public static class EnemyPrefabs
 	/// <summary>A model whose clips each end in a call of `function`.</summary>
 	static GameObject Model(Transform parent, string name, string function, params string[] clips)
 	{
-		var model = Part(name, parent, typeof(Animation), typeof(PlayFBXAnimation));
+		var model = OpeningScene.Prefab(name, parent, typeof(Animation), typeof(PlayFBXAnimation));
 		foreach (var clip in clips) model.GetComponent<Animation>().AddClip(Clip(clip, function), clip);
 		return model;
 	}
 
-	static GameObject Part(string name, Transform parent, params Type[] components)
-	{
-		var part = Engine.NewPrefab(name, components);
-		part.transform.SetParent(parent, false);
-		return part;
-	}
 
 	/// <summary>A clip of one second whose event at its end calls the given function.</summary>
 	static AnimationClip Clip(string name, string function)

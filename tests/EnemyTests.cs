@@ -33,8 +33,6 @@ public class EnemyTests
 	}
 
 	static string Colour(GameObject enemy) { return new[] { "Red", "Blue", "Purple" }.First(c => enemy.name.Contains(c)); }
-	static bool Exists(string name) { return GameObject.Find(name) != null; }
-	static List<string> Sounds() { var list = new List<string>(); Engine.SoundPlayed += list.Add; return list; }
 
 	[Fact]
 	public void ARedBulletKillsTheRedMadlyComingDown()
@@ -46,14 +44,14 @@ public class EnemyTests
 		float y = madly.transform.position.y;
 		Engine.RunFrames(6);
 		Assert.Equal(y - 0.7f * 0.1f, madly.transform.position.y, 3);
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 
 		Game.Key(KeyCode.D);
 		Engine.RunSeconds(1.5f);
-		Assert.True(madly == null && !Exists("RedBullet(Clone)"));
+		Assert.True(madly == null && !Game.Shown("RedBullet(Clone)"));
 		Assert.Equal(1, Enemies.enemiesKilled);
 		Assert.Contains(Object.FindObjectsOfType<GameObject>(), g => g.name.EndsWith("_in_a_row(Clone)"));
-		Assert.True(Exists("Generator_Orb(Clone)"));
+		Assert.True(Game.Shown("Generator_Orb(Clone)"));
 		Assert.Contains("play Madly hit volume 1", sounds);
 		Game.NoExceptions();
 	}
@@ -63,10 +61,10 @@ public class EnemyTests
 	{
 		var madly = Level(0);
 		ScoreManager.chain = 3;
-		var sounds = Sounds();
+		var sounds = Game.Sounds();
 		var bullet = Shoot("Blue", madly);
 		Assert.True(bullet == null && madly != null);
-		Assert.True(Exists("ReturnShoot(Clone)") && Exists("ReturnShotFire(Clone)"));
+		Assert.True(Game.Shown("ReturnShoot(Clone)") && Game.Shown("ReturnShotFire(Clone)"));
 		Assert.Equal(-1, ScoreManager.chain);
 		Assert.Contains("play Parry volume 1", sounds);
 		Game.NoExceptions();
@@ -89,7 +87,7 @@ public class EnemyTests
 		Assert.NotEqual(first, Colour(multi));
 		Assert.Equal(Colour(multi) == "Red" ? Color.red : Color.blue, multi.GetComponentInChildren<SkinnedMeshRenderer>().material.GetColor("_ColorTint"));
 		Shoot(first, multi);
-		Assert.True(multi != null && Exists("ReturnShoot(Clone)"));
+		Assert.True(multi != null && Game.Shown("ReturnShoot(Clone)"));
 		Shoot(Colour(multi), multi);
 		Assert.True(multi == null);
 		Assert.Equal(1, Enemies.multiKilled);
@@ -120,7 +118,7 @@ public class EnemyTests
 		Shoot("Red", stony);
 		Assert.True(ProjectReferenceClass.happyfaceEquiped == 0 && !ProjectReferenceClass.startPunishMode);
 		Shoot("Blue", stony);
-		Assert.True(ProjectReferenceClass.startPunishMode && stony != null && Exists("ReturnShoot(Clone)"));
+		Assert.True(ProjectReferenceClass.startPunishMode && stony != null && Game.Shown("ReturnShoot(Clone)"));
 
 		for (int i = 0; i < 200 && face.mainTexture.name != "DoubleStony"; i++) Engine.Step();
 		Assert.True(stony.transform.GetChild(0).gameObject.activeSelf);
@@ -176,7 +174,7 @@ public class EnemyTests
 		var minis = Object.FindObjectsOfType<Enemy4in1>().Select(e => e.gameObject).ToArray();
 		Assert.Equal(4, minis.Length);
 		Assert.All(minis, m => Assert.Matches("^Mini4in1_(Red|Blue|Purple)\\(Clone\\)$", m.name));
-		Assert.False(Exists("ReturnShoot(Clone)"));
+		Assert.False(Game.Shown("ReturnShoot(Clone)"));
 
 		Shoot(Colour(minis[3]), minis[3]); // the lower right quarter
 		Assert.True(minis[3] == null && minis[1] != null);

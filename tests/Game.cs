@@ -43,5 +43,16 @@ public static class Game
 		Engine.RunFrames(2);
 	}
 
+	/// <summary>Whether an active object of that name is in the scene.</summary>
+	public static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	/// <summary>The sounds that start from now on, as the start prints them.</summary>
+	public static System.Collections.Generic.List<string> Sounds()
+	{
+		var sounds = new System.Collections.Generic.List<string>();
+		Engine.SoundPlayed += sounds.Add;
+		return sounds;
+	}
+
 	public static void NoExceptions() { Assert.Empty(Engine.Exceptions); }
 }

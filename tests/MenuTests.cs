@@ -9,7 +9,6 @@ public class MenuTests
 
 	static GameManager Manager { get { return ProjectReferenceClass.GameManagerReference; } }
 	static Collider Blocker { get { return GameObject.Find("AllAssetsBlocker").GetComponent<Collider>(); } }
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
 
 	static void ToOptions()
 	{
@@ -59,7 +58,7 @@ public class MenuTests
 		Assert.True(Blocker.enabled);
 		Assert.True(menu.transform.position.x < 0 && Manager.currentLoadedInterface == menu);
 		Game.Tap("ShopButton");
-		Assert.False(Shown("Shop"));
+		Assert.False(Game.Shown("Shop"));
 
 		Engine.RunFrames(Slide);
 		Assert.Equal("Options", Manager.currentLoadedInterface.name);
@@ -87,7 +86,7 @@ public class MenuTests
 			else if (screen != null) StandIn((GameObject)Resources.Load("Interfaces/" + screen));
 			var before = Manager.currentLoadedInterface;
 			Game.Tap(button);
-			Assert.True(Shown("/" + loads) && Blocker.enabled, button);
+			Assert.True(Game.Shown("/" + loads) && Blocker.enabled, button);
 			// LevelSelect's PC auto-start (30 frames after it appears) starts a level before its slide out ends.
 			if (screen != "LevelSelect")
 			{
@@ -115,8 +114,8 @@ public class MenuTests
 
 			Game.Tap("X");
 			Engine.RunFrames(Shrink);
-			Assert.False(Shown(popup), popup);
-			Assert.False(Shown("BlackBg"));
+			Assert.False(Game.Shown(popup), popup);
+			Assert.False(Game.Shown("BlackBg"));
 			Assert.Equal("Options", Manager.currentLoadedInterface.name);
 		}
 		Game.NoExceptions();
@@ -139,8 +138,8 @@ public class MenuTests
 		ProjectReferenceClass.deviceType = "iPhone5";
 		Game.Tap("HowToPlayButton");
 		Engine.RunFrames(Grow);
-		Assert.True(Shown("HowToPlay_iPhone"));
-		Assert.False(Shown("HowToPlay_iPad"));
+		Assert.True(Game.Shown("HowToPlay_iPhone"));
+		Assert.False(Game.Shown("HowToPlay_iPad"));
 		Game.NoExceptions();
 	}
 

@@ -5,7 +5,6 @@ using Xunit;
 // J15 (title screen and world map) and J16 (keyboard pause) on the opening scene's title, map and menus.
 public class TitleAndMapTests
 {
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
 	static string Hero() { return GameObject.Find("WorldMapProtagonist").GetComponent<WorldMapProtagonistMove>().currentLocationName; }
 
 	/// <summary>Launch, Return on the title's first entry, and wait out the fade onto the world map.</summary>
@@ -26,8 +25,8 @@ public class TitleAndMapTests
 	public void ReturnOnTheTitleShowsTheMapAndReturnOnAnUnlockedNodeStartsItsLevel()
 	{
 		ToWorldMap();
-		Assert.False(Shown("StartScreen"));
-		Assert.True(Shown("WorldMapProjectPrefab16x9"));
+		Assert.False(Game.Shown("StartScreen"));
+		Assert.True(Game.Shown("WorldMapProjectPrefab16x9"));
 		Assert.False(GameObject.Find("FadeInOutAnimation").GetComponent<Animation>().isPlaying);
 
 		Walk(KeyCode.RightArrow);
@@ -38,7 +37,7 @@ public class TitleAndMapTests
 		Engine.RunSeconds(1.5f);
 		Assert.Equal(1, ProjectReferenceClass.currentLevel);
 		Assert.NotNull(GameObject.Find("MainGameHolder/BgHolder/Bg1"));
-		Assert.False(Shown("WorldMapProjectPrefab16x9"));
+		Assert.False(Game.Shown("WorldMapProjectPrefab16x9"));
 		Assert.Equal("Song 2", ProjectReferenceClass.SoundManagerRef.loopAudioSource.clip.name);
 		Assert.True(ProjectReferenceClass.GameManagerReference.UI_Hud_Ref.activeSelf);
 		Game.NoExceptions();
@@ -69,9 +68,9 @@ public class TitleAndMapTests
 		Assert.Equal(Color.yellow, GameObject.Find("Title_Quit").GetComponent<Text>().color);
 		Assert.Equal(Color.white, GameObject.Find("Title_Start").GetComponent<Text>().color);
 		Game.Key(KeyCode.Return);
-		Assert.True(Shown("QuitAppConfirmationPannel"));
+		Assert.True(Game.Shown("QuitAppConfirmationPannel"));
 		Game.Key(KeyCode.Return);
-		Assert.False(Shown("QuitAppConfirmationPannel"));
+		Assert.False(Game.Shown("QuitAppConfirmationPannel"));
 		Assert.False(Engine.quitRequested);
 
 		Game.Key(KeyCode.Return);
@@ -92,7 +91,7 @@ public class TitleAndMapTests
 		Game.Key(KeyCode.Return);
 		Assert.Contains("OpenURL https://community.example/sharedfiles/filedetails/?id=0000000", Engine.Log);
 		Assert.Contains("OpenURL https://survey.example/r/SURVEY_ID", Engine.Log);
-		Assert.True(Shown("StartScreen"));
+		Assert.True(Game.Shown("StartScreen"));
 		Game.NoExceptions();
 	}
 
@@ -102,10 +101,10 @@ public class TitleAndMapTests
 		ToWorldMap();
 		Game.Key(KeyCode.Escape);
 		Assert.Equal(0, Time.timeScale);
-		Assert.True(Shown("WorldMapPause"));
+		Assert.True(Game.Shown("WorldMapPause"));
 		Game.Key(KeyCode.Return);
 		Assert.Equal(1, Time.timeScale);
-		Assert.False(Shown("WorldMapPause"));
+		Assert.False(Game.Shown("WorldMapPause"));
 		Assert.Equal("Level_Start", Hero());
 
 		Game.Key(KeyCode.Escape);
@@ -114,12 +113,12 @@ public class TitleAndMapTests
 		Assert.Single(Engine.Log, l => l.StartsWith("OpenURL https://"));
 		Game.Key(KeyCode.RightArrow);
 		Game.Key(KeyCode.Return);
-		Assert.True(Shown("BackToStartMenuConfirm"));
+		Assert.True(Game.Shown("BackToStartMenuConfirm"));
 		Game.Key(KeyCode.LeftArrow);
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(2);
-		Assert.True(Shown("StartScreen"));
-		Assert.False(Shown("WorldMapProjectPrefab16x9"));
+		Assert.True(Game.Shown("StartScreen"));
+		Assert.False(Game.Shown("WorldMapProjectPrefab16x9"));
 		Assert.Equal(1, Time.timeScale);
 		Game.NoExceptions();
 	}
@@ -133,17 +132,17 @@ public class TitleAndMapTests
 		Engine.RunSeconds(1.5f);
 		Game.Key(KeyCode.Escape);
 		Assert.Equal(0, Time.timeScale);
-		Assert.True(Shown("Rules1"));
-		Assert.False(Shown("LevelPause"));
+		Assert.True(Game.Shown("Rules1"));
+		Assert.False(Game.Shown("LevelPause"));
 		Game.Key(KeyCode.Return);
-		Assert.True(Shown("Rules2"));
+		Assert.True(Game.Shown("Rules2"));
 		Game.Key(KeyCode.Return);
-		Assert.False(Shown("Rules2"));
+		Assert.False(Game.Shown("Rules2"));
 		Assert.Equal(1, Time.timeScale);
 
 		Game.Key(KeyCode.Escape);
 		Assert.Equal(0, Time.timeScale);
-		Assert.True(Shown("LevelPause"));
+		Assert.True(Game.Shown("LevelPause"));
 		Assert.Equal(Color.yellow, GameObject.Find("Pause_Resume").GetComponent<Text>().color);
 		float gameTime = ProjectReferenceClass.GameManagerReference.gameTime;
 		Engine.RunSeconds(1);
@@ -161,7 +160,7 @@ public class TitleAndMapTests
 		LevelScene.Start(2);
 		Engine.RunSeconds(1.5f);
 		foreach (var key in new[] { KeyCode.Escape, KeyCode.Return, KeyCode.Return, KeyCode.Escape }) Game.Key(key);
-		Assert.True(Shown("LevelPause"));
+		Assert.True(Game.Shown("LevelPause"));
 	}
 
 	[Fact]
@@ -170,12 +169,12 @@ public class TitleAndMapTests
 		PausedLevel();
 		Game.Key(KeyCode.RightArrow);
 		Game.Key(KeyCode.Return);
-		Assert.True(Shown("BackToWorldMapConfirm"));
-		Assert.False(Shown("LevelPause"));
+		Assert.True(Game.Shown("BackToWorldMapConfirm"));
+		Assert.False(Game.Shown("LevelPause"));
 		Game.Key(KeyCode.Return);
-		Assert.False(Shown("BackToWorldMapConfirm"));
-		Assert.True(Shown("MainGameHolder"));
-		Assert.True(Shown("LevelPause"));
+		Assert.False(Game.Shown("BackToWorldMapConfirm"));
+		Assert.True(Game.Shown("MainGameHolder"));
+		Assert.True(Game.Shown("LevelPause"));
 
 		Game.Key(KeyCode.RightArrow);
 		Game.Key(KeyCode.Return);
@@ -183,9 +182,9 @@ public class TitleAndMapTests
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(1.5f);
 		Assert.Equal(1, Time.timeScale);
-		Assert.False(Shown("MainGameHolder"));
+		Assert.False(Game.Shown("MainGameHolder"));
 		Assert.False(ProjectReferenceClass.GameManagerReference.UI_Hud_Ref.activeSelf);
-		Assert.True(Shown("WorldMapProjectPrefab16x9"));
+		Assert.True(Game.Shown("WorldMapProjectPrefab16x9"));
 		Assert.Equal("Main Theme", ProjectReferenceClass.SoundManagerRef.loopAudioSource.clip.name);
 		Assert.Equal("LevelLocked", GameObject.Find("Level_12").GetComponent<Renderer>().material.mainTexture.name);
 		Game.NoExceptions();
@@ -201,13 +200,13 @@ public class TitleAndMapTests
 
 		Game.Key(KeyCode.LeftArrow);
 		Game.Key(KeyCode.Return);
-		Assert.True(Shown("BackToStartMenuConfirm"));
+		Assert.True(Game.Shown("BackToStartMenuConfirm"));
 		Game.Key(KeyCode.LeftArrow);
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(1.5f);
-		Assert.False(Shown("MainGameHolder"));
-		Assert.True(Shown("StartScreen"));
-		Assert.True(Shown("Title_Start"));
+		Assert.False(Game.Shown("MainGameHolder"));
+		Assert.True(Game.Shown("StartScreen"));
+		Assert.True(Game.Shown("Title_Start"));
 		Game.NoExceptions();
 	}
 
@@ -220,7 +219,7 @@ public class TitleAndMapTests
 		Engine.RunSeconds(3);
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(2);
-		Assert.True(Shown("WorldMapProjectPrefab16x9"));
+		Assert.True(Game.Shown("WorldMapProjectPrefab16x9"));
 		Assert.Equal("LevelUnlocked", GameObject.Find("Level_12").GetComponent<Renderer>().material.mainTexture.name);
 		Assert.Equal("CurrentLevel", GameObject.Find("Level_13").GetComponent<Renderer>().material.mainTexture.name);
 		Assert.Equal(Color.green, GameObject.Find("BossLevel3").GetComponent<ParticleSystem>().startColor);
