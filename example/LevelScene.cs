@@ -47,7 +47,8 @@ public static partial class OpeningScene
 		generator.ShowMiddleTextForSuperWeapon_Ref = Child("ShowMiddleTextForSuperWeapon", hud, typeof(EffectManager));
 		generator.PressEnterForSuperWeapon_Ref.SetActive(false);
 		generator.ShowMiddleTextForSuperWeapon_Ref.SetActive(false);
-		generator.FinalBlowPrefab_Ref = Engine.NewPrefab("FinalBlow");
+		generator.FinalBlowPrefab_Ref = Engine.NewPrefab("FinalBlow", typeof(DestoryThisInTime));
+		generator.FinalBlowPrefab_Ref.GetComponent<DestoryThisInTime>().timer = 1;
 		generator.GeneratorExplosionReference = Engine.NewPrefab("GeneratorExplosion");
 
 		// The shield icons, and Finished with its text effect and the wait before the LevelComplete screen.

@@ -53,11 +53,14 @@ public static partial class OpeningScene
 		Child("Cube_1", columns.transform, typeof(MeshRenderer));
 		Child("Cube_2", columns.transform, typeof(MeshRenderer));
 
-		MainMenu();
+		// The opening menu stands behind the play plane: the keyboard title leads to a level with it
+		// still in the scene, and its buttons' colliders stay out of the enemies' way.
+		MainMenu().transform.position = new Vector3(0, 0, 1);
 		MenuScreens();
 
 		TitleAndWorldMap(game);
 		Level();
+		LevelPrefabs(ScriptsHolder.GetComponent<DemoTitleScreen>().InGameCanvas_Ref.transform);
 	}
 
 	// ---------------------------------------------------------------- menu screens and popups (touch)

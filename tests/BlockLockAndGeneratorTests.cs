@@ -12,52 +12,12 @@ public class BlockLockAndGeneratorTests
 	static LevelGeneratorManager Generator { get { return OpeningScene.ScriptsHolder.GetComponent<LevelGeneratorManager>(); } }
 	static Image Fill { get { return GameObject.Find("BlockLockIconFill").GetComponent<Image>(); } }
 
-
-	/// <summary>
-	/// The prefabs the block lock loads: the flash (its clip calls AnimComplete at its end) and the Madly's
-	/// and Multi's panic animations (removed once the lock is over).
-	/// </summary>
-	static void BlockLockPrefabs()
-	{
-		var flash = Engine.NewPrefab("Block_Lock_Flash", typeof(MeshRenderer), typeof(BlockLockAnimationComplete));
-		var clip = new AnimationClip { name = "Block_Lock_Flash" };
-		clip.AddEvent(new AnimationEvent { time = clip.length, functionName = "AnimComplete" });
-		flash.AddComponent<Animation>().AddClip(clip, clip.name);
-		Resources.Register("Block_Lock_Flash", flash);
-		foreach (var kind in new[] { "Madly", "Multi" })
-			Resources.Register("EnemyAnimations/" + kind + "_Panic", Engine.NewPrefab(kind + "_Panic", typeof(CheckBlockLockStatus)));
-	}
-
-	/// <summary>
-	/// The generator's prefabs: the orb (a falling body whose child collider is caught), the shockwave of
-	/// an enemy at the bottom and the final blow (gone after a second).
-	/// </summary>
-	static void GeneratorPrefabs()
-	{
-		var orb = Engine.NewPrefab("Generator_Orb", typeof(Rigidbody), typeof(GeneratorOrbLogic));
-		var logic = orb.GetComponent<GeneratorOrbLogic>();
-		OpeningScene.Prefab("Generator_Orb", orb.transform, typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true;
-		logic.Generator_Orb_Blink_Ref = OpeningScene.Prefab("Generator_Orb_Blink", orb.transform, typeof(SkinnedMeshRenderer));
-		logic.refillEffect = OpeningScene.Prefab("RefillEffect", orb.transform);
-		logic.refillEffect.SetActive(false);
-		Resources.Register("Generator_Orb", orb);
-
-		var shockwave = Engine.NewPrefab("Shockwave", typeof(BoxCollider), typeof(ShockWaveBlashCheckHit));
-		shockwave.GetComponent<BoxCollider>().isTrigger = true;
-		shockwave.GetComponent<BoxCollider>().size = new Vector3(8, 1, 1);
-		Resources.Register("Explosions/Shockwave", shockwave);
-		Generator.FinalBlowPrefab_Ref.AddComponent<DestoryThisInTime>().timer = 1;
-	}
-
-
 	static float[] Heights() { return Object.FindObjectsOfType<Enemy>().Select(e => e.transform.position.y).ToArray(); }
 
 	[Fact]
 	public void AfterLevelThreeTheChargedSkillFreezesEnemiesAndTheWaveClockForFiveSeconds()
 	{
 		var game = LevelScene.CompleteLevel(3, 0);
-		EnemyPrefabs.Register();
-		BlockLockPrefabs();
 		Assert.Null(GameObject.Find("BlockLockIcon")); // level 3 hides the skill
 		Assert.False(Generator.GeneratorBGReference.activeSelf); // and the boss level the generator
 		Assert.Equal(Vector3.zero, GameObject.Find("BlocklockUnlocked").transform.localPosition);
@@ -107,7 +67,6 @@ public class BlockLockAndGeneratorTests
 	public void LockedOrUnchargedSkillIgnoresSpaceAndTheChargeWaitsWhileABossIsActive()
 	{
 		var game = LevelScene.Start(2, 0);
-		EnemyPrefabs.Register();
 		var sounds = Game.Sounds();
 		Engine.RunSeconds(1);
 		Assert.True(GameObject.Find("BlankButton").GetComponent<Image>().enabled);
@@ -135,8 +94,6 @@ public class BlockLockAndGeneratorTests
 	public void CaughtOrbsFillTheGeneratorAndReturnFiresTheFinalBlowThatCompletesTheLevel()
 	{
 		var game = LevelScene.Start(2, 0);
-		EnemyPrefabs.Register();
-		GeneratorPrefabs();
 		var sounds = Game.Sounds();
 		Engine.RunSeconds(1);
 		Assert.Equal(0.121f, Generator.GeneratorCurrentReference.GetComponent<Image>().fillAmount, 3);
@@ -172,8 +129,6 @@ public class BlockLockAndGeneratorTests
 	public void ShockwavesOfEnemiesAtTheBottomCostShieldsUntilTheGameIsOver()
 	{
 		LevelScene.Start(2, 0);
-		EnemyPrefabs.Register();
-		GeneratorPrefabs();
 		var sounds = Game.Sounds();
 		ProjectReferenceClass.shieldEquiped = 2;
 		for (int i = 0; i < 2; i++)

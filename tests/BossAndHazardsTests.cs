@@ -7,59 +7,10 @@ using Xunit;
 public class BossAndHazardsTests
 {
 
-	static AnimationClip Clip(string name, float length, string function = null, float at = 0)
-	{
-		var clip = new AnimationClip { name = name, length = length };
-		if (function != null) clip.AddEvent(new AnimationEvent { time = at, functionName = function });
-		return clip;
-	}
-
-	/// <summary>
-	/// The boss prefab Enemies/Boinky as it is held: its trigger collider, its clips (the hit clip ends
-	/// in CheckIfMustLoop), the Boinky body tinted to its colour, and its pieces: BossPieces, whose model
-	/// hides its body and spreads six explosions from its Dummy002..007 through its clip's event
-	/// Create6Explosions, then drops BlockLockDrop.
-	/// </summary>
-	static void BossPrefabs()
-	{
-		var boss = Engine.NewPrefab("Boinky", typeof(BoxCollider), typeof(Animation), typeof(PlayFBXAnimation), typeof(NewBossBoinkyManager));
-		boss.transform.position = new Vector3(0, 8, 0);
-		boss.GetComponent<BoxCollider>().isTrigger = true;
-		boss.GetComponent<BoxCollider>().size = new Vector3(2.4f, 2, 1);
-		var animation = boss.GetComponent<Animation>();
-		foreach (var clip in new[] { "enter", "moveleft", "moveright", "attack", "up" }) animation.AddClip(Clip(clip, 1), clip);
-		animation.AddClip(Clip("hit", 0.3f, "CheckIfMustLoop", 0.3f), "hit");
-		OpeningScene.Prefab("Boinky", boss.transform, typeof(SkinnedMeshRenderer));
-
-		var pieces = Engine.NewPrefab("BossPieces");
-		var model = OpeningScene.Prefab("BoinkyPieces", pieces.transform, typeof(Animation), typeof(NewBossBoinky6Explosions));
-		model.GetComponent<Animation>().AddClip(Clip("explode", 1, "Create6Explosions"), "explode");
-		model.GetComponent<NewBossBoinky6Explosions>().BossDropBlockLockReference = Engine.NewPrefab("BlockLockDrop");
-		OpeningScene.Prefab("Object002", model.transform, typeof(SkinnedMeshRenderer));
-		for (int i = 2; i < 8; i++) OpeningScene.Prefab("Dummy00" + i, model.transform).transform.localPosition = new Vector3(i - 4.5f, 0, 0);
-		boss.GetComponent<NewBossBoinkyManager>().BossPiecesReference = pieces;
-		Resources.Register("Enemies/Boinky", boss);
-	}
-
-	/// <summary>The return shots: a parried bullet's, the boss's sky shot and the clouds' shot.</summary>
-	static void Shots()
-	{
-		foreach (var name in new[] { "ReturnShoot", "RandomReturnShoot", "RandomReturnShootClouds" })
-		{
-			var shot = Engine.NewPrefab(name, typeof(BoxCollider), typeof(ReturnShoot));
-			shot.GetComponent<BoxCollider>().isTrigger = true;
-			shot.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1);
-			Resources.Register(name, shot);
-		}
-	}
-
-
 	/// <summary>Level 3 run on until its boss has entered the stage (its waves end at 2 s).</summary>
 	static NewBossBoinkyManager Boss()
 	{
 		LevelScene.Start(3);
-		BossPrefabs();
-		Shots();
 		Engine.RunSeconds(9);
 		return Object.FindObjectOfType<NewBossBoinkyManager>();
 	}
@@ -152,8 +103,6 @@ public class BossAndHazardsTests
 		row[0] = row[2] = 600; row[1] = speed;
 		if (kind >= 0) row[3 + kind] = 100;
 		LevelScene.Start(4, 0, row);
-		EnemyPrefabs.Register();
-		Shots();
 		Engine.RunFrames(3);
 	}
 
@@ -168,12 +117,9 @@ public class BossAndHazardsTests
 		return times;
 	}
 
-	/// <summary>The smoke prefab Smokes/&lt;type&gt;_Smoke (its clouds above the screen), spawned as EnemyManager.GenerateSmoke spawns it.</summary>
-	static GameObject Smoke(string type, System.Type script)
+	/// <summary>The smoke Smokes/&lt;type&gt;_Smoke (its clouds above the screen), spawned as EnemyManager.GenerateSmoke spawns it.</summary>
+	static GameObject Smoke(string type)
 	{
-		var smoke = Engine.NewPrefab(type + "_Smoke", typeof(MeshRenderer), script);
-		smoke.transform.position = new Vector3(0, 10, 0);
-		Resources.Register("Smokes/" + type + "_Smoke", smoke);
 		return (GameObject)Object.Instantiate(Resources.Load("Smokes/" + type + "_Smoke"));
 	}
 
@@ -182,7 +128,7 @@ public class BossAndHazardsTests
 	{
 		Level();
 		var sounds = Game.Sounds();
-		var clouds = Smoke("Thunder", typeof(ThunderSmoke));
+		var clouds = Smoke("Thunder");
 		var shots = Loads("RandomReturnShootClouds", 2.5f);
 		Assert.Contains("play thunder volume 1", sounds);
 		Assert.Equal(5, clouds.transform.position.y, 1); // half way in
@@ -198,10 +144,10 @@ public class BossAndHazardsTests
 	public void ASimpleSmokeFiresNoShotsAndASuparSmokeOneEveryThreeSeconds()
 	{
 		Level();
-		Smoke("Simple", typeof(SimpleSmoke));
+		Smoke("Simple");
 		Assert.Empty(Loads("RandomReturnShootClouds", 7));
 		Level();
-		Smoke("Supar", typeof(SuparSmoke));
+		Smoke("Supar");
 		Assert.Equal(2, Loads("RandomReturnShootClouds", 7).Count);
 		Game.NoExceptions();
 	}

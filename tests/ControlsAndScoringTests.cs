@@ -1,6 +1,6 @@
 // Jobs J8 (controls and shooting) and J10 (scoring), and their rules: the cannon in a running level
 // (LevelScene, level 2 with a wave that spawns nothing), keys and fire-button touches, red Madly
-// enemies (EnemyPrefabs) put above the cannon and shot down by its bullets.
+// enemies (the start's Enemies/Madly_Red) put above the cannon and shot down by its bullets.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -13,13 +13,12 @@ public class ControlsAndScoringTests
 	static Text ScoreLabel { get { return GameObject.Find("LabelScore_Number").GetComponent<Text>(); } }
 	static int Bullets(string colour) { return Object.FindObjectsOfType<PlayerAmo>().Count(b => b.name.StartsWith(colour)); }
 
-	/// <summary>Level 2 running, its one wave spawning nothing, with the enemy prefabs registered.</summary>
+	/// <summary>Level 2 running, its one wave spawning nothing.</summary>
 	static void Play()
 	{
 		var quiet = new float[24];
 		quiet[0] = 600; quiet[1] = 0.7f; quiet[2] = 600;
 		LevelScene.Start(2, 2, quiet);
-		EnemyPrefabs.Register();
 	}
 
 

@@ -8,27 +8,9 @@ public class DamageAndEndTests
 {
 	static string Label(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 
-	/// <summary>
-	/// The game-over screen of the in-game canvas (off screen, its two keyboard buttons) and the
-	/// GameOverAnimation explosion prefab with its GameOverManager.
-	/// </summary>
-	static void GameOverScene()
-	{
-		var holder = OpeningScene.Child("InfoScreenGameOverHolder", GameObject.Find("InGameCanvas").transform);
-		holder.transform.localPosition = new Vector3(9999, 0, 0);
-		holder.AddComponent<InfoScreenGameOverManager>().buttonsArray_Ref = new[] {
-			OpeningScene.Child("ButtonWorldMap", holder.transform, typeof(RectTransform), typeof(Text)),
-			OpeningScene.Child("ButtonTryAgain", holder.transform, typeof(RectTransform), typeof(Text)) };
-		Resources.Register("Explosions/GameOverAnimation", Engine.NewPrefab("GameOverAnimation", typeof(GameOverManager)));
-	}
-
 	/// <summary>A return shot as an enemy's parry spawns it, above the player and flying down at it.</summary>
 	static void ReturnShot()
 	{
-		var shot = Engine.NewPrefab("ReturnShoot", typeof(BoxCollider), typeof(ReturnShoot));
-		shot.GetComponent<BoxCollider>().isTrigger = true;
-		shot.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1);
-		Resources.Register("ReturnShoot", shot);
 		var player = GameObject.Find("Player").transform.position;
 		((GameObject)Object.Instantiate(Resources.Load("ReturnShoot"))).transform.position = new Vector3(player.x, -1.5f, 0);
 	}
@@ -37,7 +19,6 @@ public class DamageAndEndTests
 	public void AReturnShotCostsAShieldAndLosingTheLastEndsTheGameThenRightAndReturnGoToTheMap()
 	{
 		LevelScene.Start(2);
-		GameOverScene();
 		var sounds = new List<string>();
 		Engine.SoundPlayed += sounds.Add;
 
@@ -74,7 +55,6 @@ public class DamageAndEndTests
 	public void NoSecondShieldIsLostWhileInvincibleAndReturnOnGameOverTriesTheLevelAgain()
 	{
 		LevelScene.Start(2);
-		GameOverScene();
 		ReturnShot();
 		Engine.RunSeconds(1);
 		ReturnShot();

@@ -18,7 +18,6 @@ public class EnemyTests
 		var row = new float[24];
 		row[0] = 600; row[1] = speed; row[2] = spacing; row[3 + kind] = 100;
 		LevelScene.Start(4, 0, row);
-		EnemyPrefabs.Register();
 		Engine.RunFrames(3);
 		return Object.FindObjectOfType<Enemy>().gameObject;
 	}

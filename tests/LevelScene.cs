@@ -1,7 +1,6 @@
 // Starting a level in tests the way the game does, on the opening scene (with its level objects,
-// example/LevelScene.cs); completing one with its LevelComplete screen.
+// example/LevelScene.cs and LevelPrefabs.cs); completing one with its LevelComplete screen.
 using UnityEngine;
-using UnityEngine.UI;
 
 public static class LevelScene
 {
@@ -44,27 +43,10 @@ public static class LevelScene
 		Game.Key(KeyCode.Return);
 	}
 
-	/// <summary>The LevelComplete interface prefab: its manager, the end screen (off screen) and the level-3 notice.</summary>
-	static void LevelCompleteScene()
-	{
-		var screen = Engine.NewPrefab("LevelComplete", typeof(LevelCompleteManager));
-		var particle = Engine.NewPrefab("PointIntoToken", typeof(DestoryThisInTime));
-		particle.GetComponent<DestoryThisInTime>().timer = 0.3f;
-		screen.GetComponent<LevelCompleteManager>().pointsIntoTokensParticleReference = particle;
-		var end = OpeningScene.Prefab("InfoScreenEndProtoHolder", screen.transform);
-		end.transform.localPosition = new Vector3(9999, 0, 0);
-		OpeningScene.Prefab("LabelScoreValue", end.transform, typeof(Text));
-		OpeningScene.Prefab("LabelTokensValue", end.transform, typeof(Text));
-		OpeningScene.Prefab("TokenIcon", end.transform);
-		OpeningScene.Prefab("BlocklockUnlocked", screen.transform);
-		Resources.Register("Interfaces/LevelComplete", screen);
-	}
-
 	/// <summary>Level `level` with `points` on the score label, completed, until its end screen has come in.</summary>
 	public static GameManager CompleteLevel(int level, int points)
 	{
 		var game = Start(level);
-		LevelCompleteScene();
 		ProjectReferenceClass.levelScore = points;
 		ProjectReferenceClass.NumberComposerReference.UpdateScore(points);
 		game.LevelComplete();

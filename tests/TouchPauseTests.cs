@@ -10,17 +10,11 @@ public class TouchPauseTests
 	static GameObject Pause { get { return GameObject.Find("Pause(Clone)"); } }
 
 	/// <summary>
-	/// A running level of the touch build: its scene holds the Pause interface prefab (PauseManager and its
-	/// buttons, in front of the level) and no keyboard pause menu, which would hold time at 1.
+	/// A running level of the touch build: no keyboard pause menu, which would hold time at 1.
 	/// </summary>
 	static GameManager Level()
 	{
 		var game = LevelScene.Start(2);
-		var pause = Engine.NewPrefab("Pause", typeof(PauseManager));
-		foreach (var button in new[] { "Continue", "How_To_Play", "Sound/FX", "Level_Select", "MainMenu" })
-			OpeningScene.Button(button, pause.transform);
-		pause.transform.position = new Vector3(-4, 0, -0.8f);
-		Resources.Register("Interfaces/Pause", pause);
 		game.InfoScreenPauseMenu_Ref.SetActive(false);
 		return game;
 	}
