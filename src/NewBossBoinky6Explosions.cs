@@ -8,7 +8,7 @@ public class NewBossBoinky6Explosions : MonoBehaviour
 	
 	/// <summary>
 	/// Two seconds after this object appears, a single drop is spawned; dropAwarded stops it from
-	/// repeating.
+	/// repeating. The boss is then no longer active, so EnemyManager completes the level.
 	/// </summary>
 	void Update ()
 	{
@@ -19,6 +19,7 @@ public class NewBossBoinky6Explosions : MonoBehaviour
 			thisBlockLockDrop.transform.position = new Vector3(0.0f,7.0f,-1.0f);
 			thisBlockLockDrop.name = "BlockLockDrop";
 			dropAwarded = true;
+			ProjectReferenceClass.EnemyManagerRef.bossIsActive = false;
 		}
 	}
 	

@@ -66,6 +66,12 @@ public class BossAndHazardsTests
 		Assert.Equal(new Vector3(0, 7, -1), GameObject.Find("BlockLockDrop").transform.position);
 		Engine.RunSeconds(0.2f);
 		Assert.Null(GameObject.Find(pieces.name));
+		// With the boss gone the level completes: Finished, then the LevelComplete screen unlocks the block lock.
+		Assert.True(ProjectReferenceClass.gameOver && Game.Shown("Finished"));
+		Engine.RunSeconds(4.2f);
+		Assert.True(Game.Shown("LevelComplete"));
+		Assert.Equal(Vector3.zero, GameObject.Find("BlocklockUnlocked").transform.localPosition);
+		Assert.True(ProjectReferenceClass.blockLockSkillUnlocked);
 		Game.NoExceptions();
 	}
 
