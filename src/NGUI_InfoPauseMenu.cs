@@ -236,7 +236,9 @@ public class NGUI_InfoPauseMenu : MonoBehaviour {
 			}
 			else
 			{
-				Time.timeScale = 1;
+				// The touch Pause screen keeps the time it stopped until it is closed.
+				if(!GameManager_Ref.onPause)
+					Time.timeScale = 1;
 				transform.localPosition = new Vector3(9999,0,0);
 			}
 

@@ -9,15 +9,7 @@ public class TouchPauseTests
 	static GameManager Manager { get { return ProjectReferenceClass.GameManagerReference; } }
 	static GameObject Pause { get { return GameObject.Find("Pause(Clone)"); } }
 
-	/// <summary>
-	/// A running level of the touch build: no keyboard pause menu, which would hold time at 1.
-	/// </summary>
-	static GameManager Level()
-	{
-		var game = LevelScene.Start(2);
-		game.InfoScreenPauseMenu_Ref.SetActive(false);
-		return game;
-	}
+	static GameManager Level() { return LevelScene.Start(2); }
 
 	/// <summary>A touch down and up on the button's collider (names with a '/' or shared by a menu root included).</summary>
 	static void Touch(GameObject button)
