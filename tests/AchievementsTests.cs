@@ -24,10 +24,8 @@ public class AchievementsTests
 	public void GameCenterIsReachedOnIPhoneBuildsAndOnResumeOutsideALevel()
 	{
 		var game = Game.Launch().GetComponent<GameManager>();
-		var options = new GameObject("Options", typeof(OptionsManager));
-		options.transform.position = new Vector3(6, 0, 0);
-		OpeningScene.Button("CollectionButton", options.transform);
-		OpeningScene.Button("HighScoreButton", options.transform);
+		Game.Tap("Options_Stats");
+		Engine.RunFrames(30);
 		var checker = new GameObject("GameCenterCheck", typeof(CheckGameCenterUser));
 		Engine.RunFrames(1);
 
