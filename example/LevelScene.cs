@@ -87,8 +87,10 @@ public static partial class OpeningScene
 		protagonist.GetComponent<Animation>().playAutomatically = false;
 		Prefab("ProtagonistOBJ", protagonist.transform, typeof(SkinnedMeshRenderer));
 		Prefab("Tornado_protagonist", protagonist.transform);
-		Prefab("EdgeLeft", root).transform.localPosition = new Vector3(-2.332564f, -4.5f, 0);
-		Prefab("EdgeRight", root).transform.localPosition = new Vector3(2.332564f, -4.5f, 0);
+		// The edges stand where ResolutionManager puts them for its one added column, so that the
+		// cannon reaches Line1 and Line8 on both starts (only the level select's moves them).
+		Prefab("EdgeLeft", root).transform.localPosition = new Vector3(-3.332564f, -4.5f, 0);
+		Prefab("EdgeRight", root).transform.localPosition = new Vector3(3.332564f, -4.5f, 0);
 		Prefab("BgHolder", root);
 		// The score zones' borders, top to bottom, and the line below which an enemy hits the generator.
 		for (int i = 1; i <= 3; i++)

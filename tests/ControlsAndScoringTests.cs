@@ -54,6 +54,12 @@ public class ControlsAndScoringTests
 		return int.Parse(Object.FindObjectsOfType<TextMesh>().Last(t => t.name == "PointsAwarded(Clone)").text);
 	}
 
+	/// <summary>The cannon's bullets hit an enemy coming down the lane (a bullet's half-width plus an enemy's).</summary>
+	static void UnderLane(string lane)
+	{
+		Assert.InRange(Cannon.position.x - GameObject.Find(lane).transform.position.x, -0.5f, 0.5f);
+	}
+
 	[Fact]
 	public void KeyDFiresARedBulletOffScreenAndArrowsMoveTheCannonUpToTheEdges()
 	{
@@ -73,8 +79,10 @@ public class ControlsAndScoringTests
 		Assert.InRange(Cannon.position.x, 0.01f, 1);
 		Hold(KeyCode.RightArrow, 80);
 		Assert.Equal(GameObject.Find("EdgeRight").transform.position.x, Cannon.position.x);
+		UnderLane("Line8");
 		Hold(KeyCode.LeftArrow, 120);
 		Assert.Equal(GameObject.Find("EdgeLeft").transform.position.x, Cannon.position.x);
+		UnderLane("Line1");
 		Game.NoExceptions();
 	}
 
