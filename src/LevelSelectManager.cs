@@ -244,6 +244,8 @@ public class LevelSelectManager : MonoBehaviour {
 							ProjectReferenceClass.currentLevel = currentLevel;
 							ProjectReferenceClass.SoundManagerRef.AddFxSound("Button pressed",1.0f,false);
 							GameObject.Find ("ScriptsHolder").GetComponent<CustomizationInterfaceManager>().ReadCustomizationXML();
+							GameObject.Find ("ScriptsHolder").GetComponent<DemoTitleScreen>().enabled = false;
+							GameObject.Find ("ScriptsHolder").GetComponent<DemoTitleScreen>().StartScreen_Ref.SetActive(false);
 							ProjectReferenceClass.GameManagerReference.StartGame();
 							ProjectReferenceClass.playerManagerRef.ChangePlayerColor();
 						}
@@ -280,6 +282,8 @@ public class LevelSelectManager : MonoBehaviour {
 			ProjectReferenceClass.currentLevel = currentLevel;
 			ProjectReferenceClass.SoundManagerRef.AddFxSound("Button pressed",1.0f,false);
 			GameObject.Find ("ScriptsHolder").GetComponent<CustomizationInterfaceManager>().ReadCustomizationXML();
+			GameObject.Find ("ScriptsHolder").GetComponent<DemoTitleScreen>().enabled = false;
+			GameObject.Find ("ScriptsHolder").GetComponent<DemoTitleScreen>().StartScreen_Ref.SetActive(false);
 			ProjectReferenceClass.GameManagerReference.StartGame();
 			ProjectReferenceClass.playerManagerRef.ChangePlayerColor();
 

@@ -82,7 +82,7 @@ public class NGUI_InfoPauseMenu : MonoBehaviour {
 
 			if(WorldMapProjectPrefab16x9Reference == null)
 			{
-				WorldMapProjectPrefab16x9Reference = GameObject.Find("WorldMapProjectPrefab16x9");
+				WorldMapProjectPrefab16x9Reference = GameObject.Find("ScriptsHolder").GetComponent<DemoTitleScreen>().WorldMapProjectPrefab16x9_Ref;
 			}
 
 			// Timescale is forced every frame, so any other script changing it is overridden while

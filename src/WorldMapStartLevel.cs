@@ -80,7 +80,7 @@ public class WorldMapStartLevel : MonoBehaviour {
 
 
         if (WorldMapProjectPrefabReference == null) {
-            WorldMapProjectPrefabReference = GameObject.Find("WorldMapProjectPrefab16x9");
+            WorldMapProjectPrefabReference = GetComponent<DemoTitleScreen>().WorldMapProjectPrefab16x9_Ref;
         }
 
         // Find is retried every frame until the fade object exists. Every transition below waits

@@ -45,6 +45,20 @@ public class MenuTests
 		Assert.Equal(Vector3.zero, levelSelect.transform.position);
 		Assert.True(menu == null);
 		Assert.False(Blocker.enabled);
+
+		// level 1 has started on its own; the Returns that page its rules leave the keyboard title alone
+		Engine.RunSeconds(3);
+		Game.Key(KeyCode.Return);
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(1);
+		Assert.False(OpeningScene.ScriptsHolder.GetComponent<DemoTitleScreen>().WorldMapProjectPrefab16x9_Ref.activeSelf);
+		Assert.DoesNotContain(sounds, s => s.Contains("Main Theme"));
+		// completed, the level's end screen goes back to the world map
+		Manager.LevelComplete();
+		Engine.RunSeconds(6);
+		Game.Key(KeyCode.Return);
+		Engine.RunSeconds(2);
+		Assert.True(Game.Shown("WorldMapProjectPrefab16x9"));
 		Game.NoExceptions();
 	}
 
