@@ -275,8 +275,8 @@ public class LevelSelectManager : MonoBehaviour {
 		}
 
 		//pc build
-		startNewLevelTImerContor -= 0.1f;
-		if(startNewLevelTImerContor < 0 && !PCProtoStartGameDone){
+		startNewLevelTImerContor -= Time.deltaTime;
+		if(startNewLevelTImerContor < 0 && !PCProtoStartGameDone && ProjectReferenceClass.playableLevels >= ProjectReferenceClass.currentLevel){
 			Debug.Log("StartGame LVL  -> " + ProjectReferenceClass.currentLevel);
 			UpdateOwnedItems();
 			ProjectReferenceClass.currentLevel = currentLevel;

@@ -47,7 +47,7 @@ public class MenuTests
 		Assert.False(Blocker.enabled);
 
 		// level 1 has started on its own; the Returns that page its rules leave the keyboard title alone
-		Engine.RunSeconds(3);
+		Engine.RunSeconds(5.5f);
 		Game.Key(KeyCode.Return);
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(1);
@@ -101,13 +101,9 @@ public class MenuTests
 			var before = Manager.currentLoadedInterface;
 			Game.Tap(button);
 			Assert.True(Game.Shown("/" + loads) && Blocker.enabled, button);
-			// LevelSelect's PC auto-start (30 frames after it appears) starts a level before its slide out ends.
-			if (screen != "LevelSelect")
-			{
-				Engine.RunFrames(Slide);
-				Assert.Equal(loads, Manager.currentLoadedInterface.name);
-				Assert.True(before == null, button + " left its screen");
-			}
+			Engine.RunFrames(Slide);
+			Assert.Equal(loads, Manager.currentLoadedInterface.name);
+			Assert.True(before == null, button + " left its screen");
 			Game.NoExceptions();
 		}
 	}
