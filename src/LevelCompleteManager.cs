@@ -2,7 +2,7 @@ using UnityEngine;
 using System;                                                                          
 using UnityEngine.UI;
 /// <summary>
-/// Runs the end screen in fixed steps: find the UI, wait out the level 3 unlock notice, show the
+/// Runs the end screen each frame: find the UI, wait out the level 3 unlock notice, show the
 /// score, then drain it into tokens.
 /// </summary>
 public class LevelCompleteManager : MonoBehaviour {
@@ -47,8 +47,8 @@ public class LevelCompleteManager : MonoBehaviour {
 		
 	}
 	
-	void FixedUpdate() {
-		// Only the first step looks objects up; later steps assume they were found, and a missing
+	void Update() {
+		// Only the first frame looks objects up; later frames assume they were found, and a missing
 		// name throws.
 		if (InfoScreenEndProtoHolderReference == null) {
 			InfoScreenEndProtoHolderReference = GameObject.Find ("InfoScreenEndProtoHolder");
@@ -114,7 +114,7 @@ public class LevelCompleteManager : MonoBehaviour {
 	void BeginConvertPointsToToken() {
 		
 		// Waits one second before draining starts.
-		delayPointsToTokenConversion_Contor += Time.fixedDeltaTime;
+		delayPointsToTokenConversion_Contor += Time.deltaTime;
 		if (delayPointsToTokenConversion_Contor > delayPointsToTokenConversion_Value) {
 			//ACTIVEM EL TIMER NOMES PER DISMINUIR EL VALOR D ELS POINTS
 			if (LabelScoreValueReference != null) {
@@ -122,7 +122,7 @@ public class LevelCompleteManager : MonoBehaviour {
 					//disminuim el nombre de points
 					LabelScoreValueReference.text = "SCORE: "+levelScore.ToString("F0");
 					// Drains 300 points per second, clamped at zero.
-					levelScore -= (Time.fixedDeltaTime * 300.0f);
+					levelScore -= (Time.deltaTime * 300.0f);
 					if (levelScore < 0.0f) {
 						levelScore = 0.0f;
 					}

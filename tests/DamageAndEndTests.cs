@@ -8,6 +8,13 @@ public class DamageAndEndTests
 {
 	static string Label(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 
+	/// <summary>Runs frames until the coming frame is one on which the engine runs no fixed step (60 frames a second, 50 fixed steps).</summary>
+	static void ToAFrameWithoutAFixedStep()
+	{
+		var steps = typeof(Engine).GetField("fixedAccumulator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+		while ((float)steps.GetValue(null) + Engine.frameTime * Time.timeScale >= Time.fixedDeltaTime) Engine.Step();
+	}
+
 	/// <summary>A return shot as an enemy's parry spawns it, above the player and flying down at it.</summary>
 	static void ReturnShot()
 	{
@@ -91,6 +98,7 @@ public class DamageAndEndTests
 
 		Engine.RunSeconds(6);
 		Assert.Equal("X 12", Label("LabelTokensValue"));
+		ToAFrameWithoutAFixedStep();
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(2);
 		Assert.True(Game.Shown("WorldMapProjectPrefab16x9"));
@@ -104,6 +112,7 @@ public class DamageAndEndTests
 		LevelScene.CompleteLevel(3, 500);
 		Assert.Equal(Vector3.zero, GameObject.Find("BlocklockUnlocked").transform.localPosition);
 		Assert.Equal(9999, GameObject.Find("InfoScreenEndProtoHolder").transform.localPosition.x);
+		ToAFrameWithoutAFixedStep();
 		Game.Key(KeyCode.Return);
 		Engine.RunSeconds(0.2f);
 		Assert.Equal(9999, GameObject.Find("BlocklockUnlocked").transform.localPosition.x);
