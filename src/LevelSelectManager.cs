@@ -256,8 +256,8 @@ public class LevelSelectManager : MonoBehaviour {
 			// Dragging stops while bgResetrequired is set, which keeps the panels from being moved
 			// during a snap-back.
 			if(selectedDragGameObject != null && !bgResetrequired && Input.GetButton("Fire1")){
-				mousePos = mousePos-hitPointSelectedObj;
-				selectedDragGameObject.transform.position = new Vector3(mousePos.x, 0.8f, -0.01f);
+				Vector3 dragPos = mousePos-hitPointSelectedObj;
+				selectedDragGameObject.transform.position = new Vector3(dragPos.x, 0.8f, -0.01f);
 
 
 				KeepBGLevelsInLine();

@@ -32,12 +32,12 @@ public class NGUISkillReadyGlow : MonoBehaviour {
 		if(thisMustGlow){
 			UISpriteReference.enabled = true;
 
-			// The direction is read from the red channel, so it only flips when red is exactly 0
-			// or 1.
-			if(UISpriteReference.color.r == 0){
+			// The direction is read from the colour shown: on the destination it heads back to white,
+			// on white to the destination.
+			if(UISpriteReference.color == to_LerpDestination){
 				startBlink = false;
 			}
-			if(UISpriteReference.color.r == 1){
+			if(UISpriteReference.color == Color.white){
 				startBlink = true;
 			}
 			lerpContorTimer -= Time.deltaTime;

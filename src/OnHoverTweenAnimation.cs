@@ -27,7 +27,8 @@ public class OnHoverTweenAnimation : MonoBehaviour {
 		RaycastHit hit;
 		Ray ray = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenPointToRay (Input.mousePosition);
 		
-		if (Physics.Raycast (ray, out hit))
+		// Nothing under the pointer still lets a scaled-up object go back to its start size.
+		if (Physics.Raycast (ray, out hit) || tweenCanPlay==false)
 		{
 			
 			//Check if the left Mouse button is down
@@ -36,7 +37,7 @@ public class OnHoverTweenAnimation : MonoBehaviour {
 				
 				// The match is by name, so any collider sharing this object's name also triggers
 				// the tween.
-				if(hit.collider.name==gameObject.name)
+				if(hit.collider != null && hit.collider.name==gameObject.name)
 				{
 					if(tweenCanPlay)
 					{

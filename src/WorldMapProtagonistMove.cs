@@ -239,10 +239,11 @@ public class WorldMapProtagonistMove : MonoBehaviour
 	{
 		// If the named clip is missing, the reverse name is used: Level_4_To_5 becomes
 		// Level_5_To_4. Split indices 1 and 3 rely on that four-part name, and the speed sign is
-		// kept.
+		// flipped, so the reverse clip still walks the same way.
 		if (GetComponent<Animation>()[arg0_AnimName] == null)
 		{
 			arg0_AnimName = "Level_" + arg0_AnimName.Split('_')[3] + "_To_" + arg0_AnimName.Split('_')[1];
+			arg1_AnimSpeed = -arg1_AnimSpeed;
 		}
 		
 		currentAnimName = arg0_AnimName;
