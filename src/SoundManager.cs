@@ -123,8 +123,8 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// With _fadeIn false, the clip starts at once. If a loop is already playing, it still fades
-	/// out and the new loop starts again afterwards.
+	/// With _fadeIn false, the clip starts at once, in place of any loop playing. Otherwise a loop
+	/// already playing fades out first and the new loop fades in afterwards.
 	/// </summary>
 	public void AddLoopSound(string _soundName, bool _fadeIn = true, float _maxVolume = 1, bool loop = true){
 		
@@ -142,7 +142,7 @@ public class SoundManager : MonoBehaviour {
 			{
 				StartLoopSound(loop);
 			}
-			if(loopAudioSource.isPlaying){
+			else if(loopAudioSource.isPlaying){
 				
 				fadeOutLoop = true;
 				fadeOutComplete = false;

@@ -222,6 +222,13 @@ public class MenuTests
 		Engine.RunFrames(30);
 		Assert.False(loop.isPlaying);
 		Assert.Null(loop.clip);
+
+		// Without a fade-in, a loop starts at once and keeps playing.
+		sounds.Clear();
+		ProjectReferenceClass.SoundManagerRef.AddLoopSound("Song 2", false);
+		Engine.RunFrames(30);
+		Assert.StartsWith("play Song 2 (loop)", Assert.Single(sounds));
+		Assert.True(loop.isPlaying && loop.clip.name == "Song 2" && loop.volume == 1);
 		Game.NoExceptions();
 	}
 }
