@@ -77,7 +77,7 @@ public class SoundManager : MonoBehaviour {
 
 			for(int i = 0; i < otherAudiosources.Count; i++){
 				if(otherAudiosources[i] != null && otherAudiosources[i].clip != null){
-				if(otherAudiosources[i].clip.name != "hover" || otherAudiosources[i].clip.name != "shipescape" || otherAudiosources[i].clip.name != "ship" || otherAudiosources[i].clip.name != "drill" ){
+				if(otherAudiosources[i].clip.name != "hover" && otherAudiosources[i].clip.name != "shipescape" && otherAudiosources[i].clip.name != "ship" && otherAudiosources[i].clip.name != "drill" ){
 					otherAudiosources[i].volume = managerFxVolume;
 				}
 				}

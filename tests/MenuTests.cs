@@ -173,10 +173,19 @@ public class MenuTests
 		Assert.Equal(0, SoundManager.managerSoundVolume);
 		Assert.Equal(0, sound.loopAudioSource.volume);
 		Assert.True(Showing("FX", "Off") && Showing("Sound", "On"));
+		// Of the other sources it tracks, the effects volume leaves the drill alone.
+		var drill = GameObject.Find("Main Camera").AddComponent<AudioSource>();
+		var laser = GameObject.Find("Main Camera").AddComponent<AudioSource>();
+		drill.clip = (AudioClip)sound.LoadSoundByName("drill");
+		laser.clip = (AudioClip)sound.LoadSoundByName("Laser");
+		drill.volume = laser.volume = 0.5f;
+		sound.otherAudiosources.AddRange(new[] { drill, laser });
 		Game.Tap("Sound");
 		Engine.RunFrames(1);
 		Assert.Equal(0, SoundManager.managerFxVolume);
 		Assert.Equal(0, sound.fxAudioSource.volume);
+		Assert.Equal(0, laser.volume);
+		Assert.Equal(0.5f, drill.volume);
 		Assert.True(Showing("Sound", "Off"));
 
 		// With both off, a sound button starts showing SoundOff.
