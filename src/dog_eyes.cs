@@ -26,12 +26,21 @@ public class dog_eyes : MonoBehaviour {
 	public bool animationComplete;
 	public bool pauseAnimation;
 	public bool destroyOnComplete;
+	// DelayStart, PingPong and loop as the first Start found them; a run overwrites them and
+	// PlayAnimation puts them back.
+	private float firstDelayStart = -1;
+	private bool firstPingPong, firstLoop;
 
 	public void CustomStart(){
 		Start ();
 	}
 	
 	void Start(){
+		if (firstDelayStart < 0) {
+			firstDelayStart = DelayStart;
+			firstPingPong = PingPong;
+			firstLoop = loop;
+		}
 		currentLoopIndex = 0;
 		currentPingpongindex = 0;
 		if (!rewind) {
@@ -55,6 +64,11 @@ public class dog_eyes : MonoBehaviour {
 		currentLoopIndex = 0;
 		currentPingpongindex = 0;		
 		currentFrame = 0;
+		if (firstDelayStart >= 0) {
+			DelayStart = firstDelayStart;
+			PingPong = firstPingPong;
+			loop = firstLoop;
+		}
 
 		if (!rewind) {
 			ShowFrame (0);				
@@ -67,7 +81,7 @@ public class dog_eyes : MonoBehaviour {
 			rewind = false;
             loop = false;
 		}
-		initialTime = Time.time;
+		initialTime = 0;
 		Debug.Log ("Start animation " + gameObject.name);		
 	}
 
@@ -100,7 +114,7 @@ public class dog_eyes : MonoBehaviour {
                                             rewind = true;
                                             // DelayStart is overwritten as the pause before the
                                             // next phase (DelayMiddle, later DelayEnd).
-                                            // PlayAnimation does not restore it.
+                                            // PlayAnimation restores it.
                                             DelayStart = DelayMiddle;
                                             initialTime = 0;
 
@@ -110,6 +124,8 @@ public class dog_eyes : MonoBehaviour {
                                             rewind = true;
                                             PingPong = false;
                                             stopAtLastFrame = true;
+                                            DelayStart = DelayMiddle;
+                                            initialTime = 0;
                                         }
                                     }
                                     else

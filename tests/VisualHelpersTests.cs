@@ -48,6 +48,33 @@ public class VisualHelpersTests
 	}
 
 	[Fact]
+	public void APingPongSheetRewindsAfterItsLastPassAndPlaysTheSameAgain()
+	{
+		Game.Launch();
+		Engine.RunSeconds(3);
+		var face = Make("Face", typeof(MeshRenderer));
+		var eyes = face.AddComponent<dog_eyes>();
+		// Three frames forward, back, forward and back: a 1 s pause first, 0.5 s at each turn.
+		eyes.uvAnimationTileX = 3; eyes.uvAnimationTileY = 1; eyes.nrOfPingPongs = 1;
+		eyes.DelayStart = 1; eyes.DelayMiddle = eyes.DelayEnd = 0.5f;
+		var sheet = face.GetComponent<Renderer>().material;
+		for (int run = 0; run < 2; run++)
+		{
+			Engine.RunSeconds(0.9f);
+			Near(0, 0, sheet.mainTextureOffset);
+			Engine.RunSeconds(2.6f); // the last forward pass is over: it waits on frame 2, then goes back
+			Near(2 / 3f, 0, sheet.mainTextureOffset);
+			Assert.False(eyes.animationComplete);
+			Engine.RunSeconds(0.6f);
+			Near(1 / 3f, 0, sheet.mainTextureOffset);
+			Assert.True(eyes.animationComplete);
+			Engine.RunSeconds(2);
+			eyes.PlayAnimation();
+		}
+		Game.NoExceptions();
+	}
+
+	[Fact]
 	public void TheAddedColumnShowsAndTheEdgesMoveOut()
 	{
 		Game.Reset();
