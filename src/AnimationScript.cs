@@ -36,12 +36,10 @@ public class AnimationScript : MonoBehaviour {
 			ShowFrame(0);
 			rewind = false;
 			loop = false;}
-          initialTime = Time.time;
+          initialTime = 0.0f;
      }
  
      void Update(){
-          // initialTime starts at Time.time, so the first DelayStart wait is measured from game
-          // start, not from this object's start.
           initialTime = initialTime + Time.deltaTime;
           if(initialTime>DelayStart){
           //PingPong

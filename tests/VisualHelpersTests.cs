@@ -15,19 +15,18 @@ public class VisualHelpersTests
 		Assert.Equal(y, v.y, 3);
 	}
 
-	static void RunUntil(float time) { Engine.RunSeconds(time - Time.time); }
-
 	[Fact]
 	public void ASpriteSheetStepsItsTextureOffsetOverTime()
 	{
 		Game.Launch();
+		Engine.RunSeconds(6); // the sheet's object is made some seconds into the game
 		var sheet = Make("Eyes", typeof(MeshRenderer), typeof(AnimationScript)).GetComponent<Renderer>().material;
 		Engine.RunFrames(1);
 		Near(0, 5 / 6f, sheet.mainTextureOffset); // frame 0, the top-left tile of 5 x 6
 		Near(0.2f, 1 / 6f, sheet.mainTextureScale);
-		RunUntil(5.58f); // 0.6 s past the 5 s delay at 6 frames a second: frame 3
+		Engine.RunSeconds(5.55f); // past the 5 s delay at 6 frames a second: frame 3
 		Near(0.6f, 5 / 6f, sheet.mainTextureOffset);
-		RunUntil(7.58f); // frame 15, the fourth row
+		Engine.RunSeconds(2); // frame 15, the fourth row
 		Near(0, 1 / 3f, sheet.mainTextureOffset);
 
 		// A two-frame sheet played once completes on its last frame and, so set, removes its object.
