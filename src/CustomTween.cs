@@ -264,7 +264,7 @@ public class CustomTween : MonoBehaviour {
     Hashtable hash = new Hashtable();
       // One point is passed as a position, more as a path; an empty array is sent as a path.
       if(customPath.Length == 1){
-        hash.Add("position", customPath);              
+        hash.Add("position", customPath[0]);              
       }else{
         hash.Add("path", customPath);        
       }      

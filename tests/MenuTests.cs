@@ -81,6 +81,18 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AMoveToASinglePointEndsThere()
+	{
+		Game.Launch();
+		var menu = GameObject.Find("MainMenu");
+		typeof(CustomTween).GetMethod("CustomMoveTo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.Invoke(ProjectReferenceClass.CustomTweenRef, new object[] { new[] { new Vector3(0, 2, 0) }, menu, 0.5f, "linear", "OnCompleteTween" });
+		Engine.RunFrames(Slide + 1);
+		Assert.Equal(new Vector3(0, 2, 0), menu.transform.position);
+		Game.NoExceptions();
+	}
+
+	[Fact]
 	public void EveryMenuButtonLoadsItsScreen()
 	{
 		// the screen standing in (null: the opening menu), the button, the screen it loads

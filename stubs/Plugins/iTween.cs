@@ -221,7 +221,7 @@ public class iTween : MonoBehaviour
     Vector3 VectorTarget(Vector3 current)
     {
         Vector3 v = current;
-        if (type == "move" && args["position"] is Vector3[] list && list.Length > 0) v = list[0];
+        if (type == "move" && args["position"] is Vector3 position) v = position;
         if (args.Contains("x")) v.x = ToFloat(args["x"]);
         if (args.Contains("y")) v.y = ToFloat(args["y"]);
         if (args.Contains("z")) v.z = ToFloat(args["z"]);
