@@ -76,13 +76,13 @@ public class AnimationScript : MonoBehaviour {
                if(!rewind){
                     if (loop)
 					{
-						// The loop restarts only after the frame passes the tile count and
-						// DelayStart plus DelayEnd have elapsed.
-						if (currentFrame > uvAnimationTileX*uvAnimationTileY ) 
+						// The loop restarts only after the last frame and once DelayStart plus
+						// DelayEnd have elapsed.
+						if (currentFrame >= uvAnimationTileX*uvAnimationTileY-1 ) 
 						{
 							if(initialTime > (DelayStart + DelayEnd)){
 								initialTime = 0.0f;
-								currentFrame = 1;
+								currentFrame = 0;
 							}
 						}
 						else
@@ -100,14 +100,14 @@ public class AnimationScript : MonoBehaviour {
                else{
                     if (loop)
 					{
-						currentFrame = uvAnimationTileX*uvAnimationTileY-(int)((initialTime-DelayStart)*framesPerSecond);
+						currentFrame = uvAnimationTileX*uvAnimationTileY-(int)((initialTime-DelayStart)*framesPerSecond)-1;
 						if(currentFrame < 1){
 							initialTime = 0.0f;
 							DelayStart = DelayEnd;
 						}
 					}
                     else{
-                         currentFrame =uvAnimationTileX*uvAnimationTileY-(int)((initialTime-DelayStart)*framesPerSecond);
+                         currentFrame =uvAnimationTileX*uvAnimationTileY-(int)((initialTime-DelayStart)*framesPerSecond)-1;
                          if(currentFrame < 1){
                               currentFrame = 1;
                          }

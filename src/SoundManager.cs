@@ -72,7 +72,7 @@ public class SoundManager : MonoBehaviour {
 			}
 
 			if(loopAudioSource){
-				loopAudioSource.volume = managerSoundVolume;	
+				loopAudioSource.volume = maxVolume * managerSoundVolume;	
 			}
 
 			for(int i = 0; i < otherAudiosources.Count; i++){
@@ -183,7 +183,7 @@ public class SoundManager : MonoBehaviour {
 
 				if(!loop){
 					// PlayOneShot lets effects overlap on the single fx source.
-					fxAudioSource.PlayOneShot((AudioClip)soundTest, fxAudioSource.volume);
+					fxAudioSource.PlayOneShot((AudioClip)soundTest, 1);
 				}
 				else{
 					fxAudioSource.clip = (AudioClip)soundTest;
@@ -209,7 +209,7 @@ public class SoundManager : MonoBehaviour {
 				fxAudioSource.volume = _maxVolume * managerFxVolume;
 				Debug.Log(4);
 			}
-			fxAudioSource.PlayOneShot(_sound, fxAudioSource.volume);
+			fxAudioSource.PlayOneShot(_sound, 1);
 		}
 		catch{
 		}
