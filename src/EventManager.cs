@@ -341,7 +341,7 @@ public class EventManager : MonoBehaviour
 				
 				ProjectReferenceClass.eventInProgress=false;
 				ProjectReferenceClass.eventIsPending=false;
-				showLineMadly=false;
+				show2LineMadly=false;
 			}
 				
 		}
