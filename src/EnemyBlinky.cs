@@ -75,10 +75,11 @@ public class EnemyBlinky : Enemy {
 		{
 			if(ProjectReferenceClass.visiorIsActive)
 			{
-				// With the visor on, the hidden phase ends on the next frame.
+				// With the visor on, the hidden phase ends on this frame; else the count above
+				// goes on, held by a block lock.
 				waitTime = visibleTime;
 			}
-			waitTime += Time.deltaTime;
+			if(ProjectReferenceClass.visiorIsActive) waitTime += Time.deltaTime;
 			if(waitTime>visibleTime)
 			{
 				isVisible = true;

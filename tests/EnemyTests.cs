@@ -142,6 +142,22 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void ABlinkyStaysHiddenThroughABlockLockAndForItsWholeHiddenTime()
+	{
+		var body = Level(17).GetComponent<Renderer>();
+		for (int i = 0; i < 300 && body.enabled; i++) Engine.Step();
+		ProjectReferenceClass.BlockLockManagerRef.blockLockStarted = true;
+		Engine.RunSeconds(Vars.BlinkyVisibleTimeMax);
+		Assert.False(body.enabled);
+
+		ProjectReferenceClass.BlockLockManagerRef.blockLockStarted = false;
+		int frames = 0;
+		for (; frames < 600 && !body.enabled; frames++) Engine.Step();
+		Assert.InRange(frames * Engine.frameTime, Vars.BlinkyVisibleTimeMin, Vars.BlinkyVisibleTimeMax + Engine.frameTime);
+		Game.NoExceptions();
+	}
+
+	[Fact]
 	public void AFlippyChangesColourOnItsTimer()
 	{
 		var flippy = Level(15);
