@@ -132,16 +132,15 @@ public class BlockLockManager : MonoBehaviour
 					currentTime = 0.0f;
 				}
 			}
-			// The icon reads empty while the freeze runs and full when ready. The divisor is fixed
-			// at 30, so with a 60 s cooldown the fill reaches 1 at 30 s and stays clamped above
-			// that, for example 45/30.
+			// The icon reads empty while the freeze runs, full when ready, and in between the
+			// share of the upgrade's cooldown that has passed.
 			if(blockLockStarted)
 			{
 				visualActivationTime = 0.0f;
 			} else if(activationTime == 0.0f){
-				visualActivationTime = 30.0f;
+				visualActivationTime = blockLockTime[ProjectReferenceClass.CustomVariablesRef.currentBlockLockUpgrade];
 			}
-			Contor_blocklockReference.fillAmount = visualActivationTime/30.0f;
+			Contor_blocklockReference.fillAmount = visualActivationTime/blockLockTime[ProjectReferenceClass.CustomVariablesRef.currentBlockLockUpgrade];
 		} else {
 			BlockLock_DisabledSkillReference.enabled = true;
 		}

@@ -91,6 +91,24 @@ public class BlockLockAndGeneratorTests
 	}
 
 	[Fact]
+	public void BelowUpgradeThreeTheIconFillsOverTheLongerCooldown()
+	{
+		var quiet = new float[24];
+		quiet[0] = 600; quiet[1] = 0.7f; quiet[2] = 600;
+		LevelScene.Start(2, 0, quiet);
+		var sounds = Game.Sounds();
+		ProjectReferenceClass.blockLockSkillUnlocked = true;
+		ProjectReferenceClass.CustomVariablesRef.currentBlockLockUpgrade = 0; // a 60 s cooldown
+		Engine.RunSeconds(45);
+		Assert.Equal(0.75f, Fill.fillAmount, 2);
+		Assert.DoesNotContain("play Cool_down_finished volume 1", sounds);
+		Engine.RunSeconds(16);
+		Assert.Contains("play Cool_down_finished volume 1", sounds);
+		Assert.Equal(1f, Fill.fillAmount);
+		Game.NoExceptions();
+	}
+
+	[Fact]
 	public void CaughtOrbsFillTheGeneratorAndReturnFiresTheFinalBlowThatCompletesTheLevel()
 	{
 		var game = LevelScene.Start(2, 0);
