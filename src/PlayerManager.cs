@@ -403,7 +403,7 @@ public class PlayerManager : MonoBehaviour
 			GameObject tempFlame = Instantiate(Resources.Load("Player/Protagonist_shoot_green"))as GameObject;
 			tempFlame.transform.parent = playerHolderReference.transform.FindChild("protagonist");
 			tempFlame.transform.localPosition = new Vector3(0.01963435f, 0.01963435f, 1.211609f);
-			ProjectReferenceClass.inputManagerRef.shootRed = false;
+			ProjectReferenceClass.inputManagerRef.shootPurple = false;
 
             GameObject tempBullet = Instantiate(Resources.Load("PurpleBullet")) as GameObject;
             tempBullet.transform.position = new Vector3(playerReference.transform.position.x, playerReference.transform.position.y, 0);
