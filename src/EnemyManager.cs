@@ -352,6 +352,7 @@ public class EnemyManager : MonoBehaviour {
 				{
 					currentExplosion = 5;
 				}
+			}
 
 	            // oldExplosion stops the same streak sound from repeating every frame while the
 	            // count stays on a threshold.
@@ -360,7 +361,6 @@ public class EnemyManager : MonoBehaviour {
 	                oldExplosion = currentExplosion;
 	                ProjectReferenceClass.SoundManagerRef.AddFxSound(currentExplosion + "_in_a_row", 1.0f , false);
 	            }
-			}
 		}
 
 	}
