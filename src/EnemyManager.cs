@@ -352,10 +352,14 @@ public class EnemyManager : MonoBehaviour {
 				{
 					currentExplosion = 5;
 				}
+				else
+				{
+					oldExplosion = 0;
+				}
 			}
 
 	            // oldExplosion stops the same streak sound from repeating every frame while the
-	            // count stays on a threshold.
+	            // count stays on a threshold; a streak that falls below 5 forgets it.
 	            if(ProjectReferenceClass.ScoreManagerRef.consecutiveShoots == currentExplosion && oldExplosion != currentExplosion)
 	            {
 	                oldExplosion = currentExplosion;
