@@ -204,7 +204,7 @@ public class EventManager : MonoBehaviour
 	
 	void ShowFullMadlyEvent()
 	{
-		if(ProjectReferenceClass.CustomVariablesRef.enemyspeed==-1) ProjectReferenceClass.CustomVariablesRef.enemyspeed=1f;
+		if(ProjectReferenceClass.CustomVariablesRef.enemyspeed==-1 && ProjectReferenceClass.currentLevel!=29) ProjectReferenceClass.CustomVariablesRef.enemyspeed=1f;
 		
 		CheckForAvailablePositions();
 		
