@@ -45,7 +45,7 @@ public class EnergyManager : MonoBehaviour
 			else energyLevels[index].SetActive(false);
 		}
 		
-		ProjectReferenceClass.SoundManagerRef.AddFxSound("Loosing_energy",1.0f,false);
+		if(energyLevel<prev_energyLevel) ProjectReferenceClass.SoundManagerRef.AddFxSound("Loosing_energy",1.0f,false);
 	}
 	
 	
