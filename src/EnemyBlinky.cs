@@ -78,8 +78,8 @@ public class EnemyBlinky : Enemy {
 				// With the visor on, the hidden phase ends on this frame; else the count above
 				// goes on, held by a block lock.
 				waitTime = visibleTime;
+				waitTime += Time.deltaTime;
 			}
-			if(ProjectReferenceClass.visiorIsActive) waitTime += Time.deltaTime;
 			if(waitTime>visibleTime)
 			{
 				isVisible = true;
