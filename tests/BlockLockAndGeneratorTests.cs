@@ -93,9 +93,7 @@ public class BlockLockAndGeneratorTests
 	[Fact]
 	public void BelowUpgradeThreeTheIconFillsOverTheLongerCooldown()
 	{
-		var quiet = new float[24];
-		quiet[0] = 600; quiet[1] = 0.7f; quiet[2] = 600;
-		LevelScene.Start(2, 0, quiet);
+		LevelScene.StartQuiet(0);
 		var sounds = Game.Sounds();
 		ProjectReferenceClass.blockLockSkillUnlocked = true;
 		ProjectReferenceClass.CustomVariablesRef.currentBlockLockUpgrade = 0; // a 60 s cooldown

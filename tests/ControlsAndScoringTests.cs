@@ -16,9 +16,7 @@ public class ControlsAndScoringTests
 	/// <summary>Level 2 running, its one wave spawning nothing.</summary>
 	static void Play()
 	{
-		var quiet = new float[24];
-		quiet[0] = 600; quiet[1] = 0.7f; quiet[2] = 600;
-		LevelScene.Start(2, 2, quiet);
+		LevelScene.StartQuiet(2);
 	}
 
 

@@ -35,6 +35,14 @@ public static class LevelScene
 		return ProjectReferenceClass.GameManagerReference;
 	}
 
+	/// <summary>Level 2 running for the given frames, its one wave spawning nothing.</summary>
+	public static void StartQuiet(int frames)
+	{
+		var quiet = new float[24];
+		quiet[0] = 600; quiet[1] = 0.7f; quiet[2] = 600;
+		Start(2, frames, quiet);
+	}
+
 	/// <summary>Level 1's rules pages: runs on until they pause the game, then pages through them with Return.</summary>
 	public static void PageThroughRules()
 	{
