@@ -1,4 +1,4 @@
-// Jobs J12 (block lock) and J13 (generator and super weapon), and their rules.
+// The block lock and the generator and super weapon, and their rules.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

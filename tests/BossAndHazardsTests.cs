@@ -1,4 +1,4 @@
-// Jobs J18 (boss) and J19 (hazards: smoke, wind, the cannon), and their rules.
+// The boss and the hazards (smoke, wind, the cannon), and their rules.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

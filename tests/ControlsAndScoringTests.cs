@@ -1,4 +1,4 @@
-// Jobs J8 (controls and shooting) and J10 (scoring), and their rules: the cannon in a running level
+// Controls and shooting, and scoring, and their rules: the cannon in a running level
 // (LevelScene, level 2 with a wave that spawns nothing), keys and fire-button touches, red Madly
 // enemies (the start's Enemies/Madly_Red) put above the cannon and shot down by its bullets.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Jobs J11 (damage and game over) and J14 (level complete), and their rules.
+// Damage and game over, and level complete, and their rules.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,8 +11,8 @@ public class DamageAndEndTests
 	/// <summary>Runs frames until the coming frame is one on which the engine runs no fixed step (60 frames a second, 50 fixed steps).</summary>
 	static void ToAFrameWithoutAFixedStep()
 	{
-		var steps = typeof(Engine).GetField("fixedAccumulator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-		while ((float)steps.GetValue(null) + Engine.frameTime * Time.timeScale >= Time.fixedDeltaTime) Engine.Step();
+		var accumulator = typeof(Engine).GetField("fixedAccumulator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+		while ((float)accumulator.GetValue(null) + Engine.frameTime * Time.timeScale >= Time.fixedDeltaTime) Engine.Step();
 	}
 
 	/// <summary>A return shot as an enemy's parry spawns it, above the player and flying down at it.</summary>

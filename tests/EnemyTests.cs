@@ -1,4 +1,4 @@
-// Job J9 (enemies) and its hit rules.
+// The enemies and their hit rules.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J2 (screen navigation), J3 (popups) and J4 (sound) on the opening scene's menus and interface prefabs.
+// Screen navigation, popups and sound on the opening scene's menus and interface prefabs.
 public class MenuTests
 {
 	const int Slide = 30, Grow = 20, Shrink = 15; // frames of the 0.5 s slide, the 0.3 s popup open, the 0.2 s close

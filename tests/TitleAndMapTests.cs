@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J15 (title screen and world map) and J16 (keyboard pause) on the opening scene's title, map and menus.
+// The title screen and world map, and the keyboard pause, on the opening scene's title, map and menus.
 public class TitleAndMapTests
 {
 	static string Hero() { return GameObject.Find("WorldMapProtagonist").GetComponent<WorldMapProtagonistMove>().currentLocationName; }

@@ -1,4 +1,4 @@
-// Job J17 (touch pause): the PauseButton, the Pause screen (PauseManager) and its popups, leaving the level
+// The touch pause: the PauseButton, the Pause screen (PauseManager) and its popups, leaving the level
 // from it, and a tutorial's Close.
 using System;
 using UnityEngine;
