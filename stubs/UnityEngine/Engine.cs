@@ -250,7 +250,7 @@ namespace UnityEngine
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null) { var copy = original.ShallowCopy(); return copy; }
+            if (source == null) return original.ShallowCopy();
 
             var map = new Dictionary<object, object>();
             GameObject root;

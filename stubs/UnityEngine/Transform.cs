@@ -31,7 +31,7 @@ namespace UnityEngine
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scl = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
             if (!ReferenceEquals(parentRef, null)) parentRef.children.Remove(this);
-            parentRef = ReferenceEquals(p, null) ? null : p;
+            parentRef = p;
             if (!ReferenceEquals(parentRef, null)) parentRef.children.Add(this);
             if (worldPositionStays)
             {
