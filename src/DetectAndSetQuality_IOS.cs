@@ -15,9 +15,7 @@ public class DetectAndSetQuality_IOS : MonoBehaviour
 	/// </summary>
 	internal static bool SetIOS()
 	{
-		bool result = false;
 		ProjectReferenceClass.deviceType = "iPad4Gen";
-		result = true;
-		return result;
+		return true;
 	}
 }

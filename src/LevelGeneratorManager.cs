@@ -144,7 +144,7 @@ public class LevelGeneratorManager : MonoBehaviour {
 	
 	private void FireSpecialWeapon() {
 		finalBLowDone = true;
-		superWeapon  = Instantiate(FinalBlowPrefab_Ref) as GameObject;
+		superWeapon  = Instantiate(FinalBlowPrefab_Ref);
 		superWeapon.transform.position = Vector3.zero;
 		ProjectReferenceClass.SoundManagerRef.stopFxSounds();
 		Debug.Log(Time.time+" <<<<   FireSpecialWeapon()   >>>> ");
@@ -174,7 +174,7 @@ public class LevelGeneratorManager : MonoBehaviour {
 			if (GeneratorExplosionDone == false) {
 				if (resetGeneratorAtStart) {
 					GameObject GeneratorExplodeParticle;
-					GeneratorExplodeParticle = Instantiate(GeneratorExplosionReference) as GameObject;
+					GeneratorExplodeParticle = Instantiate(GeneratorExplosionReference);
 					GeneratorExplodeParticle.transform.parent = GeneratorBGReference.transform.parent;
 					GeneratorExplodeParticle.transform.localPosition = new Vector3(405,-160.5f,-5f);
 					GeneratorExplosionDone = true;

@@ -107,14 +107,14 @@ public class LevelSelectManager : MonoBehaviour {
 
 		if(h_IconImage != null){
 			iconImageRef.SetActive(true);
-			iconImageRef.GetComponent<Renderer>().material.mainTexture = h_IconImage as Texture;
+			iconImageRef.GetComponent<Renderer>().material.mainTexture = h_IconImage;
 		}else{
 			iconImageRef.SetActive(false);
 		}
 		
 		if(h_titleName != null){
 			titleNameRef.SetActive(true);
-			titleNameRef.GetComponent<Renderer>().material.mainTexture = h_titleName as Texture;
+			titleNameRef.GetComponent<Renderer>().material.mainTexture = h_titleName;
 		}else{
 			titleNameRef.SetActive(false);
 		}

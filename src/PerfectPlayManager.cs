@@ -105,7 +105,7 @@ public class PerfectPlayManager : MonoBehaviour {
 			if(perfectPlayNotificationShown==false)
 			{
 				//show picture notice
-				GameObject clonedPerfectPlayNotice = (GameObject) GameObject.Instantiate(perfectPlayNoticeReference);
+				GameObject clonedPerfectPlayNotice = GameObject.Instantiate(perfectPlayNoticeReference);
 				clonedPerfectPlayNotice.transform.parent =  GameObject.Find("TargetPerfectPlay").transform;
 				clonedPerfectPlayNotice.transform.localPosition = new Vector3(0.0f, 140.0f, 0.0f);
 

@@ -68,7 +68,7 @@ public class ScoreManager : MonoBehaviour {
 			bonusChain = 5;
 		}
 
-		GameObject  PointsAwarded = (GameObject)Instantiate(PointsAwardedReference);
+		GameObject  PointsAwarded = Instantiate(PointsAwardedReference);
 
 		PointsAwarded.GetComponent<TextMesh>().text	= "+" + (bonusChain + points).ToString();
 		PointsAwarded.transform.FindChild("Shadow").GetComponent<TextMesh>().text	= "+" + (bonusChain + points).ToString();

@@ -19,6 +19,6 @@ public class TempTornadoScript : MonoBehaviour
 	/// </summary>
 	private void OnDestroy()
 	{
-		ProjectReferenceClass.windInProgress = false;;
+		ProjectReferenceClass.windInProgress = false;
 	}
 }

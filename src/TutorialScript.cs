@@ -72,6 +72,6 @@ public class TutorialScript : MonoBehaviour
 	private void TerminateThisObject()
 	{
 		Destroy (this.gameObject);
-		ProjectReferenceClass.tutorialOnStage = false;;
+		ProjectReferenceClass.tutorialOnStage = false;
 	}
 }
