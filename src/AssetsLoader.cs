@@ -52,7 +52,7 @@ public class AssetsLoader : MonoBehaviour {
 	public void LoadNewPrefab(string name, string moveType = "[normal][back][popup]")
 	{
 		Resources.UnloadUnusedAssets();
-		Vector3 console= new Vector3();
+		Vector3 screenEdge= new Vector3();
 		loadingPrefab = Instantiate(Resources.Load("Interfaces/"+name)) as GameObject;
 		loadingPrefab.name = name;
 		// Kept so the popupOpen tween can scale back to the prefab's authored size after it is
@@ -63,18 +63,18 @@ public class AssetsLoader : MonoBehaviour {
 		{
 			// The point at the right screen edge, middle height, 23 units in front of the camera,
 			// is where a forward screen enters from.
-			console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
-			loadingPrefab.transform.position = new Vector3(console.x+newInterfaceDistance, console.y, console.z); 
+			screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
+			loadingPrefab.transform.position = new Vector3(screenEdge.x+newInterfaceDistance, screenEdge.y, screenEdge.z); 
 		}
 		if(moveType == "back")
 		{
-			console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
-			loadingPrefab.transform.position = new Vector3(console.x-newInterfaceDistance, console.y, console.z); 
+			screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
+			loadingPrefab.transform.position = new Vector3(screenEdge.x-newInterfaceDistance, screenEdge.y, screenEdge.z); 
 		}
 		if(moveType == "backSelect")
 		{
-			console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
-			loadingPrefab.transform.position = new Vector3(console.x-newInterfaceDistance, console.y, console.z); 
+			screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
+			loadingPrefab.transform.position = new Vector3(screenEdge.x-newInterfaceDistance, screenEdge.y, screenEdge.z); 
 		}
 		if(moveType == "popupOpen")
 		{
@@ -82,20 +82,20 @@ public class AssetsLoader : MonoBehaviour {
 			loadingPrefab.transform.localScale = new Vector3(0, 0, 0); 
 		}
 		if (moveType == "popupClose") {	
-			console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));	
-			loadingPrefab.transform.position = new Vector3(console.x-loadingPrefab.transform.localScale.x/2, console.y, console.z); 	
+			screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));	
+			loadingPrefab.transform.position = new Vector3(screenEdge.x-loadingPrefab.transform.localScale.x/2, screenEdge.y, screenEdge.z); 	
 					}
 		//move from menu to game
 		if(moveType == "menu")
 		{
-			console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
-			loadingPrefab.transform.position = new Vector3(console.x-newInterfaceDistance, console.y, console.z);
+			screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
+			loadingPrefab.transform.position = new Vector3(screenEdge.x-newInterfaceDistance, screenEdge.y, screenEdge.z);
 		}
 		//move from worldmap to game
 		if(moveType == "levelSelect")
 		{
-			console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
-			loadingPrefab.transform.position = new Vector3(console.x-newInterfaceDistance, console.y, console.z);
+			screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
+			loadingPrefab.transform.position = new Vector3(screenEdge.x-newInterfaceDistance, screenEdge.y, screenEdge.z);
 		}
 		// Positions are set first so the tweens begin from the off-screen starting points.
 		StartTweens(moveType);
@@ -106,34 +106,34 @@ public class AssetsLoader : MonoBehaviour {
 		//end position
 		if(moveType == "normal")
 		{
-			Vector3 console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
+			Vector3 screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
 			// The new screen moves to the world origin; the names passed are callbacks run when
 			// each tween ends.
 			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", loadingPrefab, 0.0f, 0.0f, 0.0f, 0.5f, iTween.EaseType.easeInCubic.ToString(), "InterfaceLoaded", 0.0f, string.Empty);
 			// The outgoing screen leaves to the left while the new one enters from the right.
-			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, console.x-newInterfaceDistance, console.y, console.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
+			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, screenEdge.x-newInterfaceDistance, screenEdge.y, screenEdge.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
 		}
 
 		if(moveType == "back")
 		{
 			// For back, the current screen exits to the right while the new one came in from the
 			// left.
-			Vector3 console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
+			Vector3 screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
 			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", loadingPrefab, 0.0f, 0.0f, 0.0f, 0.5f, iTween.EaseType.easeInCubic.ToString(), "InterfaceLoaded", 0.0f, string.Empty);
-			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, console.x+newInterfaceDistance, console.y, console.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
+			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, screenEdge.x+newInterfaceDistance, screenEdge.y, screenEdge.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
 		}
 		if(moveType == "backSelect")
 		{
-			Vector3 console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
+			Vector3 screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
 			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", loadingPrefab, 0.0f, 0.0f, 0.0f, 0.5f, iTween.EaseType.easeInCubic.ToString(), "InterfaceLoaded", 0.0f, string.Empty);
-			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, console.x+newInterfaceDistance, console.y, console.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
+			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, screenEdge.x+newInterfaceDistance, screenEdge.y, screenEdge.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
 		}
 		if(moveType == "popupClose")
 		{
 			//fade bg out
 			ProjectReferenceClass.CustomTweenRef.CustomFadeType("FadeTo", GameObject.Find("BlackBg"), 0.0f, 0.2f, iTween.EaseType.easeInCubic.ToString(), "DestroyBlackBg", 0.0f, string.Empty);
 
-			Vector3 console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
+			Vector3 screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
 			ProjectReferenceClass.CustomTweenRef.CustomTweenType("ScaleTo", ProjectReferenceClass.GameManagerReference.currentLoadedPopup, 0.0f, 0.0f, 0.0f, 0.2f, iTween.EaseType.easeInCubic.ToString(), "PopupClosed", 0.0f, string.Empty);
 		}
 		if(moveType == "popupOpen")
@@ -142,26 +142,26 @@ public class AssetsLoader : MonoBehaviour {
 			GameObject blackBg = Instantiate(Resources.Load("BlackBg")) as GameObject;
 			blackBg.name = "BlackBg";
 
-			Vector3 console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
+			Vector3 screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, Screen.height/2, 23.0f));
 			ProjectReferenceClass.CustomTweenRef.CustomTweenType("ScaleTo", loadingPrefab, initialScale.x, initialScale.y, initialScale.z, 0.3f, iTween.EaseType.easeInCubic.ToString(), "PopupLoaded", 0.0f, string.Empty);
 			ProjectReferenceClass.CustomTweenRef.CustomFadeType("FadeTo", blackBg, 0.7f, 0.3f, "linear", "OnCompleteTween", 0.0f, string.Empty);
 		}
 		if(moveType == "menu")
 		{
-			Vector3 console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
+			Vector3 screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
 			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", loadingPrefab, 0.0f, 0.0f, 0.0f, 0.5f, iTween.EaseType.easeInCubic.ToString(), "InterfaceLoaded", 0.0f, string.Empty);
 			// The menu screen and MainGameHolder both slide right; MainGameHolder is destroyed
 			// when its tween completes.
-			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, console.x+ProjectReferenceClass.GameManagerReference.currentLoadedInterface.transform.localScale.x/2, console.y, console.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
-			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", GameObject.Find("MainGameHolder"), console.x+newInterfaceDistance, console.y, console.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "MainMenuPresssed", 0.0f, string.Empty);
+			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, screenEdge.x+ProjectReferenceClass.GameManagerReference.currentLoadedInterface.transform.localScale.x/2, screenEdge.y, screenEdge.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
+			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", GameObject.Find("MainGameHolder"), screenEdge.x+newInterfaceDistance, screenEdge.y, screenEdge.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "MainMenuPresssed", 0.0f, string.Empty);
 		}
 		//from level select
 		if(moveType == "levelSelect")
 		{
-			Vector3 console = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
+			Vector3 screenEdge = ProjectReferenceClass.mainCameraRef.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height/2, 23.0f));
 			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", loadingPrefab, 0.0f, 0.0f, 0.0f, 0.5f, iTween.EaseType.easeInCubic.ToString(), "InterfaceLoaded", 0.0f, string.Empty);
-			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, console.x+newInterfaceDistance, console.y, console.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
-			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", GameObject.Find("MainGameHolder"), console.x+ProjectReferenceClass.GameManagerReference.currentLoadedInterface.transform.localScale.x, console.y, console.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "MainMenuPresssed", 0.0f, string.Empty);
+			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", ProjectReferenceClass.GameManagerReference.currentLoadedInterface, screenEdge.x+newInterfaceDistance, screenEdge.y, screenEdge.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "OnCompleteTween", 0.0f, string.Empty);
+			ProjectReferenceClass.CustomTweenRef.CustomTweenType("MoveTo", GameObject.Find("MainGameHolder"), screenEdge.x+ProjectReferenceClass.GameManagerReference.currentLoadedInterface.transform.localScale.x, screenEdge.y, screenEdge.z, 0.5f, iTween.EaseType.easeInCubic.ToString(), "MainMenuPresssed", 0.0f, string.Empty);
 		}
 		if(moveType == "gameOver")
 		{

@@ -95,15 +95,15 @@ public class BackToStartMenu : MonoBehaviour
 	
 	private void SelectCurrentButton()
 	{
-		for (int ss=0; ss<buttonsArray_Ref.Length; ss++) 
+		for (int i=0; i<buttonsArray_Ref.Length; i++) 
 		{
-			if(ss == currentButtonSelected)
+			if(i == currentButtonSelected)
 			{
-				buttonsArray_Ref[ss].GetComponent<Text>().color = highLightedButtonColor;
+				buttonsArray_Ref[i].GetComponent<Text>().color = highLightedButtonColor;
 			}
 			else
 			{
-				buttonsArray_Ref[ss].GetComponent<Text>().color = normalButtonColor;
+				buttonsArray_Ref[i].GetComponent<Text>().color = normalButtonColor;
 			}
 		}
 	}

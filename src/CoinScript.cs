@@ -6,17 +6,17 @@ public class CoinScript : MonoBehaviour {
     }
 	// Use this for initialization
 	void Start () {	      
-     float randomValueY = 0.3f;     
+     float sideShift = 0.3f;     
    	 // Upward lift is 0.5 to 1 units.
-   	 float randomValueX = Random.Range(0.5f , 1);
+   	 float lift = Random.Range(0.5f , 1);
      // The int Range excludes the upper bound, so the value is only -1 or 0: the coin shifts 0.3
      // left or not at all.
-     int a1 = Random.Range(-1 , 1);   
+     int shiftDirection = Random.Range(-1 , 1);   
      
      //left bolt coin move to position         
      Hashtable hash = new Hashtable();
-      hash.Add("x", transform.gameObject.transform.position.x + a1*randomValueY);
-      hash.Add("y", transform.gameObject.transform.position.y + randomValueX);
+      hash.Add("x", transform.gameObject.transform.position.x + shiftDirection*sideShift);
+      hash.Add("y", transform.gameObject.transform.position.y + lift);
       hash.Add("z",transform.gameObject.transform.position.z);
       hash.Add("speed", 4);
       hash.Add("ignoretimescale", false);

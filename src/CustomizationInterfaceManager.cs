@@ -441,19 +441,18 @@ public class CustomizationInterfaceManager : MonoBehaviour
 		errorMessage = "Please verify percents\n";
 		for (int i = 0; i < ProjectReferenceClass.CustomVariablesRef.enemyPercentList.Count; i++)
 		{
-			float num = 0f;
+			float percentSum = 0f;
 			for (int j = 3; j < ProjectReferenceClass.CustomVariablesRef.enemyPercentList[i].Length; j++)
 			{
-				num += ProjectReferenceClass.CustomVariablesRef.enemyPercentList[i][j];
+				percentSum += ProjectReferenceClass.CustomVariablesRef.enemyPercentList[i][j];
 			}
 			// Exact float compare: sums such as 33+33+33 = 99 fail, and fractional percents may
 			// miss 100 by rounding.
-			if (num != 100f)
+			if (percentSum != 100f)
 			{
-				CustomizationInterfaceManager customizationInterfaceManager = this;
-				customizationInterfaceManager.errorMessage = customizationInterfaceManager.errorMessage + "ERROR on line " + i + " " + num + "!=100\n";
+				errorMessage = errorMessage + "ERROR on line " + i + " " + percentSum + "!=100\n";
 				showError = true;
-				UnityEngine.Debug.Log("ERROR on line " + i + " " + num + "!=100");
+				UnityEngine.Debug.Log("ERROR on line " + i + " " + percentSum + "!=100");
 			}
 		}
 		// showError is never reset here, so once set a later call returns false even if all rows

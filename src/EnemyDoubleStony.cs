@@ -151,11 +151,11 @@ public class EnemyDoubleStony : Enemy {
 	{
 		this.gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("Textures/DoubleStony") as Texture2D;
 		this.gameObject.transform.GetChild(0).gameObject.SetActive(true);
-		dog_eyes de = this.gameObject.GetComponent<dog_eyes>();
+		dog_eyes faceAnimation = this.gameObject.GetComponent<dog_eyes>();
 		// A 1x1 tile at 0 fps shows the calm texture as a still frame.
-		de.uvAnimationTileX = 1;
-		de.uvAnimationTileY = 1;
-		de.framesPerSecond = 0;
+		faceAnimation.uvAnimationTileX = 1;
+		faceAnimation.uvAnimationTileY = 1;
+		faceAnimation.framesPerSecond = 0;
 	}
 	
 	/// <summary>
@@ -165,11 +165,11 @@ public class EnemyDoubleStony : Enemy {
 	{
 		this.gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("Textures/DoubleStonyPunish") as Texture2D;
 		this.gameObject.transform.GetChild(0).gameObject.SetActive(false);
-		dog_eyes de = this.gameObject.GetComponent<dog_eyes>();
+		dog_eyes faceAnimation = this.gameObject.GetComponent<dog_eyes>();
 		// A 2x2 sheet played at 8 fps animates the angry face.
-		de.uvAnimationTileX = 2;
-		de.uvAnimationTileY = 2;
-		de.framesPerSecond = 8;
+		faceAnimation.uvAnimationTileX = 2;
+		faceAnimation.uvAnimationTileY = 2;
+		faceAnimation.framesPerSecond = 8;
 	}
 
 	/// <summary>

@@ -126,7 +126,7 @@ public class EnemyManager : MonoBehaviour {
 		// the level finishes.
 		if (!levelCommpete)
 		{
-			bool max = false;
+			bool stayOnLastWave = false;
 			// Waves advance one per call. At the last wave, a level with no event and a generator
 			// life other than -1 stays on its last wave with a speed bonus. Any other level
 			// completes here and arms the boss.
@@ -135,7 +135,7 @@ public class EnemyManager : MonoBehaviour {
 			else if(eventType == "none" && LevelGeneratorManager_Ref.levelGeneratorLifeArray[ProjectReferenceClass.currentLevel] != -1)
 			{
 				currentWave = ProjectReferenceClass.CustomVariablesRef.enemyPercentList.Count - 1;
-				max = true;
+				stayOnLastWave = true;
 				
 			}
 			else{
@@ -148,7 +148,7 @@ public class EnemyManager : MonoBehaviour {
 			if(ProjectReferenceClass.currentLevel != 30)
 			{
 				ProjectReferenceClass.CustomVariablesRef.enemyspeed = ProjectReferenceClass.CustomVariablesRef.enemyPercentList[currentWave][1];
-				if(max)
+				if(stayOnLastWave)
 				{
 					if(ProjectReferenceClass.currentLevel == 1)
 						ProjectReferenceClass.CustomVariablesRef.enemyspeed+=0.5f;
@@ -658,7 +658,7 @@ public class EnemyManager : MonoBehaviour {
 				GameObject tempEnemy = (GameObject)Instantiate(Resources.Load("Enemies/" + enemyTypes[enemyType]));
 				tempEnemy.transform.position = new Vector3(
 					positions[position].position.x, positions[position].position.y + i * (tempEnemy.transform.localScale.y), 
-					positions[position].position.z);;
+					positions[position].position.z);
 				MakeEnemyBlink(tempEnemy);
 			}
 			enemyTimer = 0;
@@ -710,8 +710,8 @@ public class EnemyManager : MonoBehaviour {
 			string color = "Red";
 			// Any result other than 1 keeps Red, so a color count above 2 still only yields Red or
 			// Blue.
-			int colorRange = Random.Range(0, ProjectReferenceClass.CustomVariablesRef.StonyNumberOfColors);
-			if (colorRange == 1)
+			int colorRoll = Random.Range(0, ProjectReferenceClass.CustomVariablesRef.StonyNumberOfColors);
+			if (colorRoll == 1)
 			{
 				color = "Blue";
 			}

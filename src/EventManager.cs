@@ -79,7 +79,7 @@ public class EventManager : MonoBehaviour
 					}
 					if(showFullZombie)
 					{
-						ShowFullZOmbieEvent();
+						ShowFullZombieEvent();
 					}
 					if(showFullMadly)
 					{
@@ -156,7 +156,7 @@ public class EventManager : MonoBehaviour
 		}
 	}
 	
-	void ShowFullZOmbieEvent()
+	void ShowFullZombieEvent()
 	{
 		
 			// An enemyspeed of -1 is treated as unset and gets this event's default.

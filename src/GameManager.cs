@@ -489,10 +489,10 @@ public class GameManager : MonoBehaviour {
 			ProjectReferenceClass.bgSoundName="BgSound"+bgNumber;	
 		
 			// Requires a prefab at Resources/Backgrounds/Bg<n> and an object named BgHolder;
-			// otherwise temp1 is null and the next line throws.
-			GameObject temp1 = Instantiate(Resources.Load("Backgrounds/Bg"+bgNumber)) as GameObject;
-			temp1.transform.parent=GameObject.Find("BgHolder").transform;
-			temp1.name="Bg"+bgNumber;
+			// otherwise background is null and the next line throws.
+			GameObject background = Instantiate(Resources.Load("Backgrounds/Bg"+bgNumber)) as GameObject;
+			background.transform.parent=GameObject.Find("BgHolder").transform;
+			background.name="Bg"+bgNumber;
 		
 		ProjectReferenceClass.playerManagerRef.ChangePlayerColor();
 		
@@ -520,8 +520,8 @@ public class GameManager : MonoBehaviour {
 		
 		GameObject.Find("ScriptsHolder").GetComponent<CustomizationInterfaceManager>().UpdateSavedObjects(ProjectReferenceClass.SavedPropertiesList);
 		GameObject.Find("protagonist").GetComponent<PlayFBXAnimation>().PlayThisAnimOnce("gameover");
-		GameObject temp=Instantiate(Resources.Load("Explosions/50_in_a_row")) as GameObject;
-		temp.transform.position=GameObject.Find("protagonist").transform.position;
+		GameObject explosion=Instantiate(Resources.Load("Explosions/50_in_a_row")) as GameObject;
+		explosion.transform.position=GameObject.Find("protagonist").transform.position;
 	}
 	
 	/// <summary>

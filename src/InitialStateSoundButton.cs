@@ -14,17 +14,17 @@ public class InitialStateSoundButton : MonoBehaviour {
 		// their prefab state.
 		if(SoundManager.managerSoundVolume==0 && SoundManager.managerFxVolume==0)
 		{
-			GameObject temp = transform.FindChild("SoundControll").gameObject;
+			GameObject soundControl = transform.FindChild("SoundControll").gameObject;
 			// Exactly the child named SoundOff is turned on, and all its siblings are turned off.
-			for(int i=0;i<temp.transform.childCount;i++)
+			for(int i=0;i<soundControl.transform.childCount;i++)
 			{
-				if(temp.transform.GetChild(i).name=="SoundOff")
+				if(soundControl.transform.GetChild(i).name=="SoundOff")
 				{
-					temp.transform.GetChild(i).gameObject.SetActive(true);
+					soundControl.transform.GetChild(i).gameObject.SetActive(true);
 				}
 				else
 				{
-					temp.transform.GetChild(i).gameObject.SetActive(false);
+					soundControl.transform.GetChild(i).gameObject.SetActive(false);
 				}
 			}
 		}

@@ -139,10 +139,10 @@ public class LevelCompleteManager : MonoBehaviour {
 						old_levelScore = levelScore;
 	
 						ProjectReferenceClass.SoundManagerRef.AddFxSound("Count_down_point_into_token",1.0f,false);
-						GameObject particleCannon = Instantiate(pointsIntoTokensParticleReference) as GameObject;
-						particleCannon.name = "ParticlePointIntoToken";
-						particleCannon.transform.parent = InfoScreenEndProtoHolderReference.transform;
-						particleCannon.transform.localPosition = new Vector3(0,-44,-31.56311f);
+						GameObject tokenParticle = Instantiate(pointsIntoTokensParticleReference);
+						tokenParticle.name = "ParticlePointIntoToken";
+						tokenParticle.transform.parent = InfoScreenEndProtoHolderReference.transform;
+						tokenParticle.transform.localPosition = new Vector3(0,-44,-31.56311f);
 						levelTokens += 1;
 						TokenIconReference.transform.localPosition = new Vector3(9999,TokenIconReference.transform.localPosition.y,0);
 						LabelTokensValueReference.text = "X "+levelTokens.ToString();

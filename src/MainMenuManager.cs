@@ -77,11 +77,11 @@ public class MainMenuManager : MonoBehaviour {
 	
 	void DestroyAllAnimation(){
 		//destroy all remaining explosions
-		GameObject[] EnemyInstantiatedList = FindObjectsOfType(typeof(GameObject)) as GameObject[]; 
+		GameObject[] allObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[]; 
 
-		for(int l = 0; l < EnemyInstantiatedList.Length; l++){
-			if(EnemyInstantiatedList[l].name.Contains("Explosion")){
-				Destroy(EnemyInstantiatedList[l]);
+		for(int l = 0; l < allObjects.Length; l++){
+			if(allObjects[l].name.Contains("Explosion")){
+				Destroy(allObjects[l]);
 			}
 		}
 

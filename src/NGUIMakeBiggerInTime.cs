@@ -42,24 +42,24 @@ public class NGUIMakeBiggerInTime : MonoBehaviour {
 
 		if(thisMustBeBigger){
 			if(flashPointsReference != null){
-				GameObject l_thingIn = Instantiate(flashPointsReference) as GameObject;
+				GameObject flashPoints = Instantiate(flashPointsReference);
 
 				// These checks are not exclusive. A name holding several of these digits spawns
 				// one instance, placed by the last digit that matches, in the order 1, 3, 2, 5.
 				if(transform.name.Contains("1")){
-					l_thingIn.transform.position = new Vector3(4.4f,-0.3f,-2.0f);
+					flashPoints.transform.position = new Vector3(4.4f,-0.3f,-2.0f);
 				}
 
 				if(transform.name.Contains("3")){
-					l_thingIn.transform.position = new Vector3(4.4f,4.12f,-2.0f);
+					flashPoints.transform.position = new Vector3(4.4f,4.12f,-2.0f);
 				}
 
 				if(transform.name.Contains("2")){
-					l_thingIn.transform.position = new Vector3(4.4f,1.9f,-2.0f);
+					flashPoints.transform.position = new Vector3(4.4f,1.9f,-2.0f);
 				}
 
 				if(transform.name.Contains("5")){
-					l_thingIn.transform.position = new Vector3(4.4f,-2.512f,-2.0f);
+					flashPoints.transform.position = new Vector3(4.4f,-2.512f,-2.0f);
 				}
 			}
 

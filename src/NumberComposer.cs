@@ -127,13 +127,13 @@ public class NumberComposer : MonoBehaviour
 
         for (int i = 0; i < numbers.Count; i++)
         {
-            var number = Instantiate(Resources.Load("Numbers/Black/" + numbers[i])) as GameObject;
-            Destroy(number.GetComponent<SetRenderQueueNotShared>());
-            number.GetComponent<Renderer>().material.renderQueue = 3000;
-            number.transform.parent = textHolder.transform;
+            var digit = Instantiate(Resources.Load("Numbers/Black/" + numbers[i])) as GameObject;
+            Destroy(digit.GetComponent<SetRenderQueueNotShared>());
+            digit.GetComponent<Renderer>().material.renderQueue = 3000;
+            digit.transform.parent = textHolder.transform;
             // Each further digit steps 0.22 units left, so the ones digit sits at x 0 and the
             // number grows leftward.
-            number.transform.localPosition = new Vector3(-i * letterSpaceValue, 0, 0);
+            digit.transform.localPosition = new Vector3(-i * letterSpaceValue, 0, 0);
         }
     }
 

@@ -204,9 +204,9 @@ public class PlayerManager : MonoBehaviour
                     {
                         current_invincibleTimer = 0;
                         //Remove Glow effect
-                        Color t = playerHitOBJReference.transform.GetComponent<Renderer>().material.GetColor("_TintColor");
-                        t.a = 0;
-                        playerHitOBJReference.transform.GetComponent<Renderer>().material.SetColor("_TintColor", t);
+                        Color tint = playerHitOBJReference.transform.GetComponent<Renderer>().material.GetColor("_TintColor");
+                        tint.a = 0;
+                        playerHitOBJReference.transform.GetComponent<Renderer>().material.SetColor("_TintColor", tint);
                     }
                 }
             }
@@ -229,28 +229,28 @@ public class PlayerManager : MonoBehaviour
     /// </summary>
     void BlinkInvinciblePlayer()
     {        
-        Color t = playerHitOBJReference.transform.GetComponent<Renderer>().material.GetColor("_TintColor");
+        Color tint = playerHitOBJReference.transform.GetComponent<Renderer>().material.GetColor("_TintColor");
 
         if(!downAlpha)
-            t.a += 0.02f;
+            tint.a += 0.02f;
         else
-            t.a -= 0.02f;
+            tint.a -= 0.02f;
 
-        if (t.a >= 0.1f)
+        if (tint.a >= 0.1f)
         {            
-            t.a = 0.1f;
+            tint.a = 0.1f;
             downAlpha = true;
         }
-        if (t.a <= 0)
+        if (tint.a <= 0)
         {
-            t.a = 0;
+            tint.a = 0;
             downAlpha = false;
         }
 
         
 
         playerHitOBJReference.GetComponent<SkinnedMeshRenderer>().enabled = true;
-        playerHitOBJReference.transform.GetComponent<Renderer>().material.SetColor("_TintColor", t);
+        playerHitOBJReference.transform.GetComponent<Renderer>().material.SetColor("_TintColor", tint);
 
 
     }

@@ -31,21 +31,21 @@ public class RandomReturnShoot : MonoBehaviour
         else
         {            
             currentTime = 0;
-            GameObject tempFlame;            
+            GameObject returnShot;            
 
             // Only the boss variant plays a sound.
             if(ProjectReferenceClass.EnemyManagerRef.bossIsActive)
             {
-                tempFlame = Instantiate(Resources.Load("RandomReturnShoot")) as GameObject;
+                returnShot = Instantiate(Resources.Load("RandomReturnShoot")) as GameObject;
                 ProjectReferenceClass.SoundManagerRef.AddFxSound("RandomCloudShots2");
             }
             else
             {
-                tempFlame = Instantiate(Resources.Load("RandomReturnShootClouds")) as GameObject;
+                returnShot = Instantiate(Resources.Load("RandomReturnShootClouds")) as GameObject;
             }
 
-            float randomposition = Random.Range(-3.9f, 3.9f); 
-            tempFlame.transform.position = new Vector3(randomposition, 5, 0);
+            float randomX = Random.Range(-3.9f, 3.9f); 
+            returnShot.transform.position = new Vector3(randomX, 5, 0);
         }
 
     }

@@ -37,15 +37,15 @@ public class SlidingInterface : MonoBehaviour {
 
 					// Scales the finger movement to screen height, so a full-height swipe moves 25
 					// units.
-					float goPosition = (touchDeltaPosition.y * 25) / Screen.height;
+					float moveY = (touchDeltaPosition.y * 25) / Screen.height;
 					
-					if(transform.position.y + goPosition < min){
+					if(transform.position.y + moveY < min){
 						transform.position = new Vector3(transform.position.x, min, transform.position.z);
-					} else if(transform.position.y + goPosition > max) {
+					} else if(transform.position.y + moveY > max) {
 						transform.position = new Vector3(transform.position.x, max, transform.position.z);
 
 					} else {
-						transform.Translate(0, goPosition, 0);
+						transform.Translate(0, moveY, 0);
 					}
 				}
 				autoScroll = false;
@@ -67,8 +67,8 @@ public class SlidingInterface : MonoBehaviour {
 					if(transform.position.y > min){
 						// Each frame takes 3% off the speed, and the fling stops early once the
 						// menu reaches min or max.
-						float lerp = Mathf.Lerp(0, autoScrollSpeed, 0.03f);
-						autoScrollSpeed -= lerp; 
+						float speedLoss = Mathf.Lerp(0, autoScrollSpeed, 0.03f);
+						autoScrollSpeed -= speedLoss; 
 						transform.Translate(0,(autoScrollSpeed)*speed/5 * 0.03f,0);
 						return;
 					}

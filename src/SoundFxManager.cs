@@ -70,13 +70,13 @@ public class SoundFxManager : MonoBehaviour {
 	/// </summary>
 	void ChangeState(string name, string state = "On/Off"){
 		
-		GameObject theOne = GameObject.Find(name);
+		GameObject toggle = GameObject.Find(name);
 		
-		for(int i=0; i < theOne.transform.childCount; i++){
-			if (theOne.transform.GetChild(i).name == name + state){
-				theOne.transform.GetChild(i).gameObject.SetActive(true);
+		for(int i=0; i < toggle.transform.childCount; i++){
+			if (toggle.transform.GetChild(i).name == name + state){
+				toggle.transform.GetChild(i).gameObject.SetActive(true);
 			} else {
-				theOne.transform.GetChild(i).gameObject.SetActive(false);
+				toggle.transform.GetChild(i).gameObject.SetActive(false);
 			}
 		}   
 	}

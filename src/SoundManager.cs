@@ -19,7 +19,7 @@ public class SoundManager : MonoBehaviour {
 
 	float fadeTime;
 	bool fadeIn;
-	Object soundName;
+	Object loopSound;
 	float maxVolume;
 	float maxVolume_FXSource;
 	bool fadeOutComplete;
@@ -128,10 +128,10 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	public void AddLoopSound(string _soundName, bool _fadeIn = true, float _maxVolume = 1, bool loop = true){
 		
-		Object soundTest = LoadSoundByName(_soundName);
+		Object sound = LoadSoundByName(_soundName);
 		fadeIn = _fadeIn;
 		try{
-			soundName = soundTest;
+			loopSound = sound;
 			maxVolume = _maxVolume;
 
 			if(loopAudioSource == null){
@@ -159,14 +159,14 @@ public class SoundManager : MonoBehaviour {
 				
 			}
 		}catch{
-			Debug.Log("something is wrong with " + soundTest.name);
+			Debug.Log("something is wrong with " + sound.name);
 		}
 	}
 
 
 	public void AddFxSound(string soundName, float _maxVolume = 1, bool loop = false){
 
-		Object soundTest = LoadSoundByName(soundName);
+		Object sound = LoadSoundByName(soundName);
 		maxVolume_FXSource = _maxVolume;
 
 		try{
@@ -183,10 +183,10 @@ public class SoundManager : MonoBehaviour {
 
 				if(!loop){
 					// PlayOneShot lets effects overlap on the single fx source.
-					fxAudioSource.PlayOneShot((AudioClip)soundTest, 1);
+					fxAudioSource.PlayOneShot((AudioClip)sound, 1);
 				}
 				else{
-					fxAudioSource.clip = (AudioClip)soundTest;
+					fxAudioSource.clip = (AudioClip)sound;
 					fxAudioSource.loop = true;
 					fxAudioSource.playOnAwake = true;
 					fxAudioSource.Play();
@@ -195,7 +195,7 @@ public class SoundManager : MonoBehaviour {
 			}
 
 		}catch{
-			Debug.Log("something is wrong with " + soundTest.name);
+			Debug.Log("something is wrong with " + sound.name);
 		}
 	}
 
@@ -219,8 +219,8 @@ public class SoundManager : MonoBehaviour {
 
 	void StartLoopSound(bool loop = true){
 
-		if(soundName != null){
-			loopAudioSource.clip 			= (AudioClip)soundName;
+		if(loopSound != null){
+			loopAudioSource.clip 			= (AudioClip)loopSound;
 			loopAudioSource.loop 			= loop;
 			loopAudioSource.playOnAwake 	= true;
 			loopAudioSource.Play();
@@ -305,9 +305,9 @@ public class SoundManager : MonoBehaviour {
 		otherAudiosources.Clear();
 
 		// Stops every AudioSource in the scene, including ones this manager does not track.
-		AudioSource[] objs = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
-		foreach (AudioSource _as in objs) {
-			_as.Stop();
+		AudioSource[] allSources = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+		foreach (AudioSource source in allSources) {
+			source.Stop();
 		}
 
 		fadeOutFx = false;
@@ -363,14 +363,14 @@ public class SoundManager : MonoBehaviour {
 
 	void FadeInSound(AudioSource targetAudioSource){
 
-		float _volume;
+		float managerVolume;
 		if(targetAudioSource == loopAudioSource) 
 		{
-			_volume = managerSoundVolume;
+			managerVolume = managerSoundVolume;
 		}
 		else
 		{
-			_volume = managerFxVolume;
+			managerVolume = managerFxVolume;
 		}
 
 		if(!stopAllSounds){
@@ -379,7 +379,7 @@ public class SoundManager : MonoBehaviour {
 
 			// Stops once volume reaches maxVolume times the manager volume. A mute cancels the
 			// fade.
-			if(targetAudioSource.volume < maxVolume * _volume){
+			if(targetAudioSource.volume < maxVolume * managerVolume){
 				targetAudioSource.volume+= .05f;
 			}else{
 				fadeIn 		= false;

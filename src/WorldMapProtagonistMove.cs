@@ -166,12 +166,12 @@ public class WorldMapProtagonistMove : MonoBehaviour
 		if (GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().up != null)
 		if (GameObject.Find (GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().up.name).GetComponent <WorldMapLocationInfo>().levelLocked == false)
 		{
-			Transform rightNeighbour = GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().up;
-			goToLocationName = rightNeighbour.name;
+			Transform neighbour = GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().up;
+			goToLocationName = neighbour.name;
 			// Up and left play the clip named from neighbour to current in reverse at -0.75; down
 			// and right play current to neighbour forward at 0.75. From Level_5 up to Level_4 this
 			// plays Level_4_To_5 backwards.
-			string animName = "Level_" + rightNeighbour.name.Split('_')[1] + "_To_" + currentLocationName.Split('_')[1];
+			string animName = "Level_" + neighbour.name.Split('_')[1] + "_To_" + currentLocationName.Split('_')[1];
 			PlayThisAnimOnce(animName,-0.75f);
 			ProjectReferenceClass.SoundManagerRef.AddFxSound("browse",1);
 		}
@@ -182,9 +182,9 @@ public class WorldMapProtagonistMove : MonoBehaviour
 		if (GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().down != null)
 		if (GameObject.Find (GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().down.name).GetComponent <WorldMapLocationInfo>().levelLocked == false)
 		{
-			Transform rightNeighbour = GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().down;
-			goToLocationName = rightNeighbour.name;
-			string animName = "Level_" + currentLocationName.Split('_')[1] + "_To_" + rightNeighbour.name.Split('_')[1] ;
+			Transform neighbour = GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().down;
+			goToLocationName = neighbour.name;
+			string animName = "Level_" + currentLocationName.Split('_')[1] + "_To_" + neighbour.name.Split('_')[1] ;
 			PlayThisAnimOnce(animName,0.75f);
 			ProjectReferenceClass.SoundManagerRef.AddFxSound("browse",1);
 		}
@@ -195,9 +195,9 @@ public class WorldMapProtagonistMove : MonoBehaviour
 		if (GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().left != null)
 		if (GameObject.Find (GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().left.name).GetComponent <WorldMapLocationInfo>().levelLocked == false)
 		{
-			Transform rightNeighbour = GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().left;
-			goToLocationName = rightNeighbour.name;
-			string animName = "Level_" + rightNeighbour.name.Split('_')[1] + "_To_" + currentLocationName.Split('_')[1];
+			Transform neighbour = GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().left;
+			goToLocationName = neighbour.name;
+			string animName = "Level_" + neighbour.name.Split('_')[1] + "_To_" + currentLocationName.Split('_')[1];
 			PlayThisAnimOnce(animName,-0.75f);
 			ProjectReferenceClass.SoundManagerRef.AddFxSound("browse",1);
 		}
@@ -208,9 +208,9 @@ public class WorldMapProtagonistMove : MonoBehaviour
 		if (GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().right != null)
 		if (GameObject.Find (GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().right.name).GetComponent <WorldMapLocationInfo>().levelLocked == false)
 		{
-			Transform rightNeighbour = GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().right;
-			goToLocationName = rightNeighbour.name;
-			string animName = "Level_" + currentLocationName.Split('_')[1] + "_To_" + rightNeighbour.name.Split('_')[1] ;
+			Transform neighbour = GameObject.Find (currentLocationName).GetComponent <WorldMapLocationInfo>().right;
+			goToLocationName = neighbour.name;
+			string animName = "Level_" + currentLocationName.Split('_')[1] + "_To_" + neighbour.name.Split('_')[1] ;
 			PlayThisAnimOnce(animName,0.75f);
 			ProjectReferenceClass.SoundManagerRef.AddFxSound("browse",1);
 		}

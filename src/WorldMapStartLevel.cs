@@ -266,13 +266,13 @@ public class WorldMapStartLevel : MonoBehaviour {
             // The "_PerfectPlayCoint" name doubles as a duplicate check, so a level gets at most
             // one coin.
             if (GameObject.Find(arg0_WorldMapLevelNameCleared + "_PerfectPlayCoint") == null) {
-                GameObject tempRef;
-                tempRef = GameObject.Instantiate(perfectPlayWorldMapCoinReference) as GameObject;
-                tempRef.transform.parent = GameObject.Find(arg0_WorldMapLevelNameCleared).transform.parent;
-                tempRef.name = arg0_WorldMapLevelNameCleared + "_PerfectPlayCoint";
+                GameObject coin;
+                coin = GameObject.Instantiate(perfectPlayWorldMapCoinReference) as GameObject;
+                coin.transform.parent = GameObject.Find(arg0_WorldMapLevelNameCleared).transform.parent;
+                coin.name = arg0_WorldMapLevelNameCleared + "_PerfectPlayCoint";
 
                 // The coin sits 0.47 units above the level marker and shares its parent.
-                tempRef.transform.position = new Vector3(GameObject.Find(arg0_WorldMapLevelNameCleared).transform.position.x,
+                coin.transform.position = new Vector3(GameObject.Find(arg0_WorldMapLevelNameCleared).transform.position.x,
                                                                GameObject.Find(arg0_WorldMapLevelNameCleared).transform.position.y + 0.47f,
                                                                GameObject.Find(arg0_WorldMapLevelNameCleared).transform.position.z);
 
