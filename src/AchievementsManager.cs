@@ -77,48 +77,48 @@ public class AchievementsManager : MonoBehaviour
 		Plan_9_from_outer_space=false;
 		Sweeeeet=false;
 		//ready saved achievements
-		if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+		if (ProjectReferenceClass.GameManagerReference.isIphone) {
 			// A null list leaves every flag false, which means nothing counts as previously
 			// earned.
-			if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements != null) {
-				for (int i=0; i<global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements.Length; i++) {
+			if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements != null) {
+				for (int i=0; i<ProjectReferenceClass.GameManagerReference.gcSingleton.achievements.Length; i++) {
 					// Ids must match these strings exactly; an unknown id is ignored, and a
 					// duplicate id takes the value of its last entry.
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Welcome_noob") {
-						Welcome_noob = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Welcome_noob") {
+						Welcome_noob = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Event_time") {
-						Event_time = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Event_time") {
+						Event_time = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Welcome_to_the_jungle") {
-						Welcome_to_the_jungle = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Welcome_to_the_jungle") {
+						Welcome_to_the_jungle = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Big_boss") {
-						Big_boss = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Big_boss") {
+						Big_boss = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Hero_of_the_day") {
-						Hero_of_the_day = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Hero_of_the_day") {
+						Hero_of_the_day = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "The_eye_of_the_witch") {
-						The_eye_of_the_witch = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "The_eye_of_the_witch") {
+						The_eye_of_the_witch = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Power_up") {
-						Power_up = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Power_up") {
+						Power_up = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Fan_of_the_Fan") {
-						Fan_of_the_Fan = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Fan_of_the_Fan") {
+						Fan_of_the_Fan = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Its_getting_hot") {
-						Its_getting_hot = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Its_getting_hot") {
+						Its_getting_hot = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Heaven_can_wait") {
-						Heaven_can_wait = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Heaven_can_wait") {
+						Heaven_can_wait = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Plan_9_from_outer_space") {
-						Plan_9_from_outer_space = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Plan_9_from_outer_space") {
+						Plan_9_from_outer_space = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
-					if (global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Sweeeeet") {
-						Sweeeeet = global::ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
+					if (ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].id == "Sweeeeet") {
+						Sweeeeet = ProjectReferenceClass.GameManagerReference.gcSingleton.achievements [i].completed;
 					}
 				}
 			}
@@ -146,11 +146,11 @@ public class AchievementsManager : MonoBehaviour
 		if(Welcome_noob && !alreadyAwearded_Welcome_noob)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Welcome_noob = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				// Only iPhone builds publish the title; elsewhere the sound still plays but
 				// achievementAwarded keeps its old value.
 				achievementAwarded="Welcome noob";	
@@ -159,121 +159,121 @@ public class AchievementsManager : MonoBehaviour
 		if(Event_time && !alreadyAwearded_Event_time)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Event_time = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Event time";	
 			}
 		}
 		if(Welcome_to_the_jungle && !alreadyAwearded_Welcome_to_the_jungle)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Welcome_to_the_jungle = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Welcome to the jungle";	
 			}
 		}
 		if(Big_boss && !alreadyAwearded_Big_boss)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Big_boss = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Big boss";	
 			}
 		}
 		if(Hero_of_the_day && !alreadyAwearded_Hero_of_the_day)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Hero_of_the_day = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Hero of the day";	
 			}
 		}
 		if(The_eye_of_the_witch && !alreadyAwearded_The_eye_of_the_witch)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_The_eye_of_the_witch = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="The eye of the witch";	
 			}
 		}
 		if(Power_up && !alreadyAwearded_Power_up)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Power_up = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Power up";	
 			}
 		}
 		if(Fan_of_the_Fan && !alreadyAwearded_Fan_of_the_Fan)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Fan_of_the_Fan = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Fan of the Fan";	
 			}
 		}
 		if(Its_getting_hot && !alreadyAwearded_Its_getting_hot)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Its_getting_hot = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Its getting hot";	
 			}
 		}
 		if(Heaven_can_wait && !alreadyAwearded_Heaven_can_wait)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Heaven_can_wait = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Heaven can wait";	
 			}
 		}
 		if(Plan_9_from_outer_space && !alreadyAwearded_Plan_9_from_outer_space)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Plan_9_from_outer_space = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Plan 9 from outer space";	
 			}
 		}
 		if(Sweeeeet && !alreadyAwearded_Sweeeeet)
 		{
 			//sound
-			global::ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
+			ProjectReferenceClass.SoundManagerRef.AddFxSound("Medal",1,false);
 			//played already
 			alreadyAwearded_Sweeeeet = true;
 			//achievement awarded
-			if (global::ProjectReferenceClass.GameManagerReference.isIphone) {
+			if (ProjectReferenceClass.GameManagerReference.isIphone) {
 				achievementAwarded="Sweeeeet";	
 			}
 		}
